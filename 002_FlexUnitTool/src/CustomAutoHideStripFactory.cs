@@ -1,0 +1,13 @@
+using WeifenLuo.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking.DockPanelExtender;
+
+namespace FlexUnitTool
+{
+    class CustomAutoHideStripFactory : IAutoHideStripFactory
+    {
+        public AutoHideStripBase CreateAutoHideStrip(DockPanel panel)
+        {
+            return new CustomAutoHideStrip(panel);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using WeifenLuo.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking.DockPanelExtender;
+
+
+namespace FlexUnitTool
+{
+    class CustomDockPaneCaptionFactory : IDockPaneCaptionFactory
+    {
+        public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane)
+        {
+            return new CustomDockPaneCaption(pane);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using WeifenLuo.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking.DockPanelExtender;
+
+
+namespace FlexUnitTool
+{
+    class CustomDockPaneStripFactory : IDockPaneStripFactory
+    {
+        public DockPaneStripBase CreateDockPaneStrip(DockPane pane)
+        {
+            return new CustomDockPaneStrip(pane);
+        }
+    }
+}

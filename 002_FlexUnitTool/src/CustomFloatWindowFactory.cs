@@ -1,0 +1,18 @@
+using WeifenLuo.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking.DockPanelExtender;
+
+namespace FlexUnitTool
+{
+    class CustomFloatWindowFactory : IFloatWindowFactory 
+    {
+        public FloatWindow CreateFloatWindow(DockPanel dockPanel, DockPane pane)
+        {
+            return new CustomFloatWindow(dockPanel, pane);
+        }
+
+        public FloatWindow CreateFloatWindow(DockPanel dockPanel, DockPane pane, System.Drawing.Rectangle bounds)
+        {
+            return new CustomFloatWindow(dockPanel, pane, bounds);
+        }
+    }
+}

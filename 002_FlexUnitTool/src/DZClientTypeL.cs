@@ -1,0 +1,12 @@
+using GalleRex.Elvivia;
+
+namespace FlexUnitTool
+{
+    public class DZClientTypeL
+    {
+        public DZClientTypeL()
+        {
+
+        }
+    }
+}
