@@ -1,0 +1,3 @@
+// Global namespaces named by `using` lines in 002; they hold no types.
+namespace IDZClientLibProxy { }
+namespace IDZClientLib { }
