@@ -1,5 +1,5 @@
-// The 002 files name these namespaces in using directives (using IDZClientLib; using IDZClientLibProxy;).
-// Nothing is taken from them: the interface IDZClientLibProxy lives in GalleRex.Elvivia, and a global
-// namespace of the same name as a global type cannot exist, so the namespaces are declared here empty.
+// The files name these namespaces in using directives (using IDZClientLib; using IDZClientLibProxy;)
+// and take nothing from them: the interface IDZClientLibProxy lives in GalleRex.Elvivia. An empty
+// namespace is not seen from another assembly, so they are declared here, in the assembly that uses them.
 namespace IDZClientLibProxy { }
 namespace IDZClientLib { }
