@@ -113,10 +113,10 @@ namespace FlexUnitTool
         /// <summary>ユニット選択ツリーのカウンタノード名（CounterKindで引く）</summary>
         public static readonly string[] CounterNodeName =
         {
-            "Counter_16bit_signed",
-            "Counter_16bit_unsigned",
-            "Counter_32bit_signed",
-            "Counter_32bit_unsigned",
+            Properties.Resources.UnitSelectName_Counter_16_signed,
+            Properties.Resources.UnitSelectName_Counter_16_unsigned,
+            Properties.Resources.UnitSelectName_Counter_32_signed,
+            Properties.Resources.UnitSelectName_Counter_32_unsigned,
         };
 
         /// <summary>カウンタのレジスタ先頭アドレス（カウンタ番号で引く）</summary>
