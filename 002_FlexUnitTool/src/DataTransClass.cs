@@ -130,7 +130,7 @@ namespace FlexUnitTool
         /// <param name="res">結果</param>
         public static void ProcessingResultProc(Form form, uint[] res)
         {
-            string message = Properties.Resources.DZClientlib_FailedMsg;
+            string message = Properties.Resources.UnitComm_ErrMsg;
             if ((res != null) && (res.Length >= 3))
             {
                 Logger.Warn(string.Format("result={0}, comm={1}, unit={2,0:X4}", res[0], res[1], res[2]));
@@ -164,7 +164,7 @@ namespace FlexUnitTool
                 res[0] = (uint)EN_SD_FUNCRET.en_FUNCRET_ERROR;
                 res[1] = (uint)EN_SD_PROCLOADERR.en_PROCLOAD_ERR;
                 res[2] = (uint)EN_SD_CABRET.EN_SD_CABRET_NORMAL;
-                throw new InvalidOperationException(Properties.Resources.DZClientlib_FailedMsg);
+                throw new InvalidOperationException(Properties.Resources.UnitComm_ErrMsg);
             }
 
             ushort[] unitInfo = new ushort[16];

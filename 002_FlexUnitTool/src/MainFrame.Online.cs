@@ -273,7 +273,8 @@ namespace FlexUnitTool
         {
             if ((uint)EN_SD_FUNCRET.en_FUNCRET_NO_IOLINK == res[0])
             {
-                string message = string.Format(Properties.Resources.NoSupportUnitNumber, mIONumber, DZClientManager.GetInstance(ApplicationMode.APP_MODE_NONE).GetUnitName());
+                string message = Properties.Resources.NoSupportUnit_Online + "\r\n"
+                    + string.Format(Properties.Resources.NoSupportUnitNumber, mIONumber, DZClientManager.GetInstance(ApplicationMode.APP_MODE_NONE).GetUnitName());
                 MessageBox.Show(this, message, ConstClass.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }

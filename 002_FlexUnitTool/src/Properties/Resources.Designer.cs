@@ -2534,5 +2534,59 @@ namespace FlexUnitTool.Properties {
                 return ResourceManager.GetString("ZoomOutOfRangeMsg", resourceCulture);
             }
         }
+        
+        internal static string NoSupportUnit_Online {
+            get {
+                return ResourceManager.GetString("NoSupportUnit_Online", resourceCulture);
+            }
+        }
+        
+        internal static string UnitBusy_ErrMsg {
+            get {
+                return ResourceManager.GetString("UnitBusy_ErrMsg", resourceCulture);
+            }
+        }
+        
+        internal static string UnitComm_ErrMsg {
+            get {
+                return ResourceManager.GetString("UnitComm_ErrMsg", resourceCulture);
+            }
+        }
+        
+        internal static string UnitReadData_ErrMsg {
+            get {
+                return ResourceManager.GetString("UnitReadData_ErrMsg", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyList_Disp {
+            get {
+                return ResourceManager.GetString("VerifyList_Disp", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyList_Item {
+            get {
+                return ResourceManager.GetString("VerifyList_Item", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyList_Parts {
+            get {
+                return ResourceManager.GetString("VerifyList_Parts", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyList_Tab {
+            get {
+                return ResourceManager.GetString("VerifyList_Tab", resourceCulture);
+            }
+        }
+        
+        internal static string VerifyMatch_Msg {
+            get {
+                return ResourceManager.GetString("VerifyMatch_Msg", resourceCulture);
+            }
+        }
     }
 }
