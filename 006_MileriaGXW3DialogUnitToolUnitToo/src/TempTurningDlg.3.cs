@@ -890,7 +890,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
         public void ShowInfoMessage(GXW3StringID stringId)
         {
             string szMessage = m_stringTable.GetString(stringId);
-            string szTitle = m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME);
+            string szTitle = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_COMMON_APPNAME);
             MessageBox.Show(szMessage, szTitle,
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
@@ -904,7 +904,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
         {
 
             String szMessage = m_stringTable.GetString(stringId);
-            String szTitle = m_stringTable.GetString((GXW3StringID)StringID.IDS_COMMON_APPNAME);
+            String szTitle = m_stringTable.GetString((GXW3StringID)Mileria.GXW3.Resource.Common.StringID.IDS_COMMON_APPNAME);
             // With only Yes and No buttons, the result is one of those two values.
             return MessageBox.Show(szMessage, szTitle,
                             MessageBoxButtons.YesNo, MessageBoxIcon.Warning);

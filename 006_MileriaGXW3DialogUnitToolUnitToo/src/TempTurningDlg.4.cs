@@ -502,7 +502,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 {
                     // Channel rows in the control-order grid are merged from column 1 to the last
                     // column into one cell.
-                    if (GridDataList[i].ParamData.CHCommflg == ENUM_CHCOMM_FLG.CHCOMMFLG_CH)
+                    if (GridDataList[i].ParamData.CHCommflg == DevCom.COMMON_FLAG.COMMFLG_COMMON)
                     {
                         CellRange ioOrder = c1FlexGrid.GetCellRange(GridDataList[i].ParamData.iRowIndex, 1, GridDataList[i].ParamData.iRowIndex, c1FlexGrid.Cols.Count - 1);
                         c1FlexGrid.MergedRanges.Add(ioOrder);

@@ -408,7 +408,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                     }
 
                     seDate.Color = stParamGridData.ParamData.monitorColor;
-                    if (ENUM_CHART_DATA_TYPE.GRPH_ANALOG != stParamGridData.ParamData.chart_Type)
+                    if (ENUM_CHART_TYPE.BUFFERMEMORY != stParamGridData.ParamData.chart_Type)
                     {
                         seDate.YAxisType = AxisType.Primary;
                         seDate.ChartType = SeriesChartType.StepLine;

@@ -18,7 +18,7 @@ using System.Windows.Forms;
 
 using Mileria.GXW3.Resource.StringTable.Managed;
 using Mileria.GXW3.Standard.Managed.Globalization;
-using UnitToolCommonOperationController;
+using Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.UnitToolCommonOperationController;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.IO;
 
