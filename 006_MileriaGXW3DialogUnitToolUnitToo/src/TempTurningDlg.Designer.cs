@@ -159,7 +159,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 chart.Dock = DockStyle.Fill;
             }
             this.m_chart_BufferMemory.ChartAreas[0].CursorX.IsUserEnabled = true;
-            this.m_chart_IOSignal.ChartAreas[0].AxisY.Maximum = 1.5;
+            this.m_chart_IOSignal.ChartAreas[0].AxisY.Maximum = 2;
+            this.m_chart_IOSignal.ChartAreas[0].AxisY.LabelStyle.Format = "0.0";
             this.m_chart_BufferMemory.MouseDown += new MouseEventHandler(this.m_chart_BufferMemory_MouseDown);
             // 
             // m_splitContainer_Left: buffer-memory chart above the I/O signal chart, the scroll bar below
@@ -202,8 +203,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
             this.m_c1FlexGrid_ControlOrder.Rows.Fixed = 1;
             this.m_c1FlexGrid_ControlOrder.Cols.Count = 5;
             this.m_c1FlexGrid_ControlOrder.Cols.Fixed = 0;
-            this.m_c1FlexGrid_ControlOrder.Cols[0].Width = 170;
-            for (int i = 1; i < 5; i++) this.m_c1FlexGrid_ControlOrder.Cols[i].Width = 80;
+            this.m_c1FlexGrid_ControlOrder.Cols[0].Width = 150;
+            for (int i = 1; i < 5; i++) this.m_c1FlexGrid_ControlOrder.Cols[i].Width = 46;
             this.m_c1FlexGrid_ControlOrder.Tree.Column = 0;
             this.m_c1FlexGrid_ControlOrder.BeforeEdit += new RowColEventHandler(this.m_c1FlexGrid_ControlOrder_BeforeEdit);
             this.m_c1FlexGrid_ControlOrder.AfterEdit += new RowColEventHandler(this.m_c1FlexGrid_ControlOrder_AfterEdit);
@@ -239,6 +240,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
             this.StartPosition = FormStartPosition.CenterParent;
             this.Load += new System.EventHandler(this.TempTurningDlg_Load);
             this.FormClosing += new FormClosingEventHandler(this.TempTurningDlg_FormClosing);
+            // Mono's SplitterPanel.Width reads 0 until the form is visible, so the grids are fitted
+            // to their panels again once it is shown.
+            this.Shown += new System.EventHandler(this.Panel1_SizeChanged);
+            this.Shown += new System.EventHandler(this.Panel2_SizeChanged);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.ResumeLayout(false);

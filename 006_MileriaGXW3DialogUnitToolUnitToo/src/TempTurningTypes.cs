@@ -198,13 +198,14 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
     }
 
     /// <summary>リサイズ前のグリッド列幅とパネルサイズ</summary>
-    public class ST_GRIDSIZE_INFO
+    public struct ST_GRIDSIZE_INFO
     {
-        public List<int> colWidth = new List<int>();
+        public List<int> colWidth;
         public Size panelSize;
 
         public ST_GRIDSIZE_INFO(SplitterPanel panel, C1FlexGrid grid)
         {
+            colWidth = new List<int>();
             for (int i = 0; i < grid.Cols.Count; i++)
             {
                 colWidth.Add(grid.Cols[i].Width);
