@@ -5,8 +5,7 @@ using Xunit;
 namespace FlexUnitTool.Tests
 {
     /// <summary>
-    /// Start-up's connection: CreateProject over the file the host writes (DZClientManager.CreateProject
-    /// hands on to DZClientTypeR's).
+    /// Start-up's connection: DZClientManager.CreateProject over the file the host writes.
     /// </summary>
     public class DZClientManagerTests
     {
@@ -16,9 +15,9 @@ namespace FlexUnitTool.Tests
         public void CreateProjectTakesTheHostsConnectionFileAndDeletesIt()
         {
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", ConnectionFile), ConnectionFile, true);
-            using (var client = new DZClientTypeR())
+            using (var client = DZClientManager.GetInstance(ApplicationMode.APP_MODE_IQ_R))
             {
-                Assert.Equal(DZClientTypeR.Success, client.CreateProject());
+                Assert.Equal(DZClientManager.Success, client.CreateProject());
                 Assert.False(File.Exists(ConnectionFile));
             }
         }
@@ -27,7 +26,7 @@ namespace FlexUnitTool.Tests
         public void CreateProjectWithoutConnectionFileFails()
         {
             File.Delete(ConnectionFile);
-            using (var client = new DZClientTypeR())
+            using (var client = DZClientManager.GetInstance(ApplicationMode.APP_MODE_IQ_R))
             {
                 Exception e = Assert.Throws<Exception>(() => client.CreateProject());
                 Assert.Equal(Properties.Resources.DZClientlib_ConnectionData_Failed, e.Message);
