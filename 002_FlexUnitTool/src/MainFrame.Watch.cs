@@ -358,7 +358,7 @@ namespace FlexUnitTool
             uint ret = mDzClientMng.Client.GetSettingCounterKind(mIONumber, ref counterKinds, ref comResult);
             if ((ret != DZClientManager.Success) || (comResult != 0))
             {
-                DataTransClass.ProcessingResultProc(this, new uint[] { 0, ret, (uint)comResult });
+                DataTransClass.ProcessingResultProc(this, new uint[] { (uint)EN_SD_FUNCRET.en_FUNCRET_ERROR, ret, (uint)comResult });
                 return false;
             }
 
