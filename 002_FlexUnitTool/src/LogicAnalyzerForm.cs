@@ -302,7 +302,7 @@ namespace FlexUnitTool
             }
 
             Button[] buttons = { this.mWriteButton, this.mReadButton, this.mStartButton, this.mStopButton, this.mLoggerButton, this.mCloseButton };
-            string[] texts = { "Write", "Read", "Start", "Stop", "Read logging data", "Close" };
+            string[] texts = { "Write", "Read", "Start", "Stop", "Logging data", "Close" };
             EventHandler[] handlers = { this.WriteButton_Click, this.ReadButton_Click, this.StartButton_Click, this.StopButton_Click, this.LoggerButton_Click, null };
             for (int i = 0; i < buttons.Length; i++)
             {

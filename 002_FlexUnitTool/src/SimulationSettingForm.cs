@@ -221,7 +221,7 @@ namespace FlexUnitTool
             this.mRunButton.Click += new EventHandler(this.RunButton_Click);
             this.mReadButton.Location = new Point(250, 362);
             this.mReadButton.Size = new Size(105, 25);
-            this.mReadButton.Text = "Read logging data";
+            this.mReadButton.Text = "Logging data";
             this.mReadButton.Click += new EventHandler(this.ReadButton_Click);
             this.mCloseButton.Location = new Point(365, 362);
             this.mCloseButton.Size = new Size(105, 25);

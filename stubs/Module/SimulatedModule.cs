@@ -23,7 +23,7 @@ namespace Stubs.Module
 
         /// <summary>System area by absolute address; unit info at 0x5a00 (version 2.3, tool ID in words 14/15).</summary>
         public readonly ushort[] SystemArea = new ushort[AreaEnd];
-        /// <summary>Buffer memory: 0x7b trigger status, 0x3ac2 logging status (b12..b15), 0x3ac3 interval.</summary>
+        /// <summary>Buffer memory: 0x7b trigger status, 0x3ac2 logging status (b12..b15: 0 stopped, 1 running, 2 paused), 0x3ac3 interval.</summary>
         public readonly ushort[] BufferMemory = new ushort[0x4000];
         /// <summary>Inputs X(io)0..X(io)F to the CPU; X(io)4 is "FPGA running".</summary>
         public readonly uint[] Inputs = new uint[16];
@@ -45,6 +45,7 @@ namespace Stubs.Module
         {
             SystemArea[UnitInfo] = 2;
             SystemArea[UnitInfo + 1] = 3;
+            BufferMemory[0x3ac2] = 0x2000;  // sequence logging set up by the CPU, paused
         }
 
         /// <summary>Puts a fresh module at the I/O number and returns it.</summary>
@@ -216,8 +217,8 @@ namespace Stubs.Module
                     BufferMemory[0x3ac2] = 0x1000;
                     BufferMemory[0x3ac3] = area[Param];
                     return 0;
-                case 0x61:
-                    BufferMemory[0x3ac2] = 0;
+                case 0x61: // continuous logging stop: status "paused" (0010); 0 (stopped) means not set up
+                    BufferMemory[0x3ac2] = 0x2000;
                     return 0;
                 case 0x70: // counter kinds, one word per counter
                     System.Array.Copy(mCounterKinds, 0, area, Param, mCounterKinds.Length);
