@@ -26,6 +26,8 @@ namespace FlexUnitTool
         private readonly MainFrame mOwner;
         private readonly int mSelectedIndex;
         private readonly List<string> mTabNames;
+        /// <summary>一覧の項目ごとの作業ウィンドウのタブ番号(閉じている全体図は -1)</summary>
+        private readonly List<int> mTabIndexes = new List<int>();
         private readonly PrintDocument mDocument = new PrintDocument();
         private List<PrintImageInfo> mPages = new List<PrintImageInfo>();
         private int mPageIndex;
@@ -47,7 +49,15 @@ namespace FlexUnitTool
             this.Text = Properties.Resources.ToolMenuProjectPrint;
             for (int index = 0; index < mTabNames.Count; index++)
             {
+                mTabIndexes.Add(index);
                 mTabList.Items.Add(mTabNames[index], index == selectedIndex);
+            }
+            // 全体図はタブを閉じていても印刷できる
+            if (!mTabNames.Contains(Properties.Resources.AllCircuitTitleName))
+            {
+                mTabNames.Add(Properties.Resources.AllCircuitTitleName);
+                mTabIndexes.Add(-1);
+                mTabList.Items.Add(Properties.Resources.AllCircuitTitleName, selectedIndex < 0);
             }
             mDocument.DocumentName = ConstClass.APPLICATION_NAME;
             mDocument.BeginPrint += new PrintEventHandler(this.Document_BeginPrint);
@@ -55,11 +65,11 @@ namespace FlexUnitTool
         }
 
         /// <summary>
-        /// 印刷できる作業ウィンドウがあるか
+        /// 印刷画面(プレビュー表示)に必要なメモリがあるか
         /// </summary>
         public bool CanShowDialog()
         {
-            return (0 < mTabNames.Count);
+            return MemoryClass.ChkFreeMemory(MemoryClass.EVENT.PRINT_FORM_PREVIEW_DISP, MemoryClass.MsgKind.NORMAL);
         }
 
         /// <summary>
@@ -70,7 +80,7 @@ namespace FlexUnitTool
             DisposePages();
             foreach (int index in mTabList.CheckedIndices)
             {
-                RequestSelectIndex(index);
+                RequestSelectIndex(mTabIndexes[index]);
                 mOwner.GetPrintImage(mTabNames[index], ref mPages);
             }
             RequestSelectIndex(mSelectedIndex);
@@ -135,15 +145,14 @@ namespace FlexUnitTool
 
         private void TabList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            RequestSelectIndex(mTabList.SelectedIndex);
+            if (0 <= mTabList.SelectedIndex)
+            {
+                RequestSelectIndex(mTabIndexes[mTabList.SelectedIndex]);
+            }
         }
 
         private void PreviewButton_Click(object sender, EventArgs e)
         {
-            if (!MemoryClass.ChkFreeMemory(MemoryClass.EVENT.PRINT_FORM_PREVIEW_DISP, MemoryClass.MsgKind.NORMAL))
-            {
-                return;
-            }
             try
             {
                 if (CreatePages())
