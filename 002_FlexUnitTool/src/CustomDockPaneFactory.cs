@@ -1,5 +1,5 @@
 using WeifenLuo.WinFormsUI.Docking;
-using WeifenLuo.WinFormsUI.Docking.DockPanelExtender;
+using static WeifenLuo.WinFormsUI.Docking.DockPanelExtender;
 
 namespace FlexUnitTool
 {
