@@ -639,7 +639,7 @@ namespace FlexUnitTool
             points[3] = new Point(mFilterTimeCmbBox.InitLocation.X - LINES_POS_X,
                                      mFilterTimeCmbBox.InitLocation.Y + mFilterTimeCmbBox.InitSize.Height - LINES_POS_Y);
 
-            UnitScale scale = DataManage.GetInstance().NowDispScaleInfo(this);
+            ScaleInfo scale = DataManage.GetInstance().NowDispScaleInfo(this);
             //射影
             e.Graphics.ScaleTransform(scale.nowScale, scale.nowScale);
             //曲線を描く

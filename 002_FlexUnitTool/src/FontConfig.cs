@@ -1,0 +1,11 @@
+namespace FlexUnitTool
+{
+    /// <summary>
+    /// フォント設定(フォント名とポイント)
+    /// </summary>
+    public class FontConfig
+    {
+        public string fontName;
+        public float point;
+    }
+}
