@@ -191,6 +191,14 @@ namespace FlexUnitTool
     };
 
 
+    /// <summary>
+    /// 設定対象ビット(比較モードのレジスタで更新するビット)
+    /// </summary>
+    public enum EnabledState : ushort
+    {
+        Targetting = 0x0007,
+    }
+
     #region ValueTypeUnion
     [StructLayout(LayoutKind.Explicit)]
     public struct ValueTypeUnion {
@@ -310,6 +318,13 @@ namespace FlexUnitTool
         OU_EnableForcedOutput,                                  //強制出力　有効
         OU_ForcedOutput,                                        //強制出力　出力値
         OU_ExternalTerminalMonitor,			                    //外部端子監査　
+        EnableForcedOutput = OU_EnableForcedOutput,          // ユーザーアドレス設定での名前
+        ForcedOutput = OU_ForcedOutput,
+        ExternalTerminalMonitor = OU_ExternalTerminalMonitor,
+        A_value = Cmp_CompareValueA,                         // 比較回路での名前
+        B_value = Cmp_CompareValueB,
+        PRESET_1 = CT_PRESET,                                // SSIでの名前
+        PRESET_VALE_1 = CT_PresetValue,
     };
 
     public enum UserAddressDataItem : int
@@ -325,13 +340,21 @@ namespace FlexUnitTool
         Normal      = 0,
         UserAddress = 1,
         ReadOnly    = 2,
+        NormalTextBox = Normal,
     }
 
 
     public enum UserAddressSetKind : Int16
     {
         MONITOR,
-        CONTROL
+        CONTROL,
+        AddUserAddress,
+        ReadState,
+        Setting,
+        Addr,
+        USER_VALUE,
+        ForAllCircuitSelected = ReadState,                   // 全回路図から読み込む時の名前
+        ForCommon = Setting,
     };
 
    public enum TransMode : int

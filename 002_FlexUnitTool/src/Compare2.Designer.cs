@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using PartsLibrary.Connector;
+using MX3000UnitData = FlexUnitTool;
+using UnitsDataMng = FlexUnitTool;
 
 namespace FlexUnitTool
 {
@@ -255,6 +256,29 @@ namespace FlexUnitTool
                 //　ユニットサイズをボタン分下げて保存
                 this.baseUndoRedo.mSize = new Size(this.baseUndoRedo.mSize.Width - 40, this.baseUndoRedo.mSize.Height);
             }
+        }
+
+        /// <summary>
+        /// 比較条件(CompareInfoStruct.condition の値)
+        /// </summary>
+        public enum CompareConditionValueNo : ushort
+        {
+            EqualCompare = 0,
+            RangeCompare = 1,
+        }
+
+        /// <summary>
+        /// 比較モードのFPGA設定値
+        /// </summary>
+        public enum CompareModeValueNo : ushort
+        {
+            Nothing = 0,
+            EqualCompare = 1,
+            GreaterCompare = 2,
+            GreaterEqualCompare = 3,
+            LessCompare = 4,
+            LessEqualCompare = 5,
+            NotEqualCompare = 6,
         }
 
         /// <summary>
@@ -674,9 +698,9 @@ namespace FlexUnitTool
                 if (setreset != null)
                 {
                     // 登録済み論理演算を検索する
-                    foreach (KeyValuePair<string, PartsLibrary.Connector.ConnectorUC> tempConn in setreset.Connector)
+                    foreach (KeyValuePair<string, ConnectorUC> tempConn in setreset.Connector)
                     {
-                        if (tempConn.Value.ConnectType == PartsLibrary.Connector.ConnectorUC.ConnectorType.Output)
+                        if (tempConn.Value.ConnectType == ConnectorUC.ConnectorType.Output)
                         {
                             if ((tempConn.Value.RegData[offsetInex] & compareConditionBit[0]) != 0)
                             {
@@ -712,9 +736,9 @@ namespace FlexUnitTool
                     if (eventUnit != null)
                     {
                         // 登録済み論理演算を検索する
-                        foreach (KeyValuePair<string, PartsLibrary.Connector.ConnectorUC> tempConn in eventUnit.Connector)
+                        foreach (KeyValuePair<string, ConnectorUC> tempConn in eventUnit.Connector)
                         {
-                            if (tempConn.Value.ConnectType == PartsLibrary.Connector.ConnectorUC.ConnectorType.Output)
+                            if (tempConn.Value.ConnectType == ConnectorUC.ConnectorType.Output)
                             {
                                 if ((tempConn.Value.RegData[0] & compareConditionBitEvent[0]) != 0)
                                 {
@@ -757,8 +781,8 @@ namespace FlexUnitTool
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.Nothing, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.EqualCompare, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterCompare,
-                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessCompare,
+                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.NotEqualCompare
             };
@@ -1106,8 +1130,8 @@ namespace FlexUnitTool
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.Nothing, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.EqualCompare, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterCompare,
-                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessCompare,
+                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.NotEqualCompare
             };

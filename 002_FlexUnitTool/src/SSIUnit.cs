@@ -700,7 +700,7 @@ namespace FlexUnitTool
 						if (iData != 0)
 						{
 							//→接続先コネクタが存在
-							sSrcUnitName = String.Format(ConstClass.UnitsDefaultName[(int)UnitsKind.Input01] + " {0}", Convert.ToString(iData-1,16).ToUpper());
+							sSrcUnitName = String.Format(ConstClass.UnitsDefaultName[(int)UnitsKind.IN] + " {0}", Convert.ToString(iData-1,16).ToUpper());
 							pSrcUnit = this.mDataMng.GetUnitData(sSrcUnitName, false) as InUnit;
 							if(pSrcUnit != null)
 							{
@@ -758,7 +758,7 @@ namespace FlexUnitTool
 			{
 				UInt16 MonoflopTimeData = Convert.ToUInt16(mMonoflopTimeTxtBox.Text);
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.monoflopTime, MonoflopTimeData, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのMonoflopTime");
+				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.monoflopTime, MonoflopTimeData, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのMonoflopTime");
 
 				mSSIData.monoflopTime = MonoflopTimeData;
 				ProjectManage.GetInstance().IsProjectEdited = true;
@@ -846,7 +846,7 @@ namespace FlexUnitTool
 			UInt16[] InputDataTypeVal = new UInt16[] { 0, 1 };
 			{
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.inputDataType, InputDataTypeVal[mDataFrameSetting.InputDataTypeCmbBox], ((CustumComboBox)sender).Name, MyFirstAddress, "対象ユニットのInputDataType");
+				bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.inputDataType, InputDataTypeVal[mDataFrameSetting.InputDataTypeCmbBox], ((CustumComboBox)sender).Name, MyFirstAddress, "対象ユニットのInputDataType");
 			}
 
 			mSSIData.inputDataType = InputDataTypeVal[mDataFrameSetting.InputDataTypeCmbBox];
@@ -874,7 +874,7 @@ namespace FlexUnitTool
 			{
 				UInt16 DataFrameLengthVal = Convert.ToUInt16(mDataFrameSetting.DataFrameLengthTxtBox);
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.dataFrameLength, DataFrameLengthVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのDataFrameLength");
+				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.dataFrameLength, DataFrameLengthVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのDataFrameLength");
 
 				mSSIData.dataFrameLength = DataFrameLengthVal;
 				ProjectManage.GetInstance().IsProjectEdited = true;
@@ -899,7 +899,7 @@ namespace FlexUnitTool
 			{
 				UInt16 MultiTurnDataLengthVal = Convert.ToUInt16(mDataFrameSetting.MultiTurnDataLengthTxtBox);
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.multiTurnDataLength, MultiTurnDataLengthVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのMultiTurnDataLength");
+				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.multiTurnDataLength, MultiTurnDataLengthVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのMultiTurnDataLength");
 
 				mSSIData.multiTurnDataLength = MultiTurnDataLengthVal;
 				ProjectManage.GetInstance().IsProjectEdited = true;
@@ -924,7 +924,7 @@ namespace FlexUnitTool
 			{
 				UInt16 MultiTurnStartBitVal = Convert.ToUInt16(mDataFrameSetting.MultiTurnStartBitTxtBox);
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.multiTurnStartBit, MultiTurnStartBitVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのMultiTurnStartBit");
+				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.multiTurnStartBit, MultiTurnStartBitVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのMultiTurnStartBit");
 
 				mSSIData.multiTurnStartBit = MultiTurnStartBitVal;
 				ProjectManage.GetInstance().IsProjectEdited = true;
@@ -949,7 +949,7 @@ namespace FlexUnitTool
 			{
 				UInt32 EncoderResolutionVal = Convert.ToUInt32(mDataFrameSetting.EncoderResolutionTxtBox);
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.encoderResolution, EncoderResolutionVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのEncoderResolution");
+				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.encoderResolution, EncoderResolutionVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのEncoderResolution");
 
 				mSSIData.encoderResolution = EncoderResolutionVal;
 				ProjectManage.GetInstance().IsProjectEdited = true;
@@ -974,7 +974,7 @@ namespace FlexUnitTool
 			{
 				UInt16 SingleTurnDataLengthVal = Convert.ToUInt16(mDataFrameSetting.SingleTurnDataLengthTxtBox);
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.singleTurnDataLength, SingleTurnDataLengthVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのSingleTurnDataLength");
+				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.singleTurnDataLength, SingleTurnDataLengthVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのSingleTurnDataLength");
 
 				mSSIData.singleTurnDataLength = SingleTurnDataLengthVal;
 				ProjectManage.GetInstance().IsProjectEdited = true;
@@ -999,7 +999,7 @@ namespace FlexUnitTool
 			{
 				UInt16 SingleTurnStartBitVal = Convert.ToUInt16(mDataFrameSetting.SingleTurnStartBitTxtBox);
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.singleTurnStartBit, SingleTurnStartBitVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのSingleTurnStartBit");
+				bool bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.singleTurnStartBit, SingleTurnStartBitVal, ((CustumTextBox)sender).Name, MyFirstAddress, "対象ユニットのSingleTurnStartBit");
 				
 				mSSIData.singleTurnStartBit = SingleTurnStartBitVal;
 				ProjectManage.GetInstance().IsProjectEdited = true;
@@ -1024,7 +1024,7 @@ namespace FlexUnitTool
 			bool bRet = false;
 			{
 				MainFrame pMainFrame = WindowManager.GetInstance().MainFrame;
-				bRet = (pMainFrame == null) ? false : pMainFrame.setUndo<UInt32>(mSSIData.parity, (UInt32)mDataFrameSetting.ParityTypeCmbBox, ((CustumComboBox)sender).Name, MyFirstAddress, "対象ユニットのParity");
+				bRet = (pMainFrame == null) ? false : pMainFrame.setUndo(mSSIData.parity, (UInt32)mDataFrameSetting.ParityTypeCmbBox, ((CustumComboBox)sender).Name, MyFirstAddress, "対象ユニットのParity");
 			}
 
 			// SSI構造体に値を保存
@@ -1220,7 +1220,7 @@ namespace FlexUnitTool
 		public bool SetConnectedCounterData(int ad, bool removeFlg)
 		{
 			bool retVal = false;
-			string counterName = ConstClass.UnitsDefaultName[(int)UnitsKind.Up_Down_Counter] + Convert.ToString(ad, 16).ToUpper();
+			string counterName = ConstClass.UnitsDefaultName[(int)UnitsKind.Counter] + Convert.ToString(ad, 16).ToUpper();
 			CounterUnit counter = this.mDataMng.GetUnitData(counterName, false) as CounterUnit;
 			if (null != counter)
 			{
