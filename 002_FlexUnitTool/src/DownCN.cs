@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+namespace FlexUnitTool
+{
+    /// <summary>
+    /// カウンタユニットのダウンカウンターを表現するクラスです。
+    /// </summary>
+    public class DownCN : CounterTimerCN
+    {
+        protected override void UpdateLocal(List<ushort> monitorData)
+        {
+            currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, 1);
+            currentValueStr = ConvertBoolToOnOff();
+        }
+
+        public DownCN()
+        {
+            IdName = IdNameUtility.Down;
+        }
+    }
+}
