@@ -10,7 +10,8 @@ namespace FlexUnitTool
         /// </summary>
         public void StartMonitorMode()
         {
-            UnselectedAll();
+            UnselectedAll(true);
+            mIsMonitorMode = true;
             OnStartMonitorMode();
             Refresh();
         }
@@ -42,6 +43,7 @@ namespace FlexUnitTool
         /// </summary>
         public void FinishMonitorMode()
         {
+            mIsMonitorMode = false;
             if (mMonitorController != null)
             {
                 mMonitorController.Dispose();

@@ -420,27 +420,6 @@ namespace FlexUnitTool
 
         #region モニタモード
         /// <summary>
-        /// モニタモードに入る
-        /// </summary>
-        public void StartMonitorMode()
-        {
-            UnselectedAll(true);
-            mIsMonitorMode = true;
-            OnStartMonitorMode();
-            Refresh();
-        }
-
-        /// <summary>
-        /// モニタモードを終える
-        /// </summary>
-        public void FinishMonitorMode()
-        {
-            mIsMonitorMode = false;
-            mMonitorController = null;
-            Refresh();
-        }
-
-        /// <summary>
         /// モニタモード開始時の処理(派生クラスでモニタ制御を作る)
         /// </summary>
         protected virtual void OnStartMonitorMode()
