@@ -132,6 +132,7 @@ namespace FlexUnitTool
     {
         SUCCESS = 0,
         FAILED = 1,
+        OK = SUCCESS,
     }
 
     //レジスタキャッシュのｱﾄﾞﾚｽ定義

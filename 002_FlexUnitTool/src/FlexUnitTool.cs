@@ -54,7 +54,10 @@ namespace FlexUnitTool
     {
         Stop = 0,
         Start,
-        Pause
+        Pause,
+        ON_LINE,
+        None = Stop,
+        NonStart = Stop
     }
 
     public enum ApplicationMode

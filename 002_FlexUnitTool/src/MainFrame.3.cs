@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Threading.Tasks;
 using FlexUnitTool.Controls;
 using FlexUnitTool.UnitOperation;
-using FlexUnitTool.WindowManager;
+using static FlexUnitTool.WindowManager;
 using IDZClientLibProxy;
 using WeifenLuo.WinFormsUI.Docking;
 

@@ -727,7 +727,7 @@ namespace FlexUnitTool {
 		//     「次へ」や「戻る」ボタン操作で表示ユニットが変更された場合に
 		//     画面表示されている拡大率を表示ユニット単位に変更を行う
 		//---------------------------------------------------------------------
-		public void ScaleChangeActiveTabDisp(float afterScale, bool updateMapFg) {
+		public void ScaleChangeActiveTabDisp(float afterScale, bool updateMapFg = true) {
 			if (this.mWindowManager.ActiveWorkWindow == null) {
 				return;
 			}
