@@ -662,20 +662,28 @@ namespace FlexUnitTool
         }
 
         /// <summary>
-        /// テキストボックスを作成する(配置は呼び出し元)
+        /// ユーザーアドレス入力用のテキストボックスを作成する(配置は呼び出し元)
+        /// </summary>
+        public CustumTextBox CreateCustumTextBox(UnitsBaseUC parent, string name, TextBoxType type, Point location)
+        {
+            return InitTextBox(new CustumTextBox(parent, name, type), location);
+        }
+
+        /// <summary>
+        /// 数値入力用のテキストボックスを作成する(配置は呼び出し元)
         /// </summary>
         public CustumTextBox CreateCustumTextBox(UnitsBaseUC parent, string name, TextBoxType type, Point location, long minVal, long maxVal, int defaultValue)
         {
-            CustumTextBox textBox = new CustumTextBox(parent, name, type);
+            CustumTextBox textBox = new CustumTextBox(parent, name, type, minVal, maxVal, defaultValue);
+            textBox.Text = defaultValue.ToString();
+            textBox.BackupVal = textBox.Text;
+            return InitTextBox(textBox, location);
+        }
+
+        private static CustumTextBox InitTextBox(CustumTextBox textBox, Point location)
+        {
             textBox.Location = location;
             textBox.Width = TEXTBOX_WIDTH;
-            if (type == TextBoxType.Normal)
-            {
-                textBox.InputMinVal = minVal;
-                textBox.InputMaxVal = maxVal;
-                textBox.Text = defaultValue.ToString();
-                textBox.BackupVal = textBox.Text;
-            }
             textBox.InitLocation = textBox.Location;
             textBox.InitSize = textBox.Size;
             return textBox;
