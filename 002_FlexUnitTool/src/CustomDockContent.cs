@@ -39,13 +39,5 @@ namespace FlexUnitTool
             get { return this.TabText; }
             set { this.TabText = value; }
         }
-
-        /// <summary>
-        /// レイアウト保存・復元時の識別文字列（コントロール名）
-        /// </summary>
-        protected override string GetPersistString()
-        {
-            return this.Name;
-        }
     }
 }

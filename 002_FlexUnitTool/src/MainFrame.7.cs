@@ -701,7 +701,7 @@ namespace FlexUnitTool
         }
 
         /// <summary>
-        /// レイアウト復元時：保存名からドッキングウィンドウを取得する
+        /// レイアウト復元時：保存名（コントロール名）からドッキングウィンドウを取得する
         /// </summary>
         private IDockContent GetDockingWindow(string persistString)
         {
@@ -764,7 +764,7 @@ namespace FlexUnitTool
 
             RegistryOperation.ContentStruct[] contentInfo = contents.Select(c => new RegistryOperation.ContentStruct
             {
-                PersistString = c.DockHandler.PersistString,
+                PersistString = c.DockHandler.Form.Name,
                 AutoHidePortion = c.DockHandler.AutoHidePortion.ToString(),
                 IsHidden = c.DockHandler.IsHidden ? 1 : 0,
                 IsFloat = c.DockHandler.IsFloat ? 1 : 0,

@@ -26,7 +26,7 @@ namespace FlexUnitTool
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.ClientSize = new Size(360, 130);
-            this.Icon = ResourcesImage.GD2MainFrm_R;
+            this.Icon = Properties.ResourcesImage.GD2MainFrm_R;
 
             Label info = new Label();
             info.Name = "versionLabel";
