@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 namespace FlexUnitTool
 {
     /// <summary>
@@ -62,6 +64,15 @@ namespace FlexUnitTool
             {
                 mMonitorController.ChangeMonitorPoint(obj);
             }
+        }
+
+        /// <summary>
+        /// モニタモード中にマウスポインタがコネクタに乗った時の処理。モニタ表示を切り替えられることをポインタ形状で示す
+        /// </summary>
+        /// <param name="obj">コネクタのインスタンス(コネクタから外れた時はnull)</param>
+        protected void SetPointerForMonitorConnector(ConnectorUC obj)
+        {
+            Cursor = ((mMonitorController != null) && (obj != null)) ? Cursors.Hand : Cursors.Default;
         }
     }
 }

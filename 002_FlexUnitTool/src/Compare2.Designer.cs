@@ -268,6 +268,15 @@ namespace FlexUnitTool
         }
 
         /// <summary>
+        /// 比較条件(旧版ユニットが扱えない条件の判定に使う)
+        /// </summary>
+        public enum Condition : ushort
+        {
+            EQUAL = CompareConditionValueNo.EqualCompare,
+            HIGH_OR_EQUAL = CompareConditionValueNo.RangeCompare,
+        }
+
+        /// <summary>
         /// 比較モードのFPGA設定値
         /// </summary>
         public enum CompareModeValueNo : ushort

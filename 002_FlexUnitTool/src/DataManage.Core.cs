@@ -437,7 +437,7 @@ namespace FlexUnitTool
             {
                 if (item.Value == connector)
                 {
-                    return item.Key;
+                    return connector.Name;
                 }
             }
             return string.Empty;

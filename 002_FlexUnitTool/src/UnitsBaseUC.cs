@@ -601,6 +601,14 @@ namespace FlexUnitTool
         }
 
         /// <summary>
+        /// ユーザ指定アドレスを削除する(カウンタ詳細のユニット。上位側の指定-1は上位側なし)
+        /// </summary>
+        public void RemoveUserAddress(CounterKind counterKind, UserAddressSetKind setKind, ushort fpgaAddress, int bitShift, UserAddressItem item, int hiFpgaAddress, int hiBitShift)
+        {
+            RemoveUserAddress(setKind, fpgaAddress, bitShift, item);
+        }
+
+        /// <summary>
         /// ユーザ指定アドレスを削除する
         /// </summary>
         public void RemoveUserAddress(UserAddressSetKind setKind, ushort fpgaAddress, int bitShift, UserAddressItem item)
