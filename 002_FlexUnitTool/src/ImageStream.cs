@@ -5,30 +5,14 @@ using System.IO;
 namespace FlexUnitTool
 {
     /// <summary>
-    /// 印刷用イメージの保持（元イメージを破棄できるようにPNGの写しで持つ）
+    /// 印刷用イメージの写し（元イメージを破棄できるようにPNGで持つストリーム）
     /// </summary>
-    public class ImageStream
+    public class ImageStream : MemoryStream
     {
-        private readonly byte[] mImageData;
-
         public ImageStream(Image image)
         {
-            using (MemoryStream stream = new MemoryStream())
-            {
-                image.Save(stream, ImageFormat.Png);
-                mImageData = stream.ToArray();
-            }
-        }
-
-        /// <summary>
-        /// 保持しているイメージを取り出す（呼出し元で破棄する）
-        /// </summary>
-        public Image GetImage()
-        {
-            using (MemoryStream stream = new MemoryStream(mImageData))
-            {
-                return new Bitmap(Image.FromStream(stream));
-            }
+            image.Save(this, ImageFormat.Png);
+            Position = 0;
         }
     }
 }

@@ -839,45 +839,6 @@ namespace FlexUnitTool
             }
         }
 
-        /// <summary>
-        /// 印刷する詳細図タブ分のイメージを取得（詳細図・入力信号イベント・ラッチイベント）
-        /// </summary>
-        private void GetCounterDetailPrintImage(string tabName, ref List<PrintImageInfo> prtInfo)
-        {
-            CounterUnit counter = mDataMng.GetUnitData4TitleName(tabName) as CounterUnit;
-            if (counter == null)
-            {
-                return;
-            }
-            CounterDetailUC detailUC = counter.DetailDiagram;
-
-            // 詳細図は等倍で取得する
-            ScaleInfo sc = mDataMng.NowDispScaleInfo(detailUC);
-            if (1 != sc.nowScale)
-            {
-                ScaleChange(detailUC, 1, false);
-            }
-            detailUC.InputSignalEvent_DetectorSelectBox_Close();
-            detailUC.LatchEvent_DetectorSelectBox_Close();
-
-            PrintImageInfo info = new PrintImageInfo();
-            using (Image image = detailUC.GetCapture(CircuitBaseUC.ImageType.ImagePrint, PixelFormat.Format24bppRgb))
-            {
-                info.imgStream = new ImageStream(image);
-            }
-            info.PrintKind = PrintKind.PrtCounterBlock;
-            info.strHeaderInfo = tabName;
-            prtInfo.Add(info);
-
-            GetInputSignalEventPrintImage(tabName, detailUC, ref prtInfo);
-            GetLatchEventPrintImage(tabName, detailUC, ref prtInfo);
-
-            if (1 != sc.nowScale)
-            {
-                ScaleChange(detailUC, sc.nowScale, false);
-            }
-        }
-
         #endregion
     }
 }
