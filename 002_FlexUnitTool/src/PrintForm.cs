@@ -77,7 +77,7 @@ namespace FlexUnitTool
         /// </summary>
         private bool CreatePages()
         {
-            mPages = new List<PrintImageInfo>();
+            DisposePages();
             foreach (int index in mTabList.CheckedIndices)
             {
                 RequestSelectIndex(mTabIndexes[index]);
@@ -100,6 +100,18 @@ namespace FlexUnitTool
             }
         }
 
+        private void DisposePages()
+        {
+            foreach (PrintImageInfo page in mPages)
+            {
+                if (page.imgStream != null)
+                {
+                    page.imgStream.Dispose();
+                }
+            }
+            mPages = new List<PrintImageInfo>();
+        }
+
         private void Document_BeginPrint(object sender, PrintEventArgs e)
         {
             mPageIndex = 0;
@@ -120,7 +132,8 @@ namespace FlexUnitTool
                 bounds = new Rectangle(bounds.Left, bounds.Top + headerHeight, bounds.Width, bounds.Height - headerHeight);
             }
 
-            using (Image image = page.imgStream.GetImage())
+            page.imgStream.Position = 0;
+            using (Image image = Image.FromStream(page.imgStream))
             {
                 float scale = Math.Min(1.0f, Math.Min((float)bounds.Width / image.Width, (float)bounds.Height / image.Height));
                 e.Graphics.DrawImage(image, bounds.Left, bounds.Top, image.Width * scale, image.Height * scale);
@@ -186,6 +199,7 @@ namespace FlexUnitTool
         {
             if (disposing)
             {
+                DisposePages();
                 mDocument.Dispose();
             }
             base.Dispose(disposing);
