@@ -103,7 +103,7 @@ namespace FlexUnitTool
                     targetfDialog.FileName = targetfDialog.FileNames[0].TrimEnd('.');
                     // ファイル名に不正な文字があればExceptionを発生させる
                     foreach(string inStr in InvalidStr){
-                        if(targetfDialog.FileName.Contains(inStr)){
+                        if(targetfDialog.FileName.Replace(Path.DirectorySeparatorChar.ToString(), "").Contains(inStr)){
                             throw new ArgumentException();
                         }
                     }

@@ -223,7 +223,7 @@ namespace FlexUnitTool
 
         private double GetScale()
         {
-            return (mBaseControl != null) ? DataManage.GetInstance().GetNowScale(mBaseControl) : 1.0;
+            return (mBaseControl != null) ? DataManage.GetInstance().NowDispScaleInfo(mBaseControl).RoundNowScale : 1.0;
         }
         #endregion
 
