@@ -223,8 +223,7 @@ namespace FlexUnitTool.Tests
 
         private static void Select(MainFrame frame, UnitsBaseUC unit)
         {
-            // a click on empty diagram space, then on the unit, as the user selects it
-            Field<AllCircuitUC>(frame, "mAllCircuit").UnselectedAllNotify(null, EventArgs.Empty);
+            // a click on the unit, as the user selects it
             var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
             Call(unit, "OnMouseDown", click);
             Call(unit, "OnMouseUp", click);
@@ -309,7 +308,8 @@ namespace FlexUnitTool.Tests
                 Click(frame, "projectMenuItem_Close");
                 Assert.Empty(DataManage.GetInstance().CommentPartsList);
 
-                Call(frame, "OpenProjectFile", path);
+                fileAnswers.Enqueue(path);
+                Click(frame, "projectMenuItem_Open");
                 Assert.Equal(units, DataManage.GetInstance().UnitsList.Count);
                 Assert.Equal(wires, Field<AllCircuitUC>(frame, "mAllCircuit").GetConnectLine.ConnectLines.Count);
                 Assert.Equal(settings, Settings(Units(UnitsKind.Parallel).Single()));

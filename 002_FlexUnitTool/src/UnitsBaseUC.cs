@@ -832,6 +832,11 @@ namespace FlexUnitTool
         /// </summary>
         public void SelectUnit()
         {
+            // 選択は1つ(他のユニットの選択を解除する)
+            if (!Selected && AllUnselectRequest != null)
+            {
+                AllUnselectRequest(this, EventArgs.Empty);
+            }
             Selected = true;
         }
 
