@@ -14,7 +14,12 @@ using Xunit;
 
 namespace FlexUnitTool.Tests
 {
-    [Collection("MainFrame")]
+    [CollectionDefinition("Windows", DisableParallelization = true)]
+    public class WindowsCollection
+    {
+    }
+
+    [Collection("Windows")]
     public class WindowTests
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -42,7 +47,11 @@ namespace FlexUnitTool.Tests
                     {
                         typeof(WindowManager).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
                         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
-                        frame = new MainFrame(new string[] { "0000", null });
+                        string ioNumber = "";
+                        string[] args = new RegistryOperation().GetRegStartIoNum(ref ioNumber)
+                            ? new string[] { IONumberCheckUtility.TryParseStrToIONumber(ioNumber), null }
+                            : new string[] { "0000", null };
+                        frame = new MainFrame(args);
                         frame.Show();
                         Application.DoEvents();
                         body(frame);
