@@ -45,12 +45,16 @@ namespace FlexUnitTool.Tests
         public void RegistryOperation_StartIONumber_RoundTrip()
         {
             var registry = new RegistryOperation();
+            string before = "";
+            bool had = registry.GetRegStartIoNum(ref before);
             Assert.True(registry.SetRegStartIoNum("0020"));
 
             string read = "";
             Assert.True(registry.GetRegStartIoNum(ref read));
             // Program.Main turns the stored value into the start argument this way
             Assert.Equal("0020", IONumberCheckUtility.TryParseStrToIONumber(read));
+            // the program's next start keeps its own start I/O number (the simulated module sits at 0000)
+            Assert.True(registry.SetRegStartIoNum(had ? before : "0000"));
         }
 
         [Fact]
