@@ -28,6 +28,8 @@ namespace FlexUnitTool.Tests
         /// <summary>Texts of the message boxes answered (with Yes, else their first button).</summary>
         private static List<string> messages;
         private static readonly List<Form> answered = new List<Form>();
+        /// <summary>File name given to an open-file dialog.</summary>
+        private static string fileAnswer;
 
         /// <summary>Starts a main window on the I/O number, makes a new project, runs body on its thread, then closes it.</summary>
         private static void RunFrame(int io, Action<MainFrame> body)
@@ -81,20 +83,46 @@ namespace FlexUnitTool.Tests
 
         private static void AnswerMessages()
         {
-            List<Form> boxes;
+            List<Form> forms;
             lock (messages)
             {
-                boxes = Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && !answered.Contains(f)).ToList();
-                answered.AddRange(boxes);
-            }
-            foreach (Form box in boxes)
-            {
-                box.BeginInvoke((MethodInvoker)delegate
+                try
                 {
-                    messages.Add((string)box.GetType().GetField("msgbox_text", Any).GetValue(box));
-                    List<Button> buttons = box.Controls.OfType<Button>().ToList();
-                    (buttons.FirstOrDefault(b => b.DialogResult == DialogResult.Yes) ?? buttons.First()).PerformClick();
+                    forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !answered.Contains(f)
+                        && (f.GetType().Name == "MessageBoxForm" || AllControls(f).Any(c => c.GetType().Name == "MWFFileView"))).ToList();
+                }
+                catch (InvalidOperationException)
+                {
+                    return;     // the UI thread changed the forms meanwhile: look again at the next tick
+                }
+                answered.AddRange(forms);
+            }
+            foreach (Form form in forms)
+            {
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    List<Button> buttons = AllControls(form).OfType<Button>().ToList();
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        messages.Add((string)form.GetType().GetField("msgbox_text", Any).GetValue(form));
+                        (buttons.FirstOrDefault(b => b.DialogResult == DialogResult.Yes) ?? buttons.First()).PerformClick();
+                        return;
+                    }
+                    AllControls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileAnswer;
+                    buttons.First(b => b.Text == "Open").PerformClick();
                 });
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in AllControls(c))
+                {
+                    yield return child;
+                }
             }
         }
 
@@ -179,6 +207,26 @@ namespace FlexUnitTool.Tests
                 Assert.Equal(parallel.TitleName, row.SubItems[1].Text);
                 Assert.Equal(DataLength(parallel).Text, row.SubItems[3].Text);
                 Assert.NotEqual(row.SubItems[3].Text, row.SubItems[4].Text);
+            });
+        }
+
+        [Fact]
+        public void ProjectVerifyListsTheOneChangedSettingAndNoOther()
+        {
+            fileAnswer = Path.Combine(Path.GetTempPath(), "OnlineTests-verify.fxu");
+            File.Delete(fileAnswer);
+            SimulatedModule.Mount(IO);
+            RunFrame(IO, frame =>
+            {
+                UnitsBaseUC parallel = DropParallel(frame);
+                frame.GetType().GetMethod("WriteProjectFile", Any).Invoke(frame, new object[] { fileAnswer });
+                DataLength(parallel).SelectedIndex = 2;
+
+                Click(frame, "projectMenuItem_Comparison");
+                ListView list = Field<ListView>(Field<VerifyListForm>(frame, "mVerifyListForm"), "mListView");
+                ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
+                Assert.Equal(parallel.TitleName, row.SubItems[1].Text);
+                Assert.Equal(DataLength(parallel).Text, row.SubItems[3].Text);
             });
         }
 
