@@ -45,8 +45,8 @@ namespace FlexUnitTool
     /// <summary>コメントの配置先</summary>
     public enum FormKind : short
     {
-        None = -1,
-        AllCircuit = 0,
+        None = 0,
+        AllCircuit,
         CounterBlock0,
         CounterBlock1,
         CounterBlock2,
