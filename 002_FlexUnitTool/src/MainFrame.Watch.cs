@@ -147,13 +147,13 @@ namespace FlexUnitTool
             switch (monitorMode)
             {
                 case MonitorMode.Start:
-                    mAppState = ApplicationState.STATE_MONITOR_STARTING;
+                    AppModeChgRequest(ApplicationState.STATE_MONITOR_STARTING);
                     break;
                 case MonitorMode.Pause:
-                    mAppState = ApplicationState.STATE_MONITOR_STOPPING;
+                    AppModeChgRequest(ApplicationState.STATE_MONITOR_STOPPING);
                     break;
                 default:
-                    mAppState = ApplicationState.STATE_EDIT_PROJECT;
+                    AppModeChgRequest(ApplicationState.STATE_EDIT_PROJECT);
                     break;
             }
 

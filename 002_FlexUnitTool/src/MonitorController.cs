@@ -150,6 +150,7 @@ namespace FlexUnitTool
 
             var label = new Label();
             label.AutoSize = true;
+            label.UseCompatibleTextRendering = true; // 枠付きの自動サイズで文字が欠けないように
             label.BorderStyle = BorderStyle.FixedSingle;
             label.BackColor = Color.LightYellow;
             label.Font = new Font(mOwner.Font.FontFamily, 8f);
@@ -225,7 +226,7 @@ namespace FlexUnitTool
                     break;
 
                 case UnitsKind.Counter:
-                    if (!unit.Connector.ContainsKey(ConnectorLabel.Output0.ToString()) || (unit.Connector[ConnectorLabel.Output0.ToString()] != connector))
+                    if (unit.GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output0.ToString()) != connector)
                     {
                         return null;
                     }
