@@ -866,7 +866,7 @@ namespace FlexUnitTool
                     Focus();
                 }
             }
-            if (e.Button == MouseButtons.Left && IsMovable())
+            if (e.Button == MouseButtons.Left)
             {
                 mDragging = true;
                 mMoved = false;
@@ -888,7 +888,7 @@ namespace FlexUnitTool
                 return;
             }
             OnDragMove(e);
-            if (!mDragging)
+            if (!mDragging || !IsMovable())
             {
                 return;
             }
