@@ -871,7 +871,7 @@ namespace FlexUnitTool
                     Focus();
                 }
             }
-            if (e.Button == MouseButtons.Left && IsMovable())
+            if (e.Button == MouseButtons.Left)
             {
                 mDragging = true;
                 mMoved = false;
@@ -893,7 +893,7 @@ namespace FlexUnitTool
                 return;
             }
             OnDragMove(e);
-            if (!mDragging)
+            if (!mDragging || !IsMovable())
             {
                 return;
             }
