@@ -22,14 +22,14 @@ namespace FlexUnitTool
         private readonly LogicAnalyzerMng mLogicAnalyzer;
         private ushort[] mLoggerData = new ushort[0];
 
-        private NumericUpDown mTrigaKind;
+        private NumberInput mTrigaKind;
         private CheckBox mTrigaOnOff;
-        private NumericUpDown mBlockNo;
-        private NumericUpDown mEventSignalNo;
-        private NumericUpDown mSamplingInterval;
-        private NumericUpDown mSamplingPoints;
-        private NumericUpDown mBeforeTrigaPoints;
-        private NumericUpDown mAfterTrigaPoints;
+        private NumberInput mBlockNo;
+        private NumberInput mEventSignalNo;
+        private NumberInput mSamplingInterval;
+        private NumberInput mSamplingPoints;
+        private NumberInput mBeforeTrigaPoints;
+        private NumberInput mAfterTrigaPoints;
         private CheckBox mAutoTriga;
         private Button mWriteButton;
         private Button mReadButton;
@@ -57,14 +57,14 @@ namespace FlexUnitTool
         private ST_LOGIANA_DATA_VIEW GetView()
         {
             ST_LOGIANA_DATA_VIEW view = new ST_LOGIANA_DATA_VIEW();
-            view.TrigaKind = (LOGIC_ANALYZER_TRIGA_KIND)mTrigaKind.Value;
+            view.TrigaKind = (LOGIC_ANALYZER_TRIGA_KIND)mTrigaKind.InputValue;
             view.bTrigaOnOff = mTrigaOnOff.Checked;
-            view.BlockNo = (uint)mBlockNo.Value;
-            view.EventSignalNo = (uint)mEventSignalNo.Value;
-            view.SamplingInterval = (LOGIC_ANALYZER_SAMPLING_INTERVAL)mSamplingInterval.Value;
-            view.uiSamplingPoints = (uint)mSamplingPoints.Value;
-            view.BeforeTrigaPoints = (uint)mBeforeTrigaPoints.Value;
-            view.AfterTrigaPoints = (uint)mAfterTrigaPoints.Value;
+            view.BlockNo = (uint)mBlockNo.InputValue;
+            view.EventSignalNo = (uint)mEventSignalNo.InputValue;
+            view.SamplingInterval = (LOGIC_ANALYZER_SAMPLING_INTERVAL)mSamplingInterval.InputValue;
+            view.uiSamplingPoints = (uint)mSamplingPoints.InputValue;
+            view.BeforeTrigaPoints = (uint)mBeforeTrigaPoints.InputValue;
+            view.AfterTrigaPoints = (uint)mAfterTrigaPoints.InputValue;
             view.bAutoTriga = mAutoTriga.Checked;
             return view;
         }
@@ -251,9 +251,9 @@ namespace FlexUnitTool
             mWavePanel.Invalidate();
         }
 
-        private static NumericUpDown CreateNumber(decimal maximum)
+        private static NumberInput CreateNumber(decimal maximum)
         {
-            NumericUpDown number = new NumericUpDown();
+            NumberInput number = new NumberInput();
             number.Minimum = 0;
             number.Maximum = maximum;
             number.Size = new Size(110, 20);

@@ -19,7 +19,7 @@ namespace FlexUnitTool
         private Label mIntervalCaption;
         private Label mIntervalLabel;
         private Label mSetIntervalCaption;
-        private NumericUpDown mIntervalInput;
+        private NumberInput mIntervalInput;
         private Button mStartButton;
         private Button mStopButton;
         private Button mCloseButton;
@@ -98,7 +98,7 @@ namespace FlexUnitTool
         {
             if (mController.LoggingStartStopBefore(SeqLogController.START_SEQ_LOGGING, this))
             {
-                mController.StartSeqLogging(this, (int)mIntervalInput.Value);
+                mController.StartSeqLogging(this, (int)mIntervalInput.InputValue);
             }
         }
 
@@ -117,7 +117,7 @@ namespace FlexUnitTool
             this.mIntervalCaption = new Label();
             this.mIntervalLabel = new Label();
             this.mSetIntervalCaption = new Label();
-            this.mIntervalInput = new NumericUpDown();
+            this.mIntervalInput = new NumberInput();
             this.mStartButton = new Button();
             this.mStopButton = new Button();
             this.mCloseButton = new Button();
