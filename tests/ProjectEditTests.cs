@@ -543,6 +543,9 @@ namespace FlexUnitTool.Tests
             {
                 NewProject(frame);
                 ComboBox combo = Field<ComboBox>(frame, "ComboBox_ScalingComboBox");
+                // the toolbar that holds it is not covered by the docking area
+                Control dockingArea = Field<Control>(frame, "dockingArea");
+                Assert.False(dockingArea.Bounds.IntersectsWith(frame.RectangleToClient(combo.RectangleToScreen(combo.ClientRectangle))));
                 combo.Focus();
                 combo.Text = "75";
                 Call(frame, "ComboBoxScalingComboBox_KeyDown", combo, new KeyEventArgs(Keys.Return));

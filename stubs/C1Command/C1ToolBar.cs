@@ -129,6 +129,12 @@ namespace C1.Win.C1Command
     /// <summary>A panel the toolbar sits in; the docking settings are kept (it does not float or re-dock).</summary>
     public class C1CommandDock : Panel, ISupportInitialize
     {
+        /// <summary>A command dock holds its toolbars along the top of the form unless placed otherwise.</summary>
+        public C1CommandDock()
+        {
+            Dock = DockStyle.Top;
+        }
+
         public bool AllowFloat { get; set; }
         public bool AutoDockBottom { get; set; }
         public bool AutoDockLeft { get; set; }
