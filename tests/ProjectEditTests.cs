@@ -37,7 +37,7 @@ namespace FlexUnitTool.Tests
         /// Starts a main window as Program.Main does (I/O number from the registry), runs body on its thread, then
         /// ends it as Project > End does.
         /// </summary>
-        private static void RunFrame(Action<MainFrame> body, bool close = true)
+        private static void RunFrame(Action<MainFrame> body)
         {
             Directory.CreateDirectory(Dir);
             messageAnswer = DialogResult.OK;
@@ -61,7 +61,7 @@ namespace FlexUnitTool.Tests
                     frame.Show();
                     Application.DoEvents();
                     body(frame);
-                    if (close && !frame.IsDisposed)
+                    if (!frame.IsDisposed)
                     {
                         ProjectManage.GetInstance().IsProjectEdited = false;
                         Click(frame, "projectMenuItem_End");
@@ -267,6 +267,7 @@ namespace FlexUnitTool.Tests
                 Assert.False(Field<CustomDockContent>(frame, "navigationWinBase").IsHidden);
                 Click(frame, "dispMenuItem_ImageMapWindow");
                 Assert.Equal(0x40, Field<int>(frame, "mIONumber"));
+                frame.WindowState = FormWindowState.Maximized;
             });
             Assert.True(registry.SetRegStartIoNum("0020"));
         }
