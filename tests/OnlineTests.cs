@@ -28,7 +28,7 @@ namespace FlexUnitTool.Tests
         /// <summary>Texts of the message boxes answered (with Yes, else their first button).</summary>
         private static List<string> messages;
         private static readonly List<Form> answered = new List<Form>();
-        /// <summary>File name given to an open-file dialog.</summary>
+        /// <summary>File name given to an open-file dialog, or the number given to the start I/O setting.</summary>
         private static string fileAnswer;
 
         /// <summary>Starts a main window on the I/O number, makes a new project, runs body on its thread, then closes it.</summary>
@@ -89,7 +89,7 @@ namespace FlexUnitTool.Tests
                 try
                 {
                     forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !answered.Contains(f)
-                        && (f.GetType().Name == "MessageBoxForm" || AllControls(f).Any(c => c.GetType().Name == "MWFFileView"))).ToList();
+                        && (f.GetType().Name == "MessageBoxForm" || f is StartIOSettingDlg || AllControls(f).Any(c => c.GetType().Name == "MWFFileView"))).ToList();
                 }
                 catch (InvalidOperationException)
                 {
@@ -106,6 +106,12 @@ namespace FlexUnitTool.Tests
                     {
                         messages.Add((string)form.GetType().GetField("msgbox_text", Any).GetValue(form));
                         (buttons.FirstOrDefault(b => b.DialogResult == DialogResult.Yes) ?? buttons.First()).PerformClick();
+                        return;
+                    }
+                    if (form is StartIOSettingDlg)
+                    {
+                        Field<TextBox>(form, "mIONumberTextBox").Text = fileAnswer;
+                        Field<Button>(form, "mOKButton").PerformClick();
                         return;
                     }
                     AllControls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileAnswer;
@@ -247,6 +253,22 @@ namespace FlexUnitTool.Tests
                 Assert.Empty(DataManage.GetInstance().CommentPartsList);
                 Click(frame, "onlineMenuItem_Unit_Read");
                 Assert.Equal("kept on the unit", DataManage.GetInstance().CommentPartsList.Single().Text);
+            });
+        }
+
+        [Fact]
+        public void StartIOSettingTakesTheJobsToTheModuleThere()
+        {
+            SimulatedModule.Mount(IO);
+            fileAnswer = IO.ToString("X4");
+            RunFrame(0x0FE0, frame =>
+            {
+                Click(frame, "onlineMenuItem_StartIO_Setting");
+                Assert.Equal(IO, Field<int>(frame, "mIONumber"));
+                Assert.EndsWith(fileAnswer, Field<ToolStripStatusLabel>(frame, "toolStripStatusLabel2").Text);
+                Click(frame, "onlineMenuItem_UnitStart");
+                Assert.NotEqual(0, FpgaState(IO));
+                Assert.Empty(messages);
             });
         }
 
