@@ -16,7 +16,8 @@ namespace FlexUnitTool.Tests
     /// Debug menu jobs against the simulated module: logic analyzer trigger settings, simulation
     /// settings and run, sequence logging start/stop.
     /// </summary>
-    public class DebugJobsTests : IDisposable
+    [Collection("MainFrame")]
+    public class DebugJobsTests : UiTest
     {
         private readonly DZClientManager mManager;
 
@@ -27,34 +28,22 @@ namespace FlexUnitTool.Tests
             Assert.Equal(DZClientManager.Success, mManager.CreateProject());
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             mManager.Dispose();
+            base.Dispose();
         }
 
-        /// <summary>Runs body on its own UI thread; message boxes it opens are answered with their first button (Yes/OK).</summary>
+        /// <summary>Runs body on the UI thread; message boxes it opens are answered with their first button (Yes/OK).</summary>
         private static void RunUi(Action body)
         {
-            Exception error = null;
-            var thread = new Thread(() =>
+            UiThread.Run(body, form =>
             {
-                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                if (UiThread.IsMessageBox(form))
                 {
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                        {
-                            box.Controls.OfType<Button>().First().PerformClick();
-                        }
-                    };
-                    timer.Start();
-                    try { body(); } catch (Exception e) { error = e; }
+                    UiThread.Press(form);
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) throw new Exception("UI thread failed", error);
         }
 
         [Fact]

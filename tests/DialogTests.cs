@@ -11,9 +11,11 @@ using C1.Win.C1FlexGrid;
 using Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.PresetL;
 using Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.TempTurning;
 using Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.UnitToolCommonOperationController;
+using FlexUnitTool.Tests;
 using Xunit;
 
-public class DialogTests
+[Collection("MainFrame")]
+public class DialogTests : UiTest
 {
     private const uint UNIT_CODE = 0x60A2;
     private const int MON_ROW_CH1_PV = 2;
@@ -32,31 +34,18 @@ public class DialogTests
         return TempControlModule.Current = module;
     }
 
-    /// <summary>Runs body on its own UI thread; message boxes it opens are answered with their first button.</summary>
+    /// <summary>Runs body on the UI thread; message boxes it opens are answered with their first button.</summary>
     private static int RunUi(Action body)
     {
-        Exception error = null;
         int answered = 0;
-        var thread = new Thread(() =>
+        UiThread.Run(body, form =>
         {
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            if (UiThread.IsMessageBox(form))
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        answered++;
-                        box.Controls.OfType<Button>().First().PerformClick();
-                    }
-                };
-                timer.Start();
-                try { body(); } catch (Exception e) { error = e; }
+                answered++;
+                UiThread.Press(form);
             }
         });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        thread.Join();
-        if (error != null) throw new Exception("UI thread failed", error);
         return answered;
     }
 

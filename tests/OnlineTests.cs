@@ -10,16 +10,12 @@ using System.Threading;
 using System.Windows.Forms;
 using Stubs.Module;
 using Xunit;
+using static FlexUnitTool.Tests.UiThread;
 
 namespace FlexUnitTool.Tests
 {
-    [CollectionDefinition("OnlineMainFrame", DisableParallelization = true)]
-    public class OnlineMainFrameCollection
-    {
-    }
-
-    [Collection("OnlineMainFrame")]
-    public class OnlineTests
+    [Collection("MainFrame")]
+    public class OnlineTests : UiTest
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         private const int IO = 0x0120;
@@ -27,120 +23,40 @@ namespace FlexUnitTool.Tests
 
         /// <summary>Texts of the message boxes answered (with Yes, else their first button).</summary>
         private static List<string> messages;
-        private static readonly List<Form> answered = new List<Form>();
         /// <summary>File name given to an open-file dialog, or the number given to the start I/O setting.</summary>
         private static string fileAnswer;
 
-        /// <summary>Starts a main window on the I/O number, makes a new project, runs body on its thread, then closes it.</summary>
+        /// <summary>Starts a main window on the I/O number, makes a new project, runs body on the UI thread, then closes it.</summary>
         private static void RunFrame(int io, Action<MainFrame> body)
         {
             messages = new List<string>();
-            Exception error = null;
-            var thread = new Thread(() =>
+            UiThread.RunFrame(new string[] { io.ToString("X4"), null }, frame =>
             {
-                MainFrame frame = null;
-                // a thread timer: a Forms timer of this thread stops ticking once the transfer dialog has run on a pool thread
-                using (new System.Threading.Timer(state => AnswerMessages(), null, 50, 50))
-                {
-                    try
-                    {
-                        typeof(WindowManager).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
-                        frame = new MainFrame(new string[] { io.ToString("X4"), null });
-                        frame.Show();
-                        Application.DoEvents();
-                        NewProject(frame);
-                        body(frame);
-                    }
-                    catch (Exception e)
-                    {
-                        error = e;
-                    }
-                    finally
-                    {
-                        if (frame != null && !frame.IsDisposed)
-                        {
-                            ProjectManage.GetInstance().IsProjectEdited = false;
-                            frame.Close();
-                            frame.Dispose();
-                        }
-                    }
-                }
-            });
-            // closing the window stores its start I/O number for the next start: keep the one stored before
-            var registry = new RegistryOperation();
-            string stored = "";
-            bool had = registry.GetRegStartIoNum(ref stored);
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            registry.SetRegStartIoNum(had ? stored : "0000");
-            if (error != null)
-            {
-                throw new Exception("UI thread failed", error);
-            }
+                NewProject(frame);
+                body(frame);
+            }, AnswerDialog, false);
         }
 
-        private static void AnswerMessages()
+        private static void AnswerDialog(Form form)
         {
-            List<Form> forms;
-            lock (messages)
+            List<Button> buttons = AllControls(form).OfType<Button>().ToList();
+            if (UiThread.IsMessageBox(form))
             {
-                try
-                {
-                    forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !answered.Contains(f)
-                        && (f.GetType().Name == "MessageBoxForm" || f is StartIOSettingDlg || AllControls(f).Any(c => c.GetType().Name == "MWFFileView"))).ToList();
-                }
-                catch (InvalidOperationException)
-                {
-                    return;     // the UI thread changed the forms meanwhile: look again at the next tick
-                }
-                answered.AddRange(forms);
+                messages.Add(UiThread.MessageText(form));
+                UiThread.Press(form, DialogResult.Yes);
+                return;
             }
-            foreach (Form form in forms)
+            if (form is StartIOSettingDlg)
             {
-                form.BeginInvoke((MethodInvoker)delegate
-                {
-                    List<Button> buttons = AllControls(form).OfType<Button>().ToList();
-                    if (form.GetType().Name == "MessageBoxForm")
-                    {
-                        messages.Add((string)form.GetType().GetField("msgbox_text", Any).GetValue(form));
-                        (buttons.FirstOrDefault(b => b.DialogResult == DialogResult.Yes) ?? buttons.First()).PerformClick();
-                        return;
-                    }
-                    if (form is StartIOSettingDlg)
-                    {
-                        Field<TextBox>(form, "mIONumberTextBox").Text = fileAnswer;
-                        Field<Button>(form, "mOKButton").PerformClick();
-                        return;
-                    }
-                    AllControls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileAnswer;
-                    buttons.First(b => b.Text == "Open").PerformClick();
-                });
+                Field<TextBox>(form, "mIONumberTextBox").Text = fileAnswer;
+                Field<Button>(form, "mOKButton").PerformClick();
+                return;
             }
-        }
-
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control c in parent.Controls)
+            if (AllControls(form).Any(c => c.GetType().Name == "MWFFileView"))
             {
-                yield return c;
-                foreach (Control child in AllControls(c))
-                {
-                    yield return child;
-                }
+                AllControls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileAnswer;
+                buttons.First(b => b.Text == "Open").PerformClick();
             }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
-        }
-
-        private static void Click(MainFrame frame, string menuItem)
-        {
-            Field<ToolStripMenuItem>(frame, menuItem).PerformClick();
-            Application.DoEvents();
         }
 
         private static void NewProject(MainFrame frame)

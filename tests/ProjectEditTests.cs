@@ -9,16 +9,12 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static FlexUnitTool.Tests.UiThread;
 
 namespace FlexUnitTool.Tests
 {
-    [CollectionDefinition("MainFrame", DisableParallelization = true)]
-    public class MainFrameCollection
-    {
-    }
-
     [Collection("MainFrame")]
-    public class ProjectEditTests
+    public class ProjectEditTests : UiTest
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
@@ -34,7 +30,7 @@ namespace FlexUnitTool.Tests
         private static readonly string Dir = Path.Combine(Path.GetTempPath(), "ProjectEditTests");
 
         /// <summary>
-        /// Starts a main window as Program.Main does (I/O number from the registry), runs body on its thread, then
+        /// Starts a main window as Program.Main does (I/O number from the registry), runs body on the UI thread, then
         /// ends it as Project > End does.
         /// </summary>
         private static void RunFrame(Action<MainFrame> body)
@@ -44,124 +40,41 @@ namespace FlexUnitTool.Tests
             messages = new List<string>();
             fileAnswers = new Queue<string>();
             otherAnswer = null;
-            Exception error = null;
-            EnsureUi();
-            uiHost.Invoke((Action)(() =>
+            UiThread.RunFrame(UiThread.StartArguments(), frame =>
             {
-                MainFrame frame = null;
-                try
+                body(frame);
+                if (!frame.IsDisposed)
                 {
-                    typeof(WindowManager).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
-                    string ioNumber = "";
-                    string[] args = new RegistryOperation().GetRegStartIoNum(ref ioNumber)
-                        ? new string[] { IONumberCheckUtility.TryParseStrToIONumber(ioNumber), null }
-                        : new string[] { "0000", null };
-                    frame = currentFrame = new MainFrame(args);
-                    frame.Show();
-                    Application.DoEvents();
-                    body(frame);
-                    if (!frame.IsDisposed)
-                    {
-                        ProjectManage.GetInstance().IsProjectEdited = false;
-                        Click(frame, "projectMenuItem_End");
-                    }
+                    ProjectManage.GetInstance().IsProjectEdited = false;
+                    Click(frame, "projectMenuItem_End");
                 }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-                finally
-                {
-                    if (frame != null && !frame.IsDisposed)
-                    {
-                        ProjectManage.GetInstance().IsProjectEdited = false;
-                        frame.Close();
-                        frame.Dispose();
-                    }
-                    currentFrame = null;
-                }
-            }));
-            if (error != null)
-            {
-                throw new Exception("UI thread failed", error);
-            }
+            }, AnswerDialog, false);
         }
 
-        /// <summary>One UI thread for all the main windows of these tests; it answers the dialogs they open.</summary>
-        private static Control uiHost;
-        private static MainFrame currentFrame;
-
-        private static void EnsureUi()
+        private static void AnswerDialog(Form form)
         {
-            if (uiHost != null)
+            List<Control> controls = AllControls(form).ToList();
+            if (UiThread.IsMessageBox(form))
             {
-                return;
+                messages.Add(string.Join(" ", controls.Select(c => c.Text)) + UiThread.MessageText(form));
+                UiThread.Press(form, messageAnswer);
             }
-            var ready = new ManualResetEvent(false);
-            var thread = new Thread(() =>
+            else if (controls.Any(c => c.GetType().Name == "MWFFileView"))
             {
-                uiHost = new Control();
-                uiHost.CreateControl();
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) => AnswerDialogs(currentFrame);
-                timer.Start();
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.WaitOne();
-        }
-
-        private static void AnswerDialogs(MainFrame frame)
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != frame && f.Visible && f.Modal).ToList())
-            {
-                List<Control> controls = AllControls(form).ToList();
-                if (form.GetType().Name == "MessageBoxForm")
+                string name = fileAnswers.Count > 0 ? fileAnswers.Dequeue() : null;
+                if (name == null)
                 {
-                    messages.Add(string.Join(" ", controls.Select(c => c.Text)) + form.GetType().GetField("msgbox_text", Any)?.GetValue(form));
-                    List<Button> buttons = controls.OfType<Button>().ToList();
-                    Button button = buttons.FirstOrDefault(b => b.DialogResult == messageAnswer) ?? buttons.First();
-                    form.BeginInvoke((Action)button.PerformClick);
+                    controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                    return;
                 }
-                else if (controls.Any(c => c.GetType().Name == "MWFFileView"))
-                {
-                    string name = fileAnswers.Count > 0 ? fileAnswers.Dequeue() : null;
-                    if (name == null)
-                    {
-                        form.BeginInvoke((Action)controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick);
-                        continue;
-                    }
-                    ComboBox fileName = controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    fileName.Text = name;
-                    form.BeginInvoke((Action)controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick);
-                }
-                else if (otherAnswer != null)
-                {
-                    Action<Form> answer = otherAnswer;
-                    form.BeginInvoke((Action)(() => answer(form)));
-                }
+                ComboBox fileName = controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                fileName.Text = name;
+                controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
             }
-        }
-
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control c in parent.Controls)
+            else if (otherAnswer != null)
             {
-                yield return c;
-                foreach (Control child in AllControls(c))
-                {
-                    yield return child;
-                }
+                otherAnswer(form);
             }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
         }
 
         private static object Call(object owner, string name, params object[] args)

@@ -14,70 +14,28 @@ using Xunit;
 
 namespace FlexUnitTool.Tests
 {
-    /// <summary>The main window's singletons, connection file and message boxes are the process's: these tests run alone.</summary>
-    [CollectionDefinition("WatchMonitor", DisableParallelization = true)]
-    public class WatchMonitorCollection
-    {
-    }
-
-    [Collection("WatchMonitor")]
-    public class WatchMonitorTests
+    [Collection("MainFrame")]
+    public class WatchMonitorTests : UiTest
     {
         private const int IONumber = 0x0090;
         private const int MonitorArea = 0x880;
 
-        /// <summary>Runs body on its own UI thread with a new main window; message boxes are answered with their first button and their texts returned.</summary>
+        /// <summary>Runs body on the UI thread with a new main window; message boxes are answered with their first button and their texts returned.</summary>
         private static List<string> RunMainFrame(Action<MainFrame> body, string ioNumber = "0090")
         {
-            // closing the main window keeps its start I/O number in the registry: put the previous one back
-            var registry = new RegistryOperation();
-            string savedIONumber = "0000";
-            registry.GetRegStartIoNum(ref savedIONumber);
-            Exception error = null;
             var messages = new List<string>();
-            var thread = new Thread(() =>
+            UiThread.RunFrame(new[] { ioNumber, null }, frame =>
             {
-                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                Call(frame, "NewProject");
+                body(frame);
+            }, form =>
+            {
+                if (UiThread.IsMessageBox(form))
                 {
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                        {
-                            messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                            box.Controls.OfType<Button>().First().PerformClick();
-                        }
-                    };
-                    timer.Start();
-                    MainFrame frame = null;
-                    try
-                    {
-                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
-                        frame = new MainFrame(new[] { ioNumber, null });
-                        frame.Show();
-                        Application.DoEvents();
-                        Call(frame, "NewProject");
-                        body(frame);
-                    }
-                    catch (Exception e)
-                    {
-                        error = e;
-                    }
-                    finally
-                    {
-                        if (frame != null)
-                        {
-                            ProjectManage.GetInstance().IsProjectEdited = false;
-                            frame.Close();
-                            frame.Dispose();
-                        }
-                    }
+                    messages.Add(UiThread.MessageText(form));
+                    UiThread.Press(form);
                 }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            registry.SetRegStartIoNum(savedIONumber);
-            if (error != null) throw new Exception("UI thread failed", error);
+            }, false);
             return messages;
         }
 

@@ -11,101 +11,26 @@ using System.Threading;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static FlexUnitTool.Tests.UiThread;
 
 namespace FlexUnitTool.Tests
 {
-    [CollectionDefinition("Windows", DisableParallelization = true)]
-    public class WindowsCollection
-    {
-    }
-
-    [Collection("Windows")]
-    public class WindowTests
+    [Collection("MainFrame")]
+    public class WindowTests : UiTest
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-        /// <summary>Starts a main window as Program.Main does, runs body on its thread, then ends it as Project > End does.</summary>
+        /// <summary>Starts a main window as Program.Main does, runs body on the UI thread, then ends it as Project > End does.</summary>
         private static void RunFrame(Action<MainFrame> body)
         {
-            Exception error = null;
-            var thread = new Thread(() =>
+            // message boxes (e.g. the save question at exit) are answered No
+            UiThread.RunFrame(UiThread.StartArguments(), body, form =>
             {
-                MainFrame frame = null;
-                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                if (UiThread.IsMessageBox(form))
                 {
-                    // message boxes (e.g. the save question at exit) are answered No
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                        {
-                            List<Button> buttons = AllControls(box).OfType<Button>().ToList();
-                            (buttons.FirstOrDefault(b => b.DialogResult == DialogResult.No) ?? buttons.First()).PerformClick();
-                        }
-                    };
-                    timer.Start();
-                    try
-                    {
-                        typeof(WindowManager).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
-                        string ioNumber = "";
-                        string[] args = new RegistryOperation().GetRegStartIoNum(ref ioNumber)
-                            ? new string[] { IONumberCheckUtility.TryParseStrToIONumber(ioNumber), null }
-                            : new string[] { "0000", null };
-                        frame = new MainFrame(args);
-                        frame.Show();
-                        Application.DoEvents();
-                        body(frame);
-                        if (!frame.IsDisposed)
-                        {
-                            ProjectManage.GetInstance().IsProjectEdited = false;
-                            Click(frame, "projectMenuItem_End");
-                        }
-                    }
-                    catch (Exception e)
-                    {
-                        error = e;
-                    }
-                    finally
-                    {
-                        if (frame != null && !frame.IsDisposed)
-                        {
-                            ProjectManage.GetInstance().IsProjectEdited = false;
-                            frame.Close();
-                            frame.Dispose();
-                        }
-                    }
+                    UiThread.Press(form, DialogResult.No);
                 }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null)
-            {
-                throw new Exception("UI thread failed", error);
-            }
-        }
-
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control child in AllControls(c))
-                {
-                    yield return child;
-                }
-            }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
-        }
-
-        private static void Click(MainFrame frame, string menuItem)
-        {
-            Field<ToolStripMenuItem>(frame, menuItem).PerformClick();
-            Application.DoEvents();
+            }, true);
         }
 
         private static CustomDockingTab Tabs(MainFrame frame)
