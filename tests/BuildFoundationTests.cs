@@ -13,7 +13,8 @@ namespace FlexUnitTool.Tests
     /// <summary>
     /// The rules of the stand-alone 002 files (start I/O number, language, registry, settings, undo, resources).
     /// </summary>
-    public class BuildFoundationTests
+    [Collection("MainFrame")]
+    public class BuildFoundationTests : UiTest
     {
         // user.xml and MyConfig.config are read from UserDataPath (tests/App.config), which points here.
         static readonly string UserDataDir = Path.Combine(Path.GetTempPath(), "FlexUnitToolTests-" + Guid.NewGuid().ToString("N"));

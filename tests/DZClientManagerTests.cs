@@ -7,7 +7,8 @@ namespace FlexUnitTool.Tests
     /// <summary>
     /// Start-up's connection: DZClientManager.CreateProject over the file the host writes.
     /// </summary>
-    public class DZClientManagerTests
+    [Collection("MainFrame")]
+    public class DZClientManagerTests : UiTest
     {
         private const string ConnectionFile = "ConnectionData.xml";
 

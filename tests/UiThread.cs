@@ -1,6 +1,7 @@
 // One UI thread for every test that shows forms: Mono's WinForms has one X11 driver for the process, and forms made
 // on many threads deadlock in it. The test classes that show forms derive from UiTest and are in the collection
-// "MainFrame"; after each test the program's singletons and its registry keys are as they were before it.
+// "MainFrame", as are the others that change the program's singletons or registry keys: after each of their tests
+// these are as they were before it.
 using System;
 using System.Collections.Generic;
 using System.IO;
