@@ -1,0 +1,189 @@
+// The rules the diagrams rest on, run through MainFrame, AllCircuitUC, the units and DataManage as the program
+// joins them: Project > New, a counter dropped from the unit list, wires clicked connector to connector,
+// in-place settings and user addresses on a counter's detail diagram.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FlexUnitTool.Tests
+{
+    [CollectionDefinition("Diagram", DisableParallelization = true)]
+    public class DiagramCollection
+    {
+    }
+
+    [Collection("Diagram")]
+    public class DiagramTests
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>Starts a main window with a new project on its own UI thread, runs body, then ends it.</summary>
+        private static void RunNewProject(Action<MainFrame> body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                MainFrame frame = null;
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                        {
+                            box.Controls.OfType<Button>().First().PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    try
+                    {
+                        typeof(WindowManager).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
+                        frame = new MainFrame(new string[] { "0000", null });
+                        frame.Show();
+                        Application.DoEvents();
+                        Call(frame, "projectMenuItem_New_Click", null, EventArgs.Empty);
+                        Application.DoEvents();
+                        body(frame);
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                    finally
+                    {
+                        if (frame != null && !frame.IsDisposed)
+                        {
+                            ProjectManage.GetInstance().IsProjectEdited = false;
+                            frame.Close();
+                            frame.Dispose();
+                        }
+                    }
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null)
+            {
+                throw new Exception("UI thread failed", error);
+            }
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            MethodInfo method = owner.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            return method.Invoke(owner, args);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
+        }
+
+        private static UnitsBaseUC Unit(UnitsKind kind, int ad)
+        {
+            return DataManage.GetInstance().UnitsList.Values.First(u => u.MyKind == kind && u.MyAD == ad);
+        }
+
+        /// <summary>Drops a 16-bit signed counter from the unit list onto the all-circuit diagram.</summary>
+        private static CounterUnit DropCounter(MainFrame frame)
+        {
+            var data = new DragDropData(Properties.Resources.UnitsSelect_ParentNode_Counter, ConstClass.CounterNodeName[0], UnitsKind.Counter);
+            Call(frame.AllCircuit, "AddUnitByDataObject", new DataObject(data));
+            return (CounterUnit)Unit(UnitsKind.Counter, 0);
+        }
+
+        /// <summary>Clicks the start connector, then the end connector.</summary>
+        private static void Wire(AllCircuitUC circuit, ConnectorUC start, ConnectorUC end)
+        {
+            Call(circuit, "SelectConnector", start);
+            Call(circuit, "SelectConnector", end);
+        }
+
+        private static CounterTimer CounterTimer0(CounterUnit counter)
+        {
+            return counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<CounterTimer>().First(u => u.MyAD == 0);
+        }
+
+        [Fact]
+        public void PlacedAndWiredCounterGivesTheInputRegister()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                Wire(frame.AllCircuit, Unit(UnitsKind.IN, 3).GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString()),
+                     counter.GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Input.ToString() + 1));
+
+                Dictionary<ushort, ushort> regData;
+                Assert.True(DataManage.GetInstance().GetRegisterData(out regData) > 0);
+                // counter 0, input 1: the register the all-circuit load path reads (0x1400 + 4 * input), bit = IN number
+                Assert.Equal(0x0008, regData[0x1404] & 0x0008);
+            });
+        }
+
+        [Fact]
+        public void WireToAnIncompatibleConnectorIsRefused()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                ConnectorUC eventInput = counter.GetConnector(ConnectorUC.ConnectorType.Event, ConnectorLabel.Event0.ToString());
+                int before = frame.AllCircuit.mConnectLine.ConnectLines.Count;
+
+                Wire(frame.AllCircuit, Unit(UnitsKind.IN, 0).GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString()), eventInput);
+
+                Assert.Equal(before, frame.AllCircuit.mConnectLine.ConnectLines.Count);
+                Assert.DoesNotContain(true, eventInput.Changed);
+            });
+        }
+
+        [Fact]
+        public void CounterTimerSettingReachesItsUnitsDataInfo()
+        {
+            RunNewProject(frame =>
+            {
+                CounterTimer timer = CounterTimer0(DropCounter(frame));
+                CustumTextBox upperLimit = Field<CustumTextBox>(timer, "mUpperLimitTxtBox");
+                upperLimit.Text = "-5";
+                Call(timer, "ValueTxtBox_Validated", upperLimit, EventArgs.Empty);
+                Field<CustumComboBox>(timer, "mClockCmbBox").SelectedIndex = 3;
+
+                // the offsets CounterDetailUC's load path reads: upper limit +0x210, clock +0x000 (index + 2)
+                UnitsDataInfo limit = timer.GetData(timer.MyFirstAddress + 0x210).Value;
+                Assert.Equal(0xFFFB, limit.value);
+                Assert.True(limit.changed);
+                Dictionary<ushort, ushort> regData;
+                DataManage.GetInstance().GetRegisterData(out regData);
+                Assert.Equal(0xFFFB, regData[(ushort)(timer.MyFirstAddress + 0x210)]);
+                Assert.Equal(5, regData[timer.MyFirstAddress] & 0x000F);
+            });
+        }
+
+        [Fact]
+        public void DuplicateUserAddressIsCaught()
+        {
+            RunNewProject(frame =>
+            {
+                CounterTimer timer = CounterTimer0(DropCounter(frame));
+                CancelEventArgs first = new CancelEventArgs();
+                CustumTextBox upper = timer.mUpperLimitUnitAddress;
+                upper.Text = "100";
+                Call(timer, "UserAddress_Validating", upper, first);
+                CancelEventArgs second = new CancelEventArgs();
+                CustumTextBox lower = timer.mLowerLimitUnitAddress;
+                lower.Text = "100";
+                Call(timer, "UserAddress_Validating", lower, second);
+
+                Assert.False(first.Cancel);
+                Assert.True(second.Cancel);
+                Assert.Equal(1, DataManage.GetInstance().UserAddressDuplicateDetection(100) ? 1 : 0);
+            });
+        }
+    }
+}
