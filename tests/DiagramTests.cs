@@ -128,6 +128,24 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
+        public void WireOnTheDetailDiagramGivesTheRegisterItsLoadPathReads()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                CounterTimer timer = CounterTimer0(counter);
+                UnitsBaseUC signalEvent = counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<InputSignalEvent>().First();
+                Call(counter.DetailDiagram, "SelectConnector", signalEvent.GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output1.ToString()));
+                Call(counter.DetailDiagram, "SelectConnector", timer.GetConnector(ConnectorUC.ConnectorType.Up, "UP"));
+
+                Dictionary<ushort, ushort> regData;
+                DataManage.GetInstance().GetRegisterData(out regData);
+                // UP of counter/timer 0 (+0x36): bit 1 = input signal event, output 1 (RenovateCounterTimerUnitForConnectorInput)
+                Assert.Equal(0x0002, regData[(ushort)(timer.MyFirstAddress + 0x36)]);
+            });
+        }
+
+        [Fact]
         public void WireToAnIncompatibleConnectorIsRefused()
         {
             RunNewProject(frame =>

@@ -329,6 +329,10 @@ namespace FlexUnitTool
             slot = -1;
             bits = 0;
             int sourceNo = GetSourceBitNo(startUnit);
+            if (MyKind == UnitsKind.CounterDetailUnit)
+            {
+                return GetDetailConnectBits(startUnit, start, end, out slot, out bits);
+            }
             switch (MyKind)
             {
                 case UnitsKind.Counter:
@@ -406,6 +410,58 @@ namespace FlexUnitTool
                     // 上記以外: 接続元のユニット番号のビット
                     slot = 0;
                     bits = (ushort)(1 << sourceNo);
+                    return true;
+            }
+        }
+
+        /// <summary>
+        /// カウンタ詳細図の入力コネクタのレジスタのビット
+        /// (CounterDetailUC の読込処理 RenovateCounterTimerUnitForConnector*、ConnectingSetReset が読むビット配置)
+        /// レジスタを持たない配線(固定配線など)はfalse
+        /// </summary>
+        private bool GetDetailConnectBits(UnitsBaseUC startUnit, ConnectorUC start, ConnectorUC end, out int slot, out ushort bits)
+        {
+            slot = 0;
+            bits = 0;
+            int outputNo = GetConnectorNo(start.Name);
+            bool fromInputSignalEvent = startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_InputSignalEvent && outputNo >= 0;
+            bool fromOtherCounterEvent = startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_OtherCounterEvent;
+            switch (MyCounterDetailKind)
+            {
+                case CounterUnitsKind.Counter_Counter_Timer:
+                    switch (end.ConnectType)
+                    {
+                        case ConnectorUC.ConnectorType.Run:
+                        case ConnectorUC.ConnectorType.Stop:
+                        case ConnectorUC.ConnectorType.Up:
+                        case ConnectorUC.ConnectorType.Down:
+                        case ConnectorUC.ConnectorType.Preset:
+                            // 入力信号イベント 出力0/1:bit0/1、その他カウンタのイベントn:bit6+n(プリセットはbit7+n)
+                            int eventBit = (end.ConnectType == ConnectorUC.ConnectorType.Preset) ? 7 : 6;
+                            if (fromInputSignalEvent) { bits = (ushort)(1 << outputNo); }
+                            else if (fromOtherCounterEvent) { bits = (ushort)(1 << (eventBit + startUnit.MyAD)); }
+                            return bits != 0;
+                        case ConnectorUC.ConnectorType.Latch:
+                            // その他カウンタのイベントn:(カウンタ奇数:bit8～)+(カウンタ・タイマ1:bit4～)+n
+                            if (!fromOtherCounterEvent)
+                            {
+                                return false;
+                            }
+                            int counterAD = (MyFirstAddress - ConstClass.CounterBaseAddress[0]) / (ConstClass.CounterBaseAddress[1] - ConstClass.CounterBaseAddress[0]);
+                            bits = (ushort)(1 << ((counterAD % 2) * 8 + ((MyAD != 0) ? 4 : 0) + startUnit.MyAD));
+                            return true;
+                    }
+                    return false;
+
+                case CounterUnitsKind.Counter_Set_Reset:
+                    // 入力信号イベント 出力0/1:0x0001/0x0002、比較 出力0/1:0x0010/0x0020
+                    if (fromInputSignalEvent) { bits = (ushort)(1 << outputNo); }
+                    else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0) { bits = (ushort)(0x0010 << outputNo); }
+                    return bits != 0;
+
+                default:
+                    slot = 0;
+                    bits = (ushort)(1 << GetSourceBitNo(startUnit));
                     return true;
             }
         }
