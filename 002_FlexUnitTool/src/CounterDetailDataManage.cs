@@ -26,7 +26,7 @@ namespace FlexUnitTool
             new Size(120, 40),      // その他カウンタのイベント
             new Size(300, 110),     // 入力信号イベント
             new Size(300, 150),     // 内部取り込みイベント
-            new Size(360, 420),     // カウンタ・タイマ
+            new Size(400, 420),     // カウンタ・タイマ
             new Size(400, 330),     // 比較
             new Size(300, 110),     // パターンジェネレータ
             new Size(560, 460),     // CAMスイッチ

@@ -37,9 +37,9 @@ namespace FlexUnitTool
         private const string OVERFLOW_LABEL = "Overflow";
         private const string UNDERFLOW_LABEL = "Underflow";
 
-        private const int LABEL_POS_X = 27;
-        private const int CONTROL_POS_X = 130;
-        private const int USER_ADDRESS_POS_X = 235;
+        private const int LABEL_POS_X = 67;
+        private const int CONTROL_POS_X = 170;
+        private const int USER_ADDRESS_POS_X = 275;
         private const int ROW_TOP = 30;
         private const int ROW_HEIGHT = 26;
         private const int VALUE_TEXTBOX_WIDTH = 95;
