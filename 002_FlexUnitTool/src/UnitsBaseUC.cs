@@ -1137,8 +1137,10 @@ namespace FlexUnitTool
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            float scale = mDataMng.NowDispScaleInfo(this).nowScale;
+            // 小窓は開いた時の大きさのまま(倍率変更時は閉じる)なので、実際の大きさに合わせて描く
+            float scale = (mIsSubWindow && InitSize.Width > 0) ? (float)Width / InitSize.Width : mDataMng.NowDispScaleInfo(this).nowScale;
             Graphics g = e.Graphics;
+            System.Drawing.Drawing2D.GraphicsState state = g.Save();
             g.ScaleTransform(scale, scale);
 
             // 本体枠とタイトル
@@ -1173,7 +1175,8 @@ namespace FlexUnitTool
                     g.DrawString(connector.Text, font, Brushes.Black, x, y);
                 }
             }
-            g.ResetTransform();
+            // 透過の子コントロールの背景として描かれる時の平行移動は残す
+            g.Restore(state);
 
             // 選択枠
             if (Selected)
