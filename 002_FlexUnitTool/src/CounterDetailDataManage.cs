@@ -28,7 +28,7 @@ namespace FlexUnitTool
             new Size(300, 150),     // 内部取り込みイベント
             new Size(400, 420),     // カウンタ・タイマ
             new Size(400, 330),     // 比較
-            new Size(300, 110),     // パターンジェネレータ
+            new Size(300, 140),     // パターンジェネレータ
             new Size(560, 460),     // CAMスイッチ
             new Size(300, 100),     // セット・リセット
             new Size(200, 200),     // 出力
