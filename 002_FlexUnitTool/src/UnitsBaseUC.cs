@@ -459,6 +459,11 @@ namespace FlexUnitTool
                     else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0) { bits = (ushort)(0x0010 << outputNo); }
                     return bits != 0;
 
+                case CounterUnitsKind.Counter_Event:
+                    // イベント出力選択(ConnectingOutputEvent): 比較 出力0/1:0x0010/0x0020
+                    if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0) { bits = (ushort)(0x0010 << outputNo); }
+                    return bits != 0;
+
                 default:
                     slot = 0;
                     bits = (ushort)(1 << GetSourceBitNo(startUnit));
