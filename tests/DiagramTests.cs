@@ -137,11 +137,18 @@ namespace FlexUnitTool.Tests
                 UnitsBaseUC signalEvent = counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<InputSignalEvent>().First();
                 Call(counter.DetailDiagram, "SelectConnector", signalEvent.GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output1.ToString()));
                 Call(counter.DetailDiagram, "SelectConnector", timer.GetConnector(ConnectorUC.ConnectorType.Up, "UP"));
+                UnitsBaseUC setReset = counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<SetReset>().First(u => u.CounterTimerAD == 0);
+                UnitsBaseUC output = counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<Output>().First();
+                Call(counter.DetailDiagram, "SelectConnector", setReset.GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString()));
+                Call(counter.DetailDiagram, "SelectConnector", output.GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Input.ToString()));
 
                 Dictionary<ushort, ushort> regData;
                 DataManage.GetInstance().GetRegisterData(out regData);
                 // UP of counter/timer 0 (+0x36): bit 1 = input signal event, output 1 (RenovateCounterTimerUnitForConnectorInput)
                 Assert.Equal(0x0002, regData[(ushort)(timer.MyFirstAddress + 0x36)]);
+                // set/reset 0 -> output: +0x52 bit 1 and +0x06 bit 0 (ConnectingOutput)
+                Assert.Equal(0x0002, regData[0x2452] & 0x0002);
+                Assert.Equal(0x0001, regData[0x2406] & 0x0001);
             });
         }
 

@@ -286,15 +286,24 @@ namespace FlexUnitTool
                 return;
             }
 
-            int slot;
-            ushort bits;
-            if (!GetConnectBits(startUnit, start, end, out slot, out bits))
+            int slot = -1;
+            ushort bits = 0;
+            ushort[] slotBits = GetOutputConnectBits(startUnit, start);
+            if (slotBits == null && !GetConnectBits(startUnit, start, end, out slot, out bits))
             {
                 return;
             }
             for (int i = 0; i < end.RegAddr.Length; i++)
             {
-                if (slot >= 0 && i != slot)
+                if (slotBits != null)
+                {
+                    bits = (i < slotBits.Length) ? slotBits[i] : (ushort)0;
+                    if (bits == 0)
+                    {
+                        continue;
+                    }
+                }
+                else if (slot >= 0 && i != slot)
                 {
                     continue;
                 }
@@ -313,11 +322,47 @@ namespace FlexUnitTool
                 ushort initData = 0;
                 mDataMng.GetFPGAInitData(end.RegAddr[i], ref initData);
                 end.Changed[i] = (end.RegData[i] != initData);
-                if (slot < 0)
+                if (slot < 0 && slotBits == null)
                 {
                     break;
                 }
             }
+        }
+
+        /// <summary>
+        /// カウンタ詳細図の出力の入力コネクタのレジスタ毎のビット(CounterDetailUC.ConnectingOutput が読む配置)
+        /// レジスタ: [0]0x06 [1]0x4C [2]0x52 [3]0xCC [4]0xD2、出力以外はnull
+        /// </summary>
+        private ushort[] GetOutputConnectBits(UnitsBaseUC startUnit, ConnectorUC start)
+        {
+            if (MyKind != UnitsKind.CounterDetailUnit || MyCounterDetailKind != CounterUnitsKind.Counter_Output)
+            {
+                return null;
+            }
+            ushort[] bits = new ushort[5];
+            SetReset setReset = startUnit as SetReset;
+            int outputNo = GetConnectorNo(start.Name);
+            if (setReset != null)
+            {
+                bool is32bit = setReset.MyCounterSubKind == CounterKind.CounterTimer32bit_signed || setReset.MyCounterSubKind == CounterKind.CounterTimer32bit_unsigned;
+                if (setReset.CounterTimerAD == 0 && !is32bit)
+                {
+                    bits[0] = 0x0001; bits[2] = 0x0002;
+                }
+                else
+                {
+                    bits[0] = 0x0002; bits[4] = 0x0002;
+                }
+            }
+            else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_InputSignalEvent && outputNo == 0)
+            {
+                bits[0] = 0x0001; bits[1] = 0x0001; bits[2] = 0x0001;
+            }
+            else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_InputSignalEvent && outputNo == 1)
+            {
+                bits[0] = 0x0002; bits[3] = 0x0002; bits[4] = 0x0001;
+            }
+            return bits;
         }
 
         /// <summary>
