@@ -938,6 +938,11 @@ namespace FlexUnitTool
         /// </summary>
         public void SelectUnit()
         {
+            // 選択は1つ(他のユニットの選択を解除する)
+            if (!Selected && AllUnselectRequest != null)
+            {
+                AllUnselectRequest(this, EventArgs.Empty);
+            }
             Selected = true;
         }
 
@@ -972,7 +977,7 @@ namespace FlexUnitTool
                     Focus();
                 }
             }
-            if (e.Button == MouseButtons.Left && IsMovable())
+            if (e.Button == MouseButtons.Left)
             {
                 mDragging = true;
                 mMoved = false;
@@ -994,7 +999,7 @@ namespace FlexUnitTool
                 return;
             }
             OnDragMove(e);
-            if (!mDragging)
+            if (!mDragging || !IsMovable())
             {
                 return;
             }
