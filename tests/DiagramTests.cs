@@ -42,7 +42,12 @@ namespace FlexUnitTool.Tests
                     timer.Start();
                     try
                     {
+                        // singletons holding controls of an earlier test's (ended) UI thread
                         typeof(WindowManager).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                        typeof(UserAddressSetting).GetField("_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                        typeof(UserAddressSetting).GetField("_VerifyInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                        typeof(DataManage).GetField("_VerifyFlag", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+                        ProjectManage.GetInstance().IsProjectEdited = false;
                         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
                         frame = new MainFrame(new string[] { "0000", null });
                         frame.Show();
