@@ -187,5 +187,25 @@ namespace FlexUnitTool.Tests
             }, "0F00");     // no module answers at this I/O number: the monitor's first read fails
             Assert.Contains(messages, m => m.Contains(Properties.Resources.UnitComm_ErrMsg));
         }
+        [Fact]
+        public void BatchReadShowsWhatTheModuleHoldsInTheWatchWindow()
+        {
+            SimulatedModule.Mount(IONumber);
+            RunMainFrame(frame =>
+            {
+                WatchWindowUC window3 = Field<WatchManager>(frame, "mWatchManager").WatchWindowUCDic["Watch3"];
+                Func<IEnumerable<Row>> counterRows = () => window3.C1FlexGrid.Rows.Cast<Row>().Where(r => r.UserData is CounterBN);
+
+                // no FPGA setting in the module yet: no counters
+                Call(frame, "onlineMenuItem_Watch_CoRgt_Watch3_Click", frame, EventArgs.Empty);
+                Assert.True(InRow(window3, 0).Visible);
+                Assert.False(counterRows().Any(r => r.Visible));
+                Assert.False(((CustomDockContent)window3.Parent).IsHidden);
+
+                Call(frame, "onlineMenuItem_Unit_Write_Click", frame, EventArgs.Empty);
+                Call(frame, "onlineMenuItem_Watch_CoRgt_Watch3_Click", frame, EventArgs.Empty);
+                Assert.True(counterRows().All(r => r.Visible && ((CounterBN)r.UserData).CounterKindValue == CounterKind.CounterTimer16bit_signed));
+            });
+        }
     }
 }
