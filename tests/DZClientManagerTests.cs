@@ -7,6 +7,7 @@ namespace FlexUnitTool.Tests
     /// <summary>
     /// Start-up's connection: DZClientManager.CreateProject over the file the host writes.
     /// </summary>
+    [Collection("DZClientManager")]
     public class DZClientManagerTests
     {
         private const string ConnectionFile = "ConnectionData.xml";

@@ -412,9 +412,37 @@ namespace FlexUnitTool
             Bitmap bmp = new Bitmap(Math.Max(1, CircuitPB.Width), Math.Max(1, CircuitPB.Height), format);
             bool drawStop = DrawStopFg;
             DrawStopFg = false;
-            CircuitPB.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                DrawControl(g, CircuitPB, Point.Empty);
+            }
             DrawStopFg = drawStop;
             return bmp;
+        }
+
+        /// <summary>
+        /// コントロールを子コントロール(ユニット、コメント等)も含めて描く
+        /// (Mono の DrawToBitmap は子コントロールを描かないため、子は奥から順に重ねる)
+        /// </summary>
+        private static void DrawControl(Graphics g, Control control, Point location)
+        {
+            if ((control.Width <= 0) || (control.Height <= 0))
+            {
+                return;
+            }
+            using (Bitmap part = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(part, new Rectangle(0, 0, part.Width, part.Height));
+                g.DrawImage(part, location);
+            }
+            for (int index = control.Controls.Count - 1; index >= 0; index--)
+            {
+                Control child = control.Controls[index];
+                if (child.Visible)
+                {
+                    DrawControl(g, child, new Point(location.X + child.Left, location.Y + child.Top));
+                }
+            }
         }
         #endregion
 

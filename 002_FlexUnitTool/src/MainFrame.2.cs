@@ -25,7 +25,10 @@ namespace FlexUnitTool {
         private void MinimizeForm() {
             this.mWindowState = this.WindowState;
             this.WindowState = FormWindowState.Minimized;
-            this.ShowInTaskbar = false;
+            // Mono ではタスクバー表示の変更でハンドルが作り直され、子コントロールのハンドルも破棄される(図のデータが解放される)
+            if (Type.GetType("Mono.Runtime") == null) {
+                this.ShowInTaskbar = false;
+            }
         }
 
         private void NormalizeForm() {
