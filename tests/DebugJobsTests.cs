@@ -130,8 +130,8 @@ namespace FlexUnitTool.Tests
             });
         }
 
-        [Fact]
-        public void PrintImageOfTheDiagramHoldsEachUnit()
+        /// <summary>Runs body with the main window started and a new project made, on its own UI thread.</summary>
+        private static void WithNewProject(Action<MainFrame> body)
         {
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", "ConnectionData.xml"), "ConnectionData.xml", true);
             RunUi(() =>
@@ -141,9 +141,27 @@ namespace FlexUnitTool.Tests
                 {
                     frame.Show();
                     Application.DoEvents();
-                    typeof(MainFrame).GetMethod("NewProject", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, null);
+                    Call(frame, "NewProject");
                     Application.DoEvents();
+                    body(frame);
+                }
+                finally
+                {
+                    frame.Dispose();
+                }
+            });
+        }
 
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        [Fact]
+        public void PrintImageOfTheDiagramHoldsEachUnit()
+        {
+            WithNewProject(frame =>
+            {
                     List<PrintImageInfo> pages = new List<PrintImageInfo>();
                     frame.GetPrintImage(Properties.Resources.AllCircuitTitleName, ref pages);
                     Assert.Equal(PrintKind.PrtAllCircuit, pages[0].PrintKind);
@@ -177,11 +195,6 @@ namespace FlexUnitTool.Tests
                             Assert.True(drawn, unit.Name + " is not in the print image");
                         }
                     }
-                }
-                finally
-                {
-                    frame.Dispose();
-                }
             });
         }
     }
