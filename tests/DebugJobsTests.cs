@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -164,6 +167,63 @@ namespace FlexUnitTool.Tests
             });
             Assert.Equal(new[] { "Paused", "Running", "Paused" }, shown);
             Assert.Equal(0x2000, module.BufferMemory[0x3ac2]);
+        }
+        /// <summary>Runs body with the main window started and a new project made, on the UI thread.</summary>
+        private static void WithNewProject(Action<MainFrame> body)
+        {
+            UiThread.RunFrame(new[] { "0000", null }, frame =>
+            {
+                frame.GetType().GetMethod("NewProject", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, null);
+                Application.DoEvents();
+                body(frame);
+            }, form =>
+            {
+                if (UiThread.IsMessageBox(form))
+                {
+                    UiThread.Press(form);
+                }
+            }, false);
+        }
+
+        [Fact]
+        public void PrintImageOfTheDiagramHoldsEachUnit()
+        {
+            WithNewProject(frame =>
+            {
+                    List<PrintImageInfo> pages = new List<PrintImageInfo>();
+                    frame.GetPrintImage(Properties.Resources.AllCircuitTitleName, ref pages);
+                    Assert.Equal(PrintKind.PrtAllCircuit, pages[0].PrintKind);
+                    pages[0].imgStream.Position = 0;
+                    using (Bitmap image = new Bitmap(pages[0].imgStream))
+                    {
+                        CustomPictureBox circuit = frame.AllCircuit.GetPictBox;
+                        Color background = image.GetPixel(image.Width - 1, image.Height - 1);
+                        List<UnitsBaseUC> units = new List<UnitsBaseUC>();
+                        Stack<Control> controls = new Stack<Control>(new Control[] { circuit });
+                        while (controls.Count > 0)
+                        {
+                            foreach (Control child in controls.Pop().Controls)
+                            {
+                                if (child is UnitsBaseUC) units.Add((UnitsBaseUC)child); else controls.Push(child);
+                            }
+                        }
+                        Assert.NotEmpty(units);
+                        foreach (UnitsBaseUC unit in units)
+                        {
+                            Point at = circuit.PointToClient(unit.PointToScreen(Point.Empty));
+                            Rectangle bounds = Rectangle.Intersect(new Rectangle(at, unit.Size), new Rectangle(Point.Empty, image.Size));
+                            bool drawn = false;
+                            for (int y = bounds.Top; (y < bounds.Bottom) && !drawn; y += 2)
+                            {
+                                for (int x = bounds.Left; (x < bounds.Right) && !drawn; x += 2)
+                                {
+                                    drawn = image.GetPixel(x, y) != background;
+                                }
+                            }
+                            Assert.True(drawn, unit.Name + " is not in the print image");
+                        }
+                    }
+            });
         }
     }
 }

@@ -286,15 +286,24 @@ namespace FlexUnitTool
                 return;
             }
 
-            int slot;
-            ushort bits;
-            if (!GetConnectBits(startUnit, start, end, out slot, out bits))
+            int slot = -1;
+            ushort bits = 0;
+            ushort[] slotBits = GetOutputConnectBits(startUnit, start);
+            if (slotBits == null && !GetConnectBits(startUnit, start, end, out slot, out bits))
             {
                 return;
             }
             for (int i = 0; i < end.RegAddr.Length; i++)
             {
-                if (slot >= 0 && i != slot)
+                if (slotBits != null)
+                {
+                    bits = (i < slotBits.Length) ? slotBits[i] : (ushort)0;
+                    if (bits == 0)
+                    {
+                        continue;
+                    }
+                }
+                else if (slot >= 0 && i != slot)
                 {
                     continue;
                 }
@@ -313,11 +322,47 @@ namespace FlexUnitTool
                 ushort initData = 0;
                 mDataMng.GetFPGAInitData(end.RegAddr[i], ref initData);
                 end.Changed[i] = (end.RegData[i] != initData);
-                if (slot < 0)
+                if (slot < 0 && slotBits == null)
                 {
                     break;
                 }
             }
+        }
+
+        /// <summary>
+        /// カウンタ詳細図の出力の入力コネクタのレジスタ毎のビット(CounterDetailUC.ConnectingOutput が読む配置)
+        /// レジスタ: [0]0x06 [1]0x4C [2]0x52 [3]0xCC [4]0xD2、出力以外はnull
+        /// </summary>
+        private ushort[] GetOutputConnectBits(UnitsBaseUC startUnit, ConnectorUC start)
+        {
+            if (MyKind != UnitsKind.CounterDetailUnit || MyCounterDetailKind != CounterUnitsKind.Counter_Output)
+            {
+                return null;
+            }
+            ushort[] bits = new ushort[5];
+            SetReset setReset = startUnit as SetReset;
+            int outputNo = GetConnectorNo(start.Name);
+            if (setReset != null)
+            {
+                bool is32bit = setReset.MyCounterSubKind == CounterKind.CounterTimer32bit_signed || setReset.MyCounterSubKind == CounterKind.CounterTimer32bit_unsigned;
+                if (setReset.CounterTimerAD == 0 && !is32bit)
+                {
+                    bits[0] = 0x0001; bits[2] = 0x0002;
+                }
+                else
+                {
+                    bits[0] = 0x0002; bits[4] = 0x0002;
+                }
+            }
+            else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_InputSignalEvent && outputNo == 0)
+            {
+                bits[0] = 0x0001; bits[1] = 0x0001; bits[2] = 0x0001;
+            }
+            else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_InputSignalEvent && outputNo == 1)
+            {
+                bits[0] = 0x0002; bits[3] = 0x0002; bits[4] = 0x0001;
+            }
+            return bits;
         }
 
         /// <summary>
@@ -329,6 +374,10 @@ namespace FlexUnitTool
             slot = -1;
             bits = 0;
             int sourceNo = GetSourceBitNo(startUnit);
+            if (MyKind == UnitsKind.CounterDetailUnit)
+            {
+                return GetDetailConnectBits(startUnit, start, end, out slot, out bits);
+            }
             switch (MyKind)
             {
                 case UnitsKind.Counter:
@@ -406,6 +455,63 @@ namespace FlexUnitTool
                     // 上記以外: 接続元のユニット番号のビット
                     slot = 0;
                     bits = (ushort)(1 << sourceNo);
+                    return true;
+            }
+        }
+
+        /// <summary>
+        /// カウンタ詳細図の入力コネクタのレジスタのビット
+        /// (CounterDetailUC の読込処理 RenovateCounterTimerUnitForConnector*、ConnectingSetReset が読むビット配置)
+        /// レジスタを持たない配線(固定配線など)はfalse
+        /// </summary>
+        private bool GetDetailConnectBits(UnitsBaseUC startUnit, ConnectorUC start, ConnectorUC end, out int slot, out ushort bits)
+        {
+            slot = 0;
+            bits = 0;
+            int outputNo = GetConnectorNo(start.Name);
+            bool fromInputSignalEvent = startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_InputSignalEvent && outputNo >= 0;
+            bool fromOtherCounterEvent = startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_OtherCounterEvent;
+            switch (MyCounterDetailKind)
+            {
+                case CounterUnitsKind.Counter_Counter_Timer:
+                    switch (end.ConnectType)
+                    {
+                        case ConnectorUC.ConnectorType.Run:
+                        case ConnectorUC.ConnectorType.Stop:
+                        case ConnectorUC.ConnectorType.Up:
+                        case ConnectorUC.ConnectorType.Down:
+                        case ConnectorUC.ConnectorType.Preset:
+                            // 入力信号イベント 出力0/1:bit0/1、その他カウンタのイベントn:bit6+n(プリセットはbit7+n)
+                            int eventBit = (end.ConnectType == ConnectorUC.ConnectorType.Preset) ? 7 : 6;
+                            if (fromInputSignalEvent) { bits = (ushort)(1 << outputNo); }
+                            else if (fromOtherCounterEvent) { bits = (ushort)(1 << (eventBit + startUnit.MyAD)); }
+                            return bits != 0;
+                        case ConnectorUC.ConnectorType.Latch:
+                            // その他カウンタのイベントn:(カウンタ奇数:bit8～)+(カウンタ・タイマ1:bit4～)+n
+                            if (!fromOtherCounterEvent)
+                            {
+                                return false;
+                            }
+                            int counterAD = (MyFirstAddress - ConstClass.CounterBaseAddress[0]) / (ConstClass.CounterBaseAddress[1] - ConstClass.CounterBaseAddress[0]);
+                            bits = (ushort)(1 << ((counterAD % 2) * 8 + ((MyAD != 0) ? 4 : 0) + startUnit.MyAD));
+                            return true;
+                    }
+                    return false;
+
+                case CounterUnitsKind.Counter_Set_Reset:
+                    // 入力信号イベント 出力0/1:0x0001/0x0002、比較 出力0/1:0x0010/0x0020
+                    if (fromInputSignalEvent) { bits = (ushort)(1 << outputNo); }
+                    else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0) { bits = (ushort)(0x0010 << outputNo); }
+                    return bits != 0;
+
+                case CounterUnitsKind.Counter_Event:
+                    // イベント出力選択(ConnectingOutputEvent): 比較 出力0/1:0x0010/0x0020
+                    if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0) { bits = (ushort)(0x0010 << outputNo); }
+                    return bits != 0;
+
+                default:
+                    slot = 0;
+                    bits = (ushort)(1 << GetSourceBitNo(startUnit));
                     return true;
             }
         }
@@ -1086,8 +1192,10 @@ namespace FlexUnitTool
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            float scale = mDataMng.NowDispScaleInfo(this).nowScale;
+            // 小窓は開いた時の大きさのまま(倍率変更時は閉じる)なので、実際の大きさに合わせて描く
+            float scale = (mIsSubWindow && InitSize.Width > 0) ? (float)Width / InitSize.Width : mDataMng.NowDispScaleInfo(this).nowScale;
             Graphics g = e.Graphics;
+            System.Drawing.Drawing2D.GraphicsState state = g.Save();
             g.ScaleTransform(scale, scale);
 
             // 本体枠とタイトル
@@ -1122,7 +1230,8 @@ namespace FlexUnitTool
                     g.DrawString(connector.Text, font, Brushes.Black, x, y);
                 }
             }
-            g.ResetTransform();
+            // 透過の子コントロールの背景として描かれる時の平行移動は残す
+            g.Restore(state);
 
             // 選択枠
             if (Selected)

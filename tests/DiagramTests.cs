@@ -1,0 +1,174 @@
+// The rules the diagrams rest on, run through MainFrame, AllCircuitUC, the units and DataManage as the program
+// joins them: Project > New, a counter dropped from the unit list, wires clicked connector to connector,
+// in-place settings and user addresses on a counter's detail diagram.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FlexUnitTool.Tests
+{
+    [Collection("MainFrame")]
+    public class DiagramTests : UiTest
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>Starts a main window with a new project on the UI thread, runs body, then ends it.</summary>
+        private static void RunNewProject(Action<MainFrame> body)
+        {
+            UiThread.RunFrame(new string[] { "0000", null }, frame =>
+            {
+                Call(frame, "projectMenuItem_New_Click", null, EventArgs.Empty);
+                Application.DoEvents();
+                body(frame);
+            }, form =>
+            {
+                if (UiThread.IsMessageBox(form))
+                {
+                    UiThread.Press(form);
+                }
+            }, false);
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            MethodInfo method = owner.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            return method.Invoke(owner, args);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
+        }
+
+        private static UnitsBaseUC Unit(UnitsKind kind, int ad)
+        {
+            return DataManage.GetInstance().UnitsList.Values.First(u => u.MyKind == kind && u.MyAD == ad);
+        }
+
+        /// <summary>Drops a 16-bit signed counter from the unit list onto the all-circuit diagram.</summary>
+        private static CounterUnit DropCounter(MainFrame frame)
+        {
+            var data = new DragDropData(Properties.Resources.UnitsSelect_ParentNode_Counter, ConstClass.CounterNodeName[0], UnitsKind.Counter);
+            Call(frame.AllCircuit, "AddUnitByDataObject", new DataObject(data));
+            return (CounterUnit)Unit(UnitsKind.Counter, 0);
+        }
+
+        /// <summary>Clicks the start connector, then the end connector.</summary>
+        private static void Wire(AllCircuitUC circuit, ConnectorUC start, ConnectorUC end)
+        {
+            Call(circuit, "SelectConnector", start);
+            Call(circuit, "SelectConnector", end);
+        }
+
+        private static CounterTimer CounterTimer0(CounterUnit counter)
+        {
+            return counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<CounterTimer>().First(u => u.MyAD == 0);
+        }
+
+        [Fact]
+        public void PlacedAndWiredCounterGivesTheInputRegister()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                Wire(frame.AllCircuit, Unit(UnitsKind.IN, 3).GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString()),
+                     counter.GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Input.ToString() + 1));
+
+                Dictionary<ushort, ushort> regData;
+                Assert.True(DataManage.GetInstance().GetRegisterData(out regData) > 0);
+                // counter 0, input 1: the register the all-circuit load path reads (0x1400 + 4 * input), bit = IN number
+                Assert.Equal(0x0008, regData[0x1404] & 0x0008);
+            });
+        }
+
+        [Fact]
+        public void WireOnTheDetailDiagramGivesTheRegisterItsLoadPathReads()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                CounterTimer timer = CounterTimer0(counter);
+                UnitsBaseUC signalEvent = counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<InputSignalEvent>().First();
+                Call(counter.DetailDiagram, "SelectConnector", signalEvent.GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output1.ToString()));
+                Call(counter.DetailDiagram, "SelectConnector", timer.GetConnector(ConnectorUC.ConnectorType.Up, "UP"));
+                UnitsBaseUC setReset = counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<SetReset>().First(u => u.CounterTimerAD == 0);
+                UnitsBaseUC output = counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<Output>().First();
+                Call(counter.DetailDiagram, "SelectConnector", setReset.GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString()));
+                Call(counter.DetailDiagram, "SelectConnector", output.GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Input.ToString()));
+
+                Dictionary<ushort, ushort> regData;
+                DataManage.GetInstance().GetRegisterData(out regData);
+                // UP of counter/timer 0 (+0x36): bit 1 = input signal event, output 1 (RenovateCounterTimerUnitForConnectorInput)
+                Assert.Equal(0x0002, regData[(ushort)(timer.MyFirstAddress + 0x36)]);
+                // set/reset 0 -> output: +0x52 bit 1 and +0x06 bit 0 (ConnectingOutput)
+                Assert.Equal(0x0002, regData[0x2452] & 0x0002);
+                Assert.Equal(0x0001, regData[0x2406] & 0x0001);
+            });
+        }
+
+        [Fact]
+        public void WireToAnIncompatibleConnectorIsRefused()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                ConnectorUC eventInput = counter.GetConnector(ConnectorUC.ConnectorType.Event, ConnectorLabel.Event0.ToString());
+                int before = frame.AllCircuit.mConnectLine.ConnectLines.Count;
+
+                Wire(frame.AllCircuit, Unit(UnitsKind.IN, 0).GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString()), eventInput);
+
+                Assert.Equal(before, frame.AllCircuit.mConnectLine.ConnectLines.Count);
+                Assert.DoesNotContain(true, eventInput.Changed);
+            });
+        }
+
+        [Fact]
+        public void CounterTimerSettingReachesItsUnitsDataInfo()
+        {
+            RunNewProject(frame =>
+            {
+                CounterTimer timer = CounterTimer0(DropCounter(frame));
+                CustumTextBox upperLimit = Field<CustumTextBox>(timer, "mUpperLimitTxtBox");
+                upperLimit.Text = "-5";
+                Call(timer, "ValueTxtBox_Validated", upperLimit, EventArgs.Empty);
+                Field<CustumComboBox>(timer, "mClockCmbBox").SelectedIndex = 3;
+
+                // the offsets CounterDetailUC's load path reads: upper limit +0x210, clock +0x000 (index + 2)
+                UnitsDataInfo limit = timer.GetData(timer.MyFirstAddress + 0x210).Value;
+                Assert.Equal(0xFFFB, limit.value);
+                Assert.True(limit.changed);
+                Dictionary<ushort, ushort> regData;
+                DataManage.GetInstance().GetRegisterData(out regData);
+                Assert.Equal(0xFFFB, regData[(ushort)(timer.MyFirstAddress + 0x210)]);
+                Assert.Equal(5, regData[timer.MyFirstAddress] & 0x000F);
+            });
+        }
+
+        [Fact]
+        public void DuplicateUserAddressIsCaught()
+        {
+            RunNewProject(frame =>
+            {
+                CounterTimer timer = CounterTimer0(DropCounter(frame));
+                CancelEventArgs first = new CancelEventArgs();
+                CustumTextBox upper = timer.mUpperLimitUnitAddress;
+                upper.Text = "100";
+                Call(timer, "UserAddress_Validating", upper, first);
+                CancelEventArgs second = new CancelEventArgs();
+                CustumTextBox lower = timer.mLowerLimitUnitAddress;
+                lower.Text = "100";
+                Call(timer, "UserAddress_Validating", lower, second);
+
+                Assert.False(first.Cancel);
+                Assert.True(second.Cancel);
+                Assert.Equal(1, DataManage.GetInstance().UserAddressDuplicateDetection(100) ? 1 : 0);
+            });
+        }
+    }
+}
