@@ -198,6 +198,22 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
+        public void ARightClickOnASideViewTitleFloatsThatViewFromTheContextMenu()
+        {
+            RunFrame(frame =>
+            {
+                // no project is open, so no work window is active either
+                CustomDockContent navigation = Field<CustomDockContent>(frame, "navigationWinBase");
+                Control caption = navigation.Pane.Controls.OfType<CustomDockPaneCaption>().Single();
+                caption.GetType().GetMethod("OnMouseDown", Any).Invoke(caption, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+                frame.GetType().GetMethod("TabPageContextMenuStrip_Opening", Any).Invoke(frame, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+                Click(frame, "dockContextMenuItem_Floating");
+                Assert.True(navigation.IsFloat);
+                Click(frame, "windowMenuItem_DefaultLayout");
+            });
+        }
+
+        [Fact]
         public void TheLayoutSavedAtExitIsRestoredAtStart()
         {
             RunFrame(frame =>

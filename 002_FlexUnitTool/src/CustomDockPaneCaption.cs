@@ -64,6 +64,9 @@ namespace FlexUnitTool
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            //押されたペインをアクティブウィンドウにする（Windows ではライブラリが WM_MOUSEACTIVATE でペインをアクティブにし
+            //ActiveContentChanged が起きるが、Mono では WM_MOUSEACTIVATE が来ず、ライブラリもフォーカスを追跡しない）
+            WindowManager.GetInstance().SetActiveWindow(DockPane.ActiveContent as CustomDockContent);
             //閉じるボタン上ではペインのドラッグを始めない
             if (e.Button == MouseButtons.Left && CloseButtonVisible && CloseButtonRectangle.Contains(e.Location))
             {

@@ -29,6 +29,13 @@ namespace FlexUnitTool
             return Font.Height + 6;
         }
 
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            //押したタブのコンテンツをアクティブウィンドウにする（CustomDockPaneCaption.OnMouseDown と同じく、Mono では起きない ActiveContentChanged の代わり）
+            WindowManager.GetInstance().SetActiveWindow(DockPane.ActiveContent as CustomDockContent);
+        }
+
         protected override void EnsureTabVisible(IDockContent content)
         {
             //タブはスクロールしないので再描画のみ
