@@ -77,6 +77,8 @@ namespace FlexUnitTool.Tests
             typeof(DataManage).GetField("_InstanceVerify", Static).SetValue(null, null);
             typeof(DataManage).GetField("_Instance", Static).SetValue(null, null);
             typeof(WindowManager).GetField("_Instance", Static).SetValue(null, null);
+            typeof(UserAddressSetting).GetField("_Instance", Static).SetValue(null, null);
+            typeof(UserAddressSetting).GetField("_VerifyInstance", Static).SetValue(null, null);
             ProjectManage.GetInstance().IsProjectEdited = false;
         }
     }
@@ -189,6 +191,14 @@ namespace FlexUnitTool.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
+            // the runner unloads the test domain: the message loop and the timer end first, or the unload can hang on them
+            Control started = host;
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
+            {
+                answerTimer.Dispose();
+                started.BeginInvoke((Action)Application.ExitThread);
+                thread.Join(TimeSpan.FromSeconds(10));
+            };
         }
 
         private static List<Form> OpenForms()

@@ -476,29 +476,25 @@ namespace FlexUnitTool
         /// </summary>
         public bool StartSeqLogging(int ioNumber, int logInterval, ref uint[] res)
         {
-            GalleRex.Elvivia.IDZClientLibProxy client = Client;
-            if (client == null)
-            {
-                SetResult(res, EN_SD_FUNCRET.en_FUNCRET_ERROR, GalleRex.Elvivia.CDZClientlib.Error, 0);
-                return false;
-            }
-            int comResult = 0;
-            uint ret;
-            lock (mClientLock)
-            {
-                ret = client.StartContinuousLogging(ioNumber, logInterval, ref comResult);
-            }
-            if (SetResult(res, ret, comResult))
-            {
-                res[0] = (uint)EN_SD_FUNCRET.en_FUNCRET_SEQLOG_START;
-            }
-            return (GalleRex.Elvivia.CDZClientlib.Success == ret);
+            return CallSeqLogging(res, EN_SD_FUNCRET.en_FUNCRET_SEQLOG_START,
+                (GalleRex.Elvivia.IDZClientLibProxy client, ref int comResult) => client.StartContinuousLogging(ioNumber, logInterval, ref comResult));
         }
 
         /// <summary>
         /// シーケンスロギングを停止する(正常時 res = {35, 0, 0})
         /// </summary>
         public bool StopSeqLogging(int ioNumber, ref uint[] res)
+        {
+            return CallSeqLogging(res, EN_SD_FUNCRET.en_FUNCRET_SEQLOG_STOP,
+                (GalleRex.Elvivia.IDZClientLibProxy client, ref int comResult) => client.StopContinuousLogging(ioNumber, ref comResult));
+        }
+
+        private delegate uint SeqLoggingCall(GalleRex.Elvivia.IDZClientLibProxy client, ref int comResult);
+
+        /// <summary>
+        /// シーケンスロギングの開始/停止を要求し、成功時は res[0] を done にする
+        /// </summary>
+        private static bool CallSeqLogging(uint[] res, EN_SD_FUNCRET done, SeqLoggingCall call)
         {
             GalleRex.Elvivia.IDZClientLibProxy client = Client;
             if (client == null)
@@ -510,11 +506,11 @@ namespace FlexUnitTool
             uint ret;
             lock (mClientLock)
             {
-                ret = client.StopContinuousLogging(ioNumber, ref comResult);
+                ret = call(client, ref comResult);
             }
             if (SetResult(res, ret, comResult))
             {
-                res[0] = (uint)EN_SD_FUNCRET.en_FUNCRET_SEQLOG_STOP;
+                res[0] = (uint)done;
             }
             return (GalleRex.Elvivia.CDZClientlib.Success == ret);
         }

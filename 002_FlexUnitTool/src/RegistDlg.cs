@@ -39,6 +39,11 @@ namespace FlexUnitTool
 
             mInput = input;
             this.Text = Resources.WatchRegist;
+            this.labelCounterKind.Text = Resources.WatchRegistDlgCounterKind;
+            this.buttonAdd.Text = Resources.WatchRegistDlgAdd;
+            this.buttonDelete.Text = Resources.WatchRegistDlgDelete;
+            this.buttonRegist.Text = Resources.WatchRegist.TrimEnd('.');
+            this.buttonCancel.Text = Resources.WatchRegistDlgCancel;
             this.comboBoxCounterKind.Items.AddRange(ConstClass.CounterNodeName);
 
             foreach (var item in mInput.GridDic)

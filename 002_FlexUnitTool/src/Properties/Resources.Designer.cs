@@ -2415,6 +2415,30 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string WatchRegistDlgAdd {
+            get {
+                return ResourceManager.GetString("WatchRegistDlgAdd", resourceCulture);
+            }
+        }
+        
+        internal static string WatchRegistDlgCancel {
+            get {
+                return ResourceManager.GetString("WatchRegistDlgCancel", resourceCulture);
+            }
+        }
+        
+        internal static string WatchRegistDlgCounterKind {
+            get {
+                return ResourceManager.GetString("WatchRegistDlgCounterKind", resourceCulture);
+            }
+        }
+        
+        internal static string WatchRegistDlgDelete {
+            get {
+                return ResourceManager.GetString("WatchRegistDlgDelete", resourceCulture);
+            }
+        }
+        
         internal static string WatchSchelfRgt {
             get {
                 return ResourceManager.GetString("WatchSchelfRgt", resourceCulture);
