@@ -112,6 +112,51 @@ namespace FlexUnitTool.Tests
             });
         }
 
+        /// <summary>
+        /// Drops a counter of the given kind, draws the wire start -> end on its detail diagram (clicked connector to
+        /// connector), takes the register data a project file is saved from, takes the wire off the diagram and runs
+        /// the detail diagram's load path (UnitsArrange) on that data; true if the wire came back.
+        /// </summary>
+        private static bool DetailWireComesBackFromItsRegisters(MainFrame frame, int counterNode, Func<CounterDetailUC, ConnectorUC> start, Func<CounterDetailUC, ConnectorUC> end)
+        {
+            var data = new DragDropData(Properties.Resources.UnitsSelect_ParentNode_Counter, ConstClass.CounterNodeName[counterNode], UnitsKind.Counter);
+            Call(frame.AllCircuit, "AddUnitByDataObject", new DataObject(data));
+            CounterDetailUC detail = ((CounterUnit)Unit(UnitsKind.Counter, 0)).DetailDiagram;
+            Call(detail, "SelectConnector", start(detail));
+            Call(detail, "SelectConnector", end(detail));
+            Predicate<ConnectLineInfo> wire = x => x.startPosConnect == start(detail) && x.endPosConnect == end(detail);
+
+            byte[] registerData = new byte[44544];
+            List<PrjExInfo> exInfo = new List<PrjExInfo>();
+            DataManage.GetInstance().GetUnitsData(ref registerData, ref exInfo, true);
+            Assert.Equal(1, detail.GetConnectLine.ConnectLines.RemoveAll(wire));
+            detail.UnitsArrange(registerData, new PrjUserAddress[0], new CompareInfo(), new bool[4]);
+            return detail.GetConnectLine.ConnectLines.Exists(wire);
+        }
+
+        private static T Detail<T>(CounterDetailUC detail, int ad) where T : UnitsBaseUC
+        {
+            return detail.CounterDataMng.CounterDetailList.Values.OfType<T>().First(u => u.MyAD == ad);
+        }
+
+        [Fact]
+        public void InputSignalEventToEventOutputComesBackFromItsRegisters()
+        {
+            // ConnectingOutputEvent (16 bit): event output select 0x0040 and counter output select 1, bit of the signal event output
+            RunNewProject(frame => Assert.True(DetailWireComesBackFromItsRegisters(frame, 0,
+                d => Detail<InputSignalEvent>(d, 0).GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output1.ToString()),
+                d => Detail<Event>(d, 2).GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Input.ToString()))));
+        }
+
+        [Fact]
+        public void SetResetWireOfA32BitCounterComesBackFromItsRegisters()
+        {
+            // UnitsArrange passes ConnectingSetReset only the second registers (+0xCE/+0xD0) of a 32-bit counter
+            RunNewProject(frame => Assert.True(DetailWireComesBackFromItsRegisters(frame, 2,
+                d => Detail<Compare2>(d, 0).GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output1.ToString()),
+                d => Detail<SetReset>(d, 0).GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Reset.ToString()))));
+        }
+
         [Fact]
         public void WireToAnIncompatibleConnectorIsRefused()
         {

@@ -49,16 +49,20 @@ namespace FlexUnitTool
             AddConnector(ConnectorUC.ConnectorKind.OUTPUT, ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString(), Properties.Resources.Output,
                          new Point(this.Width - 20, 5), new Color[] { ConnectorUC.ColorNo004, ConnectorUC.ColorNo004 });
 
-            // コネクタ情報: イベント出力選択
+            // コネクタ情報: イベント出力選択、カウンタ出力選択1(カウンタ・タイマの +0x4C、入力信号イベントの出力番号のビット)
             MyConnectorAddressList.Add(MyFirstAddress);
+            MyConnectorAddressList.Add((ushort)((MyFirstAddress & 0xFF80) + 0x4C));
             ConnectorUC connector = GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Input.ToString());
             if (connector != null)
             {
                 connector.LabelVisible = false;
-                ushort value = 0x0000;
-                connector.RegAddr[0] = MyFirstAddress;
-                mDataMng.GetFPGAInitData(connector.RegAddr[0], ref value);
-                connector.RegData[0] = value;
+                for (int i = 0; i < MyConnectorAddressList.Count; i++)
+                {
+                    ushort value = 0x0000;
+                    connector.RegAddr[i] = MyConnectorAddressList[i];
+                    mDataMng.GetFPGAInitData(connector.RegAddr[i], ref value);
+                    connector.RegData[i] = value;
+                }
             }
             connector = GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString());
             if (connector != null)

@@ -331,10 +331,16 @@ namespace FlexUnitTool
 
         /// <summary>
         /// カウンタ詳細図の出力の入力コネクタのレジスタ毎のビット(CounterDetailUC.ConnectingOutput が読む配置)
-        /// レジスタ: [0]0x06 [1]0x4C [2]0x52 [3]0xCC [4]0xD2、出力以外はnull
+        /// レジスタ: [0]0x06 [1]0x4C [2]0x52 [3]0xCC [4]0xD2、
+        /// 入力信号イベント→イベント出力は [0]イベント出力選択 [1]カウンタ出力選択1(ConnectingOutputEvent が読む配置)、それ以外はnull
         /// </summary>
         private ushort[] GetOutputConnectBits(UnitsBaseUC startUnit, ConnectorUC start)
         {
+            if (MyKind == UnitsKind.CounterDetailUnit && MyCounterDetailKind == CounterUnitsKind.Counter_Event
+                && startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_InputSignalEvent && GetConnectorNo(start.Name) >= 0)
+            {
+                return new ushort[] { 0x0040, (ushort)(1 << GetConnectorNo(start.Name)) };
+            }
             if (MyKind != UnitsKind.CounterDetailUnit || MyCounterDetailKind != CounterUnitsKind.Counter_Output)
             {
                 return null;
@@ -499,20 +505,21 @@ namespace FlexUnitTool
                     return false;
 
                 case CounterUnitsKind.Counter_Set_Reset:
-                    // 入力信号イベント 出力0/1:0x0001/0x0002、比較 出力0/1:0x0010/0x0020
+                    // 入力信号イベント 出力0/1:0x0001/0x0002、同じ番号の比較 出力0/1:0x0010/0x0020
+                    // 32bitは2つ目のレジスタ(+0xCE/+0xD0、UnitsArrange が ConnectingSetReset に渡す方)
+                    slot = (end.RegAddr[1] != 0) ? 1 : 0;
                     if (fromInputSignalEvent) { bits = (ushort)(1 << outputNo); }
-                    else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0) { bits = (ushort)(0x0010 << outputNo); }
+                    else if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0 && startUnit.MyAD == MyAD) { bits = (ushort)(0x0010 << outputNo); }
                     return bits != 0;
 
                 case CounterUnitsKind.Counter_Event:
-                    // イベント出力選択(ConnectingOutputEvent): 比較 出力0/1:0x0010/0x0020
-                    if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0) { bits = (ushort)(0x0010 << outputNo); }
+                    // イベント出力選択(ConnectingOutputEvent): イベントのカウンタ・タイマ(イベント番号/2)の比較 出力0/1:0x0010/0x0020
+                    if (startUnit.MyCounterDetailKind == CounterUnitsKind.Counter_Compare && outputNo >= 0 && startUnit.MyAD == MyAD / 2) { bits = (ushort)(0x0010 << outputNo); }
                     return bits != 0;
 
                 default:
-                    slot = 0;
-                    bits = (ushort)(1 << GetSourceBitNo(startUnit));
-                    return true;
+                    // 比較・パターンジェネレータ・CAMスイッチ・PG出力・CAM出力などへは固定配線(LoadCounterDetailUC)
+                    return false;
             }
         }
 
