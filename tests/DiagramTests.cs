@@ -215,5 +215,60 @@ namespace FlexUnitTool.Tests
                 Assert.Equal(1, DataManage.GetInstance().UserAddressDuplicateDetection(100) ? 1 : 0);
             });
         }
+
+        [Fact]
+        public void CounterKindComesBackFromTheSavedProject()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "DiagramTests_kind.fxu");
+            File.Delete(path);
+            RunNewProject(frame =>
+            {
+                // 16-bit unsigned, 32-bit signed, 32-bit unsigned from the unit list; a clock set keeps each on reload
+                CounterKind[] kinds = { CounterKind.CounterTimer16bit_unsigned, CounterKind.CounterTimer32bit_signed, CounterKind.CounterTimer32bit_unsigned };
+                foreach (CounterKind kind in kinds)
+                {
+                    var data = new DragDropData(Properties.Resources.UnitsSelect_ParentNode_Counter, ConstClass.CounterNodeName[(int)kind], UnitsKind.Counter);
+                    Call(frame.AllCircuit, "AddUnitByDataObject", new DataObject(data));
+                }
+                foreach (CounterUnit counter in DataManage.GetInstance().UnitsList.Values.OfType<CounterUnit>())
+                {
+                    Field<CustumComboBox>(CounterTimer0(counter), "mClockCmbBox").SelectedIndex = 3;
+                }
+
+                Call(frame, "WriteProjectFile", path);
+                ProjectManage.GetInstance().IsProjectEdited = false;
+                Call(frame, "OpenProjectFile", path);
+
+                Assert.Equal(kinds, DataManage.GetInstance().UnitsList.Values.OfType<CounterUnit>().OrderBy(u => u.MyAD).Select(u => u.MyCounterKind).ToArray());
+            });
+        }
+
+        [Fact]
+        public void ClosedCounterDetailTabOpensAgainByDoubleClickInTheNavigationTree()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                var page = (CustomDockingTabPage)WindowManager.GetInstance().GetWindow(counter.TitleName);
+                CustomDockingTab tabs = Field<CustomDockingTab>(frame, "c1DockingTab3");
+                tabs.Close(page);   // the tab's close button
+                Application.DoEvents();
+                Assert.True(page.IsHidden);
+
+                // a double click on the counter's node: the mouse messages as the window system sends them
+                TreeView tree = Field<TreeView>(Field<NavigationTreeViewUC>(frame, "navigationTreeViewUC1"), "mTreeView");
+                TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == counter.TitleName);
+                IntPtr at = (IntPtr)(((node.Bounds.Top + 2) << 16) | (node.Bounds.Left + 2));
+                foreach (int msg in new[] { 0x0201, 0x0202, 0x0203, 0x0202 })   // WM_LBUTTONDOWN, UP, DBLCLK, UP
+                {
+                    object[] args = { Message.Create(tree.Handle, msg, (IntPtr)(msg == 0x0202 ? 0 : 1), at) };
+                    tree.GetType().GetMethod("WndProc", Any).Invoke(tree, args);
+                }
+                Application.DoEvents();
+
+                Assert.Same(tabs, page.Parent);
+                Assert.Same(page, tabs.SelectedTab);
+            });
+        }
     }
 }

@@ -77,6 +77,10 @@ namespace FlexUnitTool
         private const int ADD_MODE_BIT = 6;
         private const int STOP_PRESET_BIT = 1;
         private const int PRESET_STOP_BIT = 0;
+        // カウンタ種別(AllCircuitUC.RenovateCounterUnit が読む):32bitは+0x0C、符号なしは+0xB0 のビット8
+        private const ushort KIND_32BIT_OFFSET = 0x000C;
+        private const ushort KIND_UNSIGNED_OFFSET = 0x00B0;
+        private const ushort KIND_BIT = 0x0100;
         #endregion
 
         #region ユニットコントロール定義
@@ -332,11 +336,22 @@ namespace FlexUnitTool
                     MyAddressList.Add((ushort)(MyFirstAddress + offset + 2));
                 }
             }
+            if (is32bit)
+            {
+                MyAddressList.Add((ushort)(MyFirstAddress + KIND_32BIT_OFFSET));
+                MyAddressList.Add((ushort)(MyFirstAddress + KIND_UNSIGNED_OFFSET));
+            }
             for (int idx = 0; idx < MyAddressList.Count; idx++)
             {
                 ushort value = 0x0000;
                 mDataMng.GetFPGAInitData(MyAddressList[idx], ref value);
                 UnitData.Add(new UnitsDataInfo(UnitsDataKind.FPGA, MyAddressList[idx], value, false));
+            }
+            // カウンタ種別のビット(16bitの+0xB0はカウンタ・タイマ1の動作設定)
+            UpdateData((ushort)(MyFirstAddress + KIND_32BIT_OFFSET), KIND_BIT, KIND_BIT, true);
+            if (mMyCounterSubKind == CounterKind.CounterTimer16bit_unsigned || mMyCounterSubKind == CounterKind.CounterTimer32bit_unsigned)
+            {
+                UpdateData((ushort)(MyFirstAddress + KIND_UNSIGNED_OFFSET), KIND_BIT, KIND_BIT, true);
             }
 
             this.ResumeLayout();

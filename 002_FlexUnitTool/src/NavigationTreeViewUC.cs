@@ -30,7 +30,7 @@ namespace FlexUnitTool
         /// <summary>貼り付け要求（sender:ユニット）</summary>
         public event UnitPasteRequest_EventHandler UnitPasteRequest;
 
-        private readonly CustomTreeView mTreeView;
+        private readonly TreeView mTreeView;
         private readonly ContextMenuStrip mContextMenu;
         private readonly ToolStripMenuItem mMenuCopy;
         private readonly ToolStripMenuItem mMenuPaste;
@@ -45,7 +45,7 @@ namespace FlexUnitTool
 
         public NavigationTreeViewUC()
         {
-            mTreeView = new CustomTreeView();
+            mTreeView = new TreeView();   // CustomTreeView drops WM_LBUTTONDBLCLK: NodeMouseDoubleClick would never come
             mTreeView.Dock = DockStyle.Fill;
             mTreeView.HideSelection = false;
             mTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.TreeView_AfterSelect);
