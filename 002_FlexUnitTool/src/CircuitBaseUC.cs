@@ -424,7 +424,7 @@ namespace FlexUnitTool
         /// コントロールを子コントロール(ユニット、コメント等)も含めて描く
         /// (Mono の DrawToBitmap は子コントロールを描かないため、子は奥から順に重ねる)
         /// </summary>
-        private static void DrawControl(Graphics g, Control control, Point location)
+        internal static void DrawControl(Graphics g, Control control, Point location)
         {
             if ((control.Width <= 0) || (control.Height <= 0))
             {

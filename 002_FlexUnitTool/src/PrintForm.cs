@@ -157,11 +157,14 @@ namespace FlexUnitTool
             {
                 if (CreatePages())
                 {
+                    PrintController controller = mDocument.PrintController;
                     using (PrintPreviewDialog preview = new PrintPreviewDialog())
                     {
                         preview.Document = mDocument;
                         preview.ShowDialog(this);
                     }
+                    // Mono のプレビューは文書にプレビュー用のコントローラを残す(そのままでは印刷がプリンタに届かない)
+                    mDocument.PrintController = controller;
                 }
             }
             catch (Exception ex)

@@ -835,7 +835,10 @@ namespace FlexUnitTool
         public Image GetCapture()
         {
             Bitmap bmp = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
-            DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                CircuitBaseUC.DrawControl(g, this, Point.Empty);
+            }
             return bmp;
         }
         #endregion
