@@ -168,6 +168,59 @@ namespace FlexUnitTool.Tests
             Assert.Equal(new[] { "Paused", "Running", "Paused" }, shown);
             Assert.Equal(0x2000, module.BufferMemory[0x3ac2]);
         }
+        [Fact]
+        public void LogicAnalyzerSettingsEnteredAreSavedWithTheProjectAndComeBackWhenItIsOpened()
+        {
+            SimulatedModule.Mount(0x0000);
+            string path = Path.Combine(Path.GetTempPath(), "DebugJobsTests.fxu");
+            File.Delete(path);
+            string[] entered = { "2", "5", "3", "1", "1000", "100", "200" };
+            List<string> shown = null;
+            UiThread.RunFrame(new[] { "0000", null }, frame =>
+            {
+                frame.GetType().GetMethod("NewProject", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, null);
+                Application.DoEvents();
+                UiThread.Click(frame, "debugMenuItem_LogicAnalyzer");
+                UiThread.Click(frame, "projectMenuItem_Save_As");
+                Assert.True(File.Exists(path));
+                UiThread.Click(frame, "projectMenuItem_Close");
+                UiThread.Click(frame, "projectMenuItem_Open");
+                UiThread.Click(frame, "debugMenuItem_LogicAnalyzer");
+            }, form =>
+            {
+                List<Control> controls = UiThread.AllControls(form).ToList();
+                if (UiThread.IsMessageBox(form))
+                {
+                    UiThread.Press(form);
+                }
+                else if (controls.Any(c => c.GetType().Name == "MWFFileView"))
+                {
+                    controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                }
+                else if (form is LogicAnalyzerForm)
+                {
+                    NumberInput[] numbers = controls.OfType<NumberInput>().ToArray();
+                    CheckBox[] checks = controls.OfType<CheckBox>().ToArray();
+                    if (shown == null)
+                    {
+                        // typed as a user does, the last one left uncommitted
+                        for (int i = 0; i < numbers.Length; i++) numbers[i].Text = entered[i];
+                        checks[0].Checked = true;
+                        checks[1].Checked = true;
+                        shown = new List<string>();
+                    }
+                    else
+                    {
+                        shown.AddRange(numbers.Select(n => n.Text));
+                        shown.AddRange(checks.Select(c => c.Checked.ToString()));
+                    }
+                    form.Close();
+                }
+            }, false);
+            Assert.Equal(entered.Concat(new[] { "True", "True" }), shown);
+        }
+
         /// <summary>Runs body with the main window started and a new project made, on the UI thread.</summary>
         private static void WithNewProject(Action<MainFrame> body)
         {
@@ -223,6 +276,36 @@ namespace FlexUnitTool.Tests
                             Assert.True(drawn, unit.Name + " is not in the print image");
                         }
                     }
+            });
+        }
+
+        [Fact]
+        public void PrintImageOfTheUserAddressPanelHoldsItsAddressBoxes()
+        {
+            WithNewProject(frame =>
+            {
+                List<PrintImageInfo> pages = new List<PrintImageInfo>();
+                frame.GetPrintImage(Properties.Resources.AllCircuitTitleName, ref pages);
+                PrintImageInfo page = pages.Single(p => p.PrintKind == PrintKind.PrtOutUserAddSet);
+                page.imgStream.Position = 0;
+                using (Bitmap image = new Bitmap(page.imgStream))
+                {
+                    UserAddressSetting panel = UserAddressSetting.GetInstance;
+                    foreach (Control box in new Control[] { panel.EnableForcedOutputUnitAddress, panel.ForcedOutputUnitAddress, panel.ExternalTerminalMonitorUnitAddress })
+                    {
+                        Point at = Point.Empty;
+                        for (Control c = box; c != panel; c = c.Parent) at.Offset(c.Location);
+                        bool drawn = false;
+                        for (int y = at.Y; (y < at.Y + box.Height) && !drawn; y++)
+                        {
+                            for (int x = at.X; (x < at.X + box.Width) && !drawn; x++)
+                            {
+                                drawn = image.GetPixel(x, y).ToArgb() != panel.BackColor.ToArgb();
+                            }
+                        }
+                        Assert.True(drawn, box.Name + " is not in the print image");
+                    }
+                }
             });
         }
     }
