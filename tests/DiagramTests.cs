@@ -71,6 +71,11 @@ namespace FlexUnitTool.Tests
             return counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<CounterTimer>().First(u => u.MyAD == 0);
         }
 
+        private static CounterTimer CounterTimer1(CounterUnit counter)
+        {
+            return counter.DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<CounterTimer>().First(u => u.MyAD == 1);
+        }
+
         [Fact]
         public void PlacedAndWiredCounterGivesTheInputRegister()
         {
@@ -234,12 +239,17 @@ namespace FlexUnitTool.Tests
                 {
                     Field<CustumComboBox>(CounterTimer0(counter), "mClockCmbBox").SelectedIndex = 3;
                 }
+                // the 16-bit counter's counter/timer 1 keeps its own clock (+0x0080)
+                CounterUnit counter16 = DataManage.GetInstance().UnitsList.Values.OfType<CounterUnit>().Single(u => u.MyCounterKind == CounterKind.CounterTimer16bit_unsigned);
+                Field<CustumComboBox>(CounterTimer1(counter16), "mClockCmbBox").SelectedIndex = 5;
 
                 Call(frame, "WriteProjectFile", path);
                 ProjectManage.GetInstance().IsProjectEdited = false;
                 Call(frame, "OpenProjectFile", path);
 
                 Assert.Equal(kinds, DataManage.GetInstance().UnitsList.Values.OfType<CounterUnit>().OrderBy(u => u.MyAD).Select(u => u.MyCounterKind).ToArray());
+                counter16 = DataManage.GetInstance().UnitsList.Values.OfType<CounterUnit>().Single(u => u.MyCounterKind == CounterKind.CounterTimer16bit_unsigned);
+                Assert.Equal(5, CounterTimer1(counter16).ClockCmbBox);
             });
         }
 

@@ -2667,6 +2667,7 @@ namespace FlexUnitTool
                 switch (subAddr - unit.MyFirstAddress) //オフセットアドレスによるスイッチ
                 {
                     case 0x0000:
+                    case 0x0080:
                         {
                             int tmpComp = 0;
                             switch (wVal & 0x0f)
