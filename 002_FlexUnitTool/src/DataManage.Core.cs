@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -547,31 +546,13 @@ namespace FlexUnitTool
         /// <summary>起動時IO番号情報を書き込む</summary>
         public void WriteStartIoDataToBinary(BinaryWriter writer, StartIoDataInfo ioData)
         {
-            WriteStructToBinary(writer, ioData);
+            ProjectFile.WriteTo(writer, ioData);
         }
 
         /// <summary>ロジックアナライザ情報を書き込む</summary>
         public void WriteLogicAnalyzerDataToBinary(BinaryWriter writer, LogicAnalyzerDataInfo logiAna)
         {
-            WriteStructToBinary(writer, logiAna);
-        }
-
-        /// <summary>構造体をマーシャリングした形(ProjectFile.ReadFromで読める形)で書き込む</summary>
-        private static void WriteStructToBinary<T>(BinaryWriter writer, T data) where T : struct
-        {
-            int size = Marshal.SizeOf(typeof(T));
-            byte[] buffer = new byte[size];
-            IntPtr ptr = Marshal.AllocHGlobal(size);
-            try
-            {
-                Marshal.StructureToPtr(data, ptr, false);
-                Marshal.Copy(ptr, buffer, 0, size);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(ptr);
-            }
-            writer.Write(buffer);
+            ProjectFile.WriteTo(writer, logiAna);
         }
 
         /// <summary>
