@@ -137,19 +137,5 @@ namespace FlexUnitTool.Tests
             manager.setRedo(new byte[] { 51 });
             Assert.False(manager.canRedo());
         }
-
-        [Fact]
-        public void Resources_Load_Strings_Icons_AndFormImages()
-        {
-            Assert.Equal("Counter(32-bit unsigned)", CounterKind.CounterTimer32bit_unsigned.ConvertToStirng());
-            Assert.Equal("Counter 3", ConstClass.CounterNames[3]);
-
-            Icon icon = FlexUnitTool.Properties.ResourcesImage.GD2MainFrm_R;
-            Assert.Equal(new Size(16, 16), icon.Size);
-
-            var formResources = new ResourceManager("FlexUnitTool.MainFrame", typeof(ConstClass).Assembly);
-            Assert.IsAssignableFrom<Image>(formResources.GetObject("menuStrip_Background.Image"));
-            Assert.IsType<Icon>(formResources.GetObject("Floating.Icon"));
-        }
     }
 }

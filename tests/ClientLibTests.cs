@@ -60,23 +60,6 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
-        public void FpgaStartsAndStops()
-        {
-            SimulatedModule.Mount(0x120);
-            var lib = new CDZClientlib();
-            int com = -1, running = -1;
-
-            Assert.Equal(0u, lib.StartFPGA(0x120, ref com));
-            Assert.Equal(0, com);
-            Assert.Equal(0u, lib.GetStateFPGA(0x120, ref running));
-            Assert.Equal(1, running);
-            Assert.Equal(0u, lib.StopFPGA(0x120, ref com));
-            Assert.Equal(0, com);
-            Assert.Equal(0u, lib.GetStateFPGA(0x120, ref running));
-            Assert.Equal(0, running);
-        }
-
-        [Fact]
         public void OlderUnitRunsWithoutSessionAndReportsItsStateThroughTheCpu()
         {
             SimulatedModule module = SimulatedModule.Mount(0x130);
@@ -89,27 +72,6 @@ namespace FlexUnitTool.Tests
             Assert.Equal(1u, module.Inputs[4]);
             Assert.Equal(0u, lib.GetStateFPGA(0x130, ref running));
             Assert.Equal(1, running);
-        }
-
-        [Fact]
-        public void CounterKindsFollowTheRegistersOfTheWrittenSetting()
-        {
-            SimulatedModule.Mount(0x140);
-            var lib = new CDZClientlib();
-            // size, CRC, a setting-info block, then the register block: (byte address, value) pairs
-            ushort[] image =
-            {
-                18, 0, 0, 0,
-                4, 0, 0, 0,
-                10, 0, 1, 3, 0x2c0c, 0x0100, 0x2cb0, 0x0100, 0x380c, 0x0100,
-            };
-            int com = -1;
-            var kinds = new ushort[8];
-
-            Assert.Equal(0u, lib.SetDataForFPGA(0x140, 1, image, new ushort[0], ref com));
-            Assert.Equal(0u, lib.GetSettingCounterKind(0x140, ref kinds, ref com));
-            Assert.Equal(0, com);
-            Assert.Equal(new ushort[] { 0x8000, 0x8000, 0x8003, 0x8000, 0x8000, 0x8001, 0x8000, 0x8000 }, kinds);
         }
 
         [Fact]

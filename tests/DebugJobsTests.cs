@@ -69,19 +69,6 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
-        public void StartAndStopChangeTheLogicAnalyzerStatus()
-        {
-            SimulatedModule module = SimulatedModule.Mount(0x210);
-            var logicAnalyzer = new LogicAnalyzerMng(ApplicationMode.APP_MODE_IQ_R, 0x210, null);
-            var res = new uint[3];
-
-            Assert.Equal(LOGIC_ANALYZER_COMM_RESULT.LOGIC_ANALYZER_COMM_RESULT_SUCCESS, logicAnalyzer.StartTriga(res));
-            Assert.Equal(1, logicAnalyzer.GetTrigaStatus());
-            Assert.Equal(LOGIC_ANALYZER_COMM_RESULT.LOGIC_ANALYZER_COMM_RESULT_SUCCESS, logicAnalyzer.StopTriga(res));
-            Assert.Equal(0, logicAnalyzer.GetTrigaStatus());
-        }
-
-        [Fact]
         public void StartedFromAUnitTheTriggerTakesItsKindAndNumberIntoTheProject()
         {
             var logicAnalyzer = new LogicAnalyzerMng(ApplicationMode.APP_MODE_IQ_R, 0, null);

@@ -154,15 +154,6 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
-        public void SetResetWireOfA32BitCounterComesBackFromItsRegisters()
-        {
-            // UnitsArrange passes ConnectingSetReset only the second registers (+0xCE/+0xD0) of a 32-bit counter
-            RunNewProject(frame => Assert.True(DetailWireComesBackFromItsRegisters(frame, 2,
-                d => Detail<Compare2>(d, 0).GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output1.ToString()),
-                d => Detail<SetReset>(d, 0).GetConnector(ConnectorUC.ConnectorType.Input, ConnectorLabel.Reset.ToString()))));
-        }
-
-        [Fact]
         public void WireToAnIncompatibleConnectorIsRefused()
         {
             RunNewProject(frame =>

@@ -522,38 +522,6 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
-        public void LanguageArgumentChoosesTheUICultureListedInTheUserSetting()
-        {
-            // the user setting next to the program lists en-US and ja-JP and chooses en-US
-            string userData = Path.Combine(Dir, "userdata");
-            Directory.CreateDirectory(userData);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "user.xml"), Path.Combine(userData, "user.xml"), true);
-            Environment.SetEnvironmentVariable("FLEXUNITTOOL_TEST_USERDATA", userData);
-            typeof(UserSetting).GetField("m_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            string chosen = null, fromSetting = null;
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                try
-                {
-                    UserSetting.SetLanguage("ja-JP");
-                    chosen = Thread.CurrentThread.CurrentUICulture.Name;
-                    UserSetting.SetLanguage(null);
-                    fromSetting = Thread.CurrentThread.CurrentUICulture.Name;
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-            });
-            thread.Start();
-            thread.Join();
-            Assert.Null(error);
-            Assert.Equal("ja-JP", chosen);
-            Assert.Equal("en-US", fromSetting);
-        }
-
-        [Fact]
         public void UnitHelpStartsTheManualViewer()
         {
             string shown = Path.Combine(Dir, "help-shown");

@@ -284,8 +284,8 @@ namespace FlexUnitTool
             Nothing = 0,
             EqualCompare = 1,
             GreaterCompare = 2,
-            GreaterEqualCompare = 3,
-            LessCompare = 4,
+            LessCompare = 3,
+            GreaterEqualCompare = 4,
             LessEqualCompare = 5,
             NotEqualCompare = 6,
         }
@@ -790,8 +790,8 @@ namespace FlexUnitTool
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.Nothing, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.EqualCompare, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterCompare,
-                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterEqualCompare,
+                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.NotEqualCompare
             };
@@ -1139,8 +1139,8 @@ namespace FlexUnitTool
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.Nothing, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.EqualCompare, 
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterCompare,
-                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.GreaterEqualCompare,
+                (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.LessEqualCompare,
                 (ushort)MX3000UnitData.Compare2.CompareModeValueNo.NotEqualCompare
             };
