@@ -277,7 +277,7 @@ namespace FlexUnitTool
             AddConnector(ConnectorUC.ConnectorKind.INPUT, ConnectorUC.ConnectorType.Preset, ConnectorLabel.PRESET.ToString(), Properties.Resources.Preset,
                          new Point(0, ROW_TOP + 30 * row++), new Color[] { ConnectorUC.ColorNo004, ConnectorUC.ColorNo004 });
             SetConnectorAddress(GetConnector(ConnectorUC.ConnectorType.Preset, ConnectorLabel.PRESET.ToString()), (ushort)(MyFirstAddress + PRESET_CONNECT_OFFSET + timerOffset));
-            AddConnector(ConnectorUC.ConnectorKind.INPUT, ConnectorUC.ConnectorType.Latch, ConnectorLabel.Latch.ToString(), ConnectorLabel.Latch.ToString(),
+            AddConnector(ConnectorUC.ConnectorKind.INPUT, ConnectorUC.ConnectorType.Latch, ConnectorLabel.Latch.ToString(), Properties.Resources.Latch,
                          new Point(0, ROW_TOP + 30 * row++), new Color[] { ConnectorUC.ColorNo005, ConnectorUC.ColorNo004 });
             int counterAD = (MyFirstAddress - COUNTER_BASE_ADDRESS) / COUNTER_AREA_SIZE;
             SetConnectorAddress(GetConnector(ConnectorUC.ConnectorType.Latch, ConnectorLabel.Latch.ToString()), (ushort)(LATCH_CONNECT_ADDRESS + 2 * (counterAD / 2)));
@@ -286,20 +286,20 @@ namespace FlexUnitTool
 
             // 設定コントロール
             string[] disableEnable = { Properties.Resources.Disable, Properties.Resources.Enable };
-            string[] clock = { Properties.Resources.None, Properties.Resources.Up + "/" + Properties.Resources.Down, "ADD-UP",
+            string[] clock = { Properties.Resources.None, Properties.Resources.Up + "/" + Properties.Resources.Down, Properties.Resources.AddUp,
                                Properties.Resources.Up, Properties.Resources.Down, Properties.Resources.MicroSecond, Properties.Resources.MilliSecond };
             row = 0;
             mClockCmbBox = CreateSettingComboBox(CLOCK_LABEL, Properties.Resources.Clock, clock, row++);
-            mCountEnableCmbBox = CreateSettingComboBox(COUNTENABLE_LABEL, COUNTENABLE_LABEL, disableEnable, row++);
-            mCountModeCmbBox = CreateSettingComboBox(COUNTMODE_LABEL, COUNTMODE_LABEL, disableEnable, row++);
-            mAddModeCmbBox = CreateSettingComboBox(ADDMODE_LABEL, ADDMODE_LABEL, disableEnable, row++);
-            mStopPresetCmbBox = CreateSettingComboBox(STOPPRESET_LABEL, STOPPRESET_LABEL, disableEnable, row++);
-            mPresetStopCmbBox = CreateSettingComboBox(PRESETSTOP_LABEL, PRESETSTOP_LABEL, disableEnable, row++);
+            mCountEnableCmbBox = CreateSettingComboBox(COUNTENABLE_LABEL, Properties.Resources.CountEnable, disableEnable, row++);
+            mCountModeCmbBox = CreateSettingComboBox(COUNTMODE_LABEL, Properties.Resources.CountMode, disableEnable, row++);
+            mAddModeCmbBox = CreateSettingComboBox(ADDMODE_LABEL, Properties.Resources.AddMode, disableEnable, row++);
+            mStopPresetCmbBox = CreateSettingComboBox(STOPPRESET_LABEL, Properties.Resources.StopPreset, disableEnable, row++);
+            mPresetStopCmbBox = CreateSettingComboBox(PRESETSTOP_LABEL, Properties.Resources.PresetStop, disableEnable, row++);
 
             mUpperLimitTxtBox = CreateValueTextBox(UPPERLIMIT_LABEL, Properties.Resources.UpperLimit, UPPER_LIMIT_OFFSET, row++);
             mLowerLimitTxtBox = CreateValueTextBox(LOWERLIMIT_LABEL, Properties.Resources.LowerLimit, LOWER_LIMIT_OFFSET, row++);
-            mAddValueTxtBox = CreateValueTextBox(ADDVALUE_LABEL, ADDVALUE_LABEL, ADD_VALUE_OFFSET, row++);
-            mPresetValueTxtBox = CreateValueTextBox(PRESETVALUE_LABEL, PRESETVALUE_LABEL, PRESET_VALUE_OFFSET, row++);
+            mAddValueTxtBox = CreateValueTextBox(ADDVALUE_LABEL, Properties.Resources.AddValue, ADD_VALUE_OFFSET, row++);
+            mPresetValueTxtBox = CreateValueTextBox(PRESETVALUE_LABEL, Properties.Resources.PresetValue, PRESET_VALUE_OFFSET, row++);
 
             // ユーザ指定アドレス(値の横)
             mCountEnableUnitAddress = CreateUserAddressTextBox(COUNTENABLE_LABEL, 1, UserAddressItem.CT_CountEneble, (ushort)(CONTROL_OFFSET + timerOffset), COUNT_ENABLE_BIT);
@@ -309,19 +309,19 @@ namespace FlexUnitTool
             mPresetValueUnitAddress = CreateUserAddressTextBox(PRESETVALUE_LABEL, 9, UserAddressItem.CT_PresetValue, (ushort)(PRESET_VALUE_OFFSET + valueOffset), 0);
             // ユーザ指定アドレス(値の無い項目)
             row = 10;
-            CreateLabel(RUN_LABEL + "/" + STOP_LABEL, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
+            CreateLabel(Properties.Resources.Run + "/" + Properties.Resources.Stop, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
             mRunUnitAddress = CreateUserAddressTextBox(RUN_LABEL, row++, UserAddressItem.CT_RUN_STOP, (ushort)(RUN_STOP_OFFSET + timerOffset), 0);
             CreateLabel(Properties.Resources.Preset, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
             mPresetUnitAddress = CreateUserAddressTextBox(Properties.Resources.Preset, row++, UserAddressItem.CT_PRESET, (ushort)(RUN_STOP_OFFSET + timerOffset), 1);
-            CreateLabel(COUNTVALUE_LABEL, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
+            CreateLabel(Properties.Resources.CountValue, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
             mCountValueUnitAddress = CreateUserAddressTextBox(COUNTVALUE_LABEL, row++, UserAddressItem.CT_CountValue, (ushort)(COUNT_VALUE_OFFSET + valueOffset), 0);
-            CreateLabel(LATCHVALUE_LABEL, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
+            CreateLabel(Properties.Resources.LatchValue, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
             mLatchValueUnitAddress = CreateUserAddressTextBox(LATCHVALUE_LABEL, row++, UserAddressItem.CT_LatchValue, (ushort)(LATCH_VALUE_OFFSET + valueOffset), 0);
             if (is32bit)
             {
-                CreateLabel(OVERFLOW_LABEL, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
+                CreateLabel(Properties.Resources.Overflow, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
                 mOverflowUnitAddress = CreateUserAddressTextBox(OVERFLOW_LABEL, row++, UserAddressItem.CT_Overflow, FLOW_OFFSET, 0);
-                CreateLabel(UNDERFLOW_LABEL, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
+                CreateLabel(Properties.Resources.Underflow, LABEL_POS_X, ROW_TOP + ROW_HEIGHT * row);
                 mUnderflowUnitAddress = CreateUserAddressTextBox(UNDERFLOW_LABEL, row++, UserAddressItem.CT_Underflow, FLOW_OFFSET, 1);
             }
 

@@ -188,7 +188,7 @@ namespace FlexUnitTool
             }
             else
             {
-                mStatusLabel.Text = string.Format("{0} ({1:X4})", (0 == status) ? "Stopped" : "Running", status);
+                mStatusLabel.Text = string.Format("{0} ({1:X4})", (0 == status) ? Properties.Resources.LogicAnalyzer_Status_Stopped : Properties.Resources.LogicAnalyzer_Status_Running, status);
             }
         }
 
@@ -288,8 +288,11 @@ namespace FlexUnitTool
                 this.mTrigaKind, this.mTrigaOnOff, this.mBlockNo, this.mEventSignalNo, this.mSamplingInterval,
                 this.mSamplingPoints, this.mBeforeTrigaPoints, this.mAfterTrigaPoints, this.mAutoTriga };
             string[] captions = {
-                "Trigger kind", "Trigger on", "Block No.", "Event signal No.", "Sampling interval",
-                "Sampling points", "Points before trigger", "Points after trigger", "Auto trigger" };
+                Properties.Resources.LogicAnalyzer_Label_TrigaKind, Properties.Resources.LogicAnalyzer_Label_TrigaOnOff,
+                Properties.Resources.LogicAnalyzer_Label_BlockNo, Properties.Resources.LogicAnalyzer_Label_EventSignalNo,
+                Properties.Resources.LogicAnalyzer_Label_SamplingInterval, Properties.Resources.LogicAnalyzer_Label_SamplingPoints,
+                Properties.Resources.LogicAnalyzer_Label_BeforeTrigaPoints, Properties.Resources.LogicAnalyzer_Label_AfterTrigaPoints,
+                Properties.Resources.LogicAnalyzer_Label_AutoTriga };
             for (int i = 0; i < inputs.Length; i++)
             {
                 Label caption = new Label();
@@ -302,7 +305,10 @@ namespace FlexUnitTool
             }
 
             Button[] buttons = { this.mWriteButton, this.mReadButton, this.mStartButton, this.mStopButton, this.mLoggerButton, this.mCloseButton };
-            string[] texts = { "Write", "Read", "Start", "Stop", "Logging data", "Close" };
+            string[] texts = {
+                Properties.Resources.LogicAnalyzer_Button_Write, Properties.Resources.LogicAnalyzer_Button_Read,
+                Properties.Resources.LogicAnalyzer_Button_Start, Properties.Resources.LogicAnalyzer_Button_Stop,
+                Properties.Resources.LogicAnalyzer_Button_LoggingData, Properties.Resources.DockButtonClose };
             EventHandler[] handlers = { this.WriteButton_Click, this.ReadButton_Click, this.StartButton_Click, this.StopButton_Click, this.LoggerButton_Click, null };
             for (int i = 0; i < buttons.Length; i++)
             {
@@ -320,7 +326,7 @@ namespace FlexUnitTool
             Label statusCaption = new Label();
             statusCaption.Location = new Point(290, 14);
             statusCaption.Size = new Size(60, 20);
-            statusCaption.Text = "Status";
+            statusCaption.Text = Properties.Resources.statusStrip1Text;
             this.mStatusLabel.Location = new Point(355, 12);
             this.mStatusLabel.Size = new Size(150, 20);
             this.mStatusLabel.BorderStyle = BorderStyle.Fixed3D;

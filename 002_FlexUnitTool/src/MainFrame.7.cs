@@ -669,7 +669,7 @@ namespace FlexUnitTool
                 list.Items.AddRange(langs);
                 list.SelectedItem = setting.GetCulture();
                 list.SetBounds(10, 10, 200, 100);
-                ok.Text = "OK";
+                ok.Text = Properties.Resources.OK;
                 ok.DialogResult = DialogResult.OK;
                 ok.Location = new Point(135, 118);
                 form.Controls.Add(list);

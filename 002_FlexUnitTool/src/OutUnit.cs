@@ -142,7 +142,7 @@ namespace FlexUnitTool
             this.Controls.Add(mLogicSelectCmbBox);
 
             y += 30;
-            CreateLabel(DELAYTIMESTEP_LABEL, LABEL_POS_X, y);
+            CreateLabel(Properties.Resources.DelayTime, LABEL_POS_X, y);
             string[] delayStep = new string[DELAY_STEP_MAX + 1];
             delayStep[0] = Properties.Resources.None;
             for (int i = 1; i <= DELAY_STEP_MAX; i++)
@@ -154,14 +154,14 @@ namespace FlexUnitTool
             this.Controls.Add(mDelayTimeStepCmbBox);
 
             y += 30;
-            CreateLabel(DELAYTIMEUNIT_LABEL, LABEL_POS_X, y);
+            CreateLabel(Properties.Resources.DelayTimeUnit, LABEL_POS_X, y);
             string[] delayUnit = { Properties.Resources.MicroSecond, Properties.Resources.MilliSecond, Properties.Resources.SYNC };
             mDelayTimeUnitCmbBox = CreateCustumComboBox(this, DELAYTIMEUNIT_LABEL, delayUnit, 0, COMBOBOX_POS_X, y);
             mDelayTimeUnitCmbBox.SelectedIndexChanged += new EventHandler(DelayTimeUnitCmbBox_SelectedIndexChanged);
             this.Controls.Add(mDelayTimeUnitCmbBox);
 
             y += 30;
-            CreateLabel(ERRORTIMEOUTPUTMODE_LABEL, LABEL_POS_X, y);
+            CreateLabel(Properties.Resources.ErrorTimeOutputMode, LABEL_POS_X, y);
             string[] errorMode = { Properties.Resources.MonitorDataOff, Properties.Resources.MonitorDataOn };
             mErrorTimeOutputModeCmbBox = CreateCustumComboBox(this, ERRORTIMEOUTPUTMODE_LABEL, errorMode, 0, COMBOBOX_POS_X, y);
             mErrorTimeOutputModeCmbBox.SelectedIndexChanged += new EventHandler(ErrorTimeOutputModeCmbBox_SelectedIndexChanged);

@@ -125,7 +125,7 @@ namespace FlexUnitTool
                          Properties.Resources.Output, new Point(this.Width - 20, 30), new Color[] { ConnectorUC.ColorNo005, ConnectorUC.ColorNo005 });
 
             int y = 30 + 30 * INPUT_COUNT;
-            CreateLabel(DATALENGTH_LABEL, LABEL_POS_X, y);
+            CreateLabel(Properties.Resources.DataLength, LABEL_POS_X, y);
             string[] dataLength = new string[mDataLengthPattern.Length];
             for (int i = 0; i < dataLength.Length; i++)
             {

@@ -86,7 +86,7 @@ namespace FlexUnitTool
             RequestSelectIndex(mSelectedIndex);
             if (0 == mPages.Count)
             {
-                MessageBox.Show(this, "Select what to print.", ConstClass.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, Properties.Resources.Print_NotSelected_Msg, ConstClass.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
             return true;
@@ -219,7 +219,7 @@ namespace FlexUnitTool
 
             this.mTabCaption.Location = new Point(12, 9);
             this.mTabCaption.Size = new Size(300, 18);
-            this.mTabCaption.Text = "Windows to print";
+            this.mTabCaption.Text = Properties.Resources.Print_Label_Windows;
             this.mTabList.Location = new Point(12, 30);
             this.mTabList.Size = new Size(300, 180);
             this.mTabList.CheckOnClick = true;
@@ -227,7 +227,7 @@ namespace FlexUnitTool
 
             this.mPreviewButton.Location = new Point(12, 222);
             this.mPreviewButton.Size = new Size(94, 25);
-            this.mPreviewButton.Text = "Print Preview";
+            this.mPreviewButton.Text = Properties.Resources.Print_Button_Preview;
             this.mPreviewButton.Click += new EventHandler(this.PreviewButton_Click);
             this.mPrintButton.Location = new Point(115, 222);
             this.mPrintButton.Size = new Size(94, 25);
@@ -235,7 +235,7 @@ namespace FlexUnitTool
             this.mPrintButton.Click += new EventHandler(this.PrintButton_Click);
             this.mCloseButton.Location = new Point(218, 222);
             this.mCloseButton.Size = new Size(94, 25);
-            this.mCloseButton.Text = "Close";
+            this.mCloseButton.Text = Properties.Resources.DockButtonClose;
             this.mCloseButton.DialogResult = DialogResult.Cancel;
 
             this.ClientSize = new Size(324, 259);

@@ -77,13 +77,13 @@ namespace FlexUnitTool
             switch (RunStatus)
             {
                 case ConstClass.SeqLogMonitorRunStatus.eRUN:
-                    mStatusLabel.Text = "Running";
+                    mStatusLabel.Text = Properties.Resources.SeqLogging_Status_Running;
                     break;
                 case ConstClass.SeqLogMonitorRunStatus.ePOUSE:
-                    mStatusLabel.Text = "Paused";
+                    mStatusLabel.Text = Properties.Resources.SeqLogging_Status_Paused;
                     break;
                 default:
-                    mStatusLabel.Text = "Stopped";
+                    mStatusLabel.Text = Properties.Resources.SeqLogging_Status_Stopped;
                     break;
             }
             mIntervalLabel.Text = mController.stSeqLogData.SeqLogInterval.ToString();
@@ -126,21 +126,21 @@ namespace FlexUnitTool
 
             this.mStatusCaption.Location = new Point(12, 15);
             this.mStatusCaption.Size = new Size(130, 20);
-            this.mStatusCaption.Text = "Logging status";
+            this.mStatusCaption.Text = Properties.Resources.SeqLogging_Label_Status;
             this.mStatusLabel.Location = new Point(150, 15);
             this.mStatusLabel.Size = new Size(150, 20);
             this.mStatusLabel.BorderStyle = BorderStyle.Fixed3D;
 
             this.mIntervalCaption.Location = new Point(12, 43);
             this.mIntervalCaption.Size = new Size(130, 20);
-            this.mIntervalCaption.Text = "Logging interval";
+            this.mIntervalCaption.Text = Properties.Resources.SeqLogging_Label_Interval;
             this.mIntervalLabel.Location = new Point(150, 43);
             this.mIntervalLabel.Size = new Size(150, 20);
             this.mIntervalLabel.BorderStyle = BorderStyle.Fixed3D;
 
             this.mSetIntervalCaption.Location = new Point(12, 80);
             this.mSetIntervalCaption.Size = new Size(130, 20);
-            this.mSetIntervalCaption.Text = "Interval to start with";
+            this.mSetIntervalCaption.Text = Properties.Resources.SeqLogging_Label_SetInterval;
             this.mIntervalInput.Location = new Point(150, 78);
             this.mIntervalInput.Size = new Size(150, 20);
             this.mIntervalInput.Minimum = 1;
@@ -149,15 +149,15 @@ namespace FlexUnitTool
 
             this.mStartButton.Location = new Point(12, 115);
             this.mStartButton.Size = new Size(90, 25);
-            this.mStartButton.Text = "Start";
+            this.mStartButton.Text = Properties.Resources.SeqLogging_Button_Start;
             this.mStartButton.Click += new EventHandler(this.StartButton_Click);
             this.mStopButton.Location = new Point(111, 115);
             this.mStopButton.Size = new Size(90, 25);
-            this.mStopButton.Text = "Stop";
+            this.mStopButton.Text = Properties.Resources.SeqLogging_Button_Stop;
             this.mStopButton.Click += new EventHandler(this.StopButton_Click);
             this.mCloseButton.Location = new Point(210, 115);
             this.mCloseButton.Size = new Size(90, 25);
-            this.mCloseButton.Text = "Close";
+            this.mCloseButton.Text = Properties.Resources.DockButtonClose;
             this.mCloseButton.DialogResult = DialogResult.Cancel;
 
             this.ClientSize = new Size(314, 152);

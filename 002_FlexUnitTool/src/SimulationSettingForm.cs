@@ -186,18 +186,18 @@ namespace FlexUnitTool
 
             this.mInputCaption.Location = new Point(12, 9);
             this.mInputCaption.Size = new Size(220, 18);
-            this.mInputCaption.Text = "Simulation input data (hex)";
+            this.mInputCaption.Text = Properties.Resources.SimulationSetting_Label_Input;
             this.mInputGrid.Location = new Point(12, 30);
             this.mInputGrid.Size = new Size(220, 320);
             this.mInputGrid.AllowUserToAddRows = true;
             this.mInputGrid.RowHeadersWidth = 70;
-            this.mInputGrid.Columns.Add("Data", "Data");
+            this.mInputGrid.Columns.Add("Data", Properties.Resources.Data);
             this.mInputGrid.Columns[0].Width = 100;
             this.mInputGrid.RowsAdded += new DataGridViewRowsAddedEventHandler(this.InputGrid_RowsAdded);
 
             this.mLoggerCaption.Location = new Point(250, 9);
             this.mLoggerCaption.Size = new Size(220, 18);
-            this.mLoggerCaption.Text = "Logging data (hex)";
+            this.mLoggerCaption.Text = Properties.Resources.SimulationSetting_Label_Logger;
             this.mLoggerGrid.Location = new Point(250, 30);
             this.mLoggerGrid.Size = new Size(220, 320);
             this.mLoggerGrid.VirtualMode = true;
@@ -205,27 +205,27 @@ namespace FlexUnitTool
             this.mLoggerGrid.AllowUserToAddRows = false;
             this.mLoggerGrid.AllowUserToDeleteRows = false;
             this.mLoggerGrid.RowHeadersVisible = false;
-            this.mLoggerGrid.Columns.Add("No", "No.");
-            this.mLoggerGrid.Columns.Add("Data", "Data");
+            this.mLoggerGrid.Columns.Add("No", Properties.Resources.SimulationSetting_Column_No);
+            this.mLoggerGrid.Columns.Add("Data", Properties.Resources.Data);
             this.mLoggerGrid.Columns[0].Width = 70;
             this.mLoggerGrid.Columns[1].Width = 100;
             this.mLoggerGrid.CellValueNeeded += new DataGridViewCellValueEventHandler(this.LoggerGrid_CellValueNeeded);
 
             this.mWriteButton.Location = new Point(12, 362);
             this.mWriteButton.Size = new Size(105, 25);
-            this.mWriteButton.Text = "Write settings";
+            this.mWriteButton.Text = Properties.Resources.SimulationSetting_Button_Write;
             this.mWriteButton.Click += new EventHandler(this.WriteButton_Click);
             this.mRunButton.Location = new Point(127, 362);
             this.mRunButton.Size = new Size(105, 25);
-            this.mRunButton.Text = "Run";
+            this.mRunButton.Text = Properties.Resources.SimulationSetting_Button_Run;
             this.mRunButton.Click += new EventHandler(this.RunButton_Click);
             this.mReadButton.Location = new Point(250, 362);
             this.mReadButton.Size = new Size(105, 25);
-            this.mReadButton.Text = "Logging data";
+            this.mReadButton.Text = Properties.Resources.SimulationSetting_Button_LoggingData;
             this.mReadButton.Click += new EventHandler(this.ReadButton_Click);
             this.mCloseButton.Location = new Point(365, 362);
             this.mCloseButton.Size = new Size(105, 25);
-            this.mCloseButton.Text = "Close";
+            this.mCloseButton.Text = Properties.Resources.DockButtonClose;
             this.mCloseButton.DialogResult = DialogResult.Cancel;
 
             this.ClientSize = new Size(484, 399);

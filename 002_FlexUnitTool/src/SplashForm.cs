@@ -56,7 +56,7 @@ namespace FlexUnitTool
             this.BackColor = ConstClass.ColorTypeR.TOOL_BACKGROUND;
 
             Label title = new Label();
-            title.Text = ConstClass.APPLICATION_NAME + "\n" + "Version " + Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
+            title.Text = ConstClass.APPLICATION_NAME + "\n" + string.Format(Properties.Resources.Version_Format, Assembly.GetExecutingAssembly().GetName().Version.ToString(3));
             title.TextAlign = ContentAlignment.MiddleCenter;
             title.Dock = DockStyle.Fill;
             title.Font = new Font(SystemFonts.DefaultFont.FontFamily, 12f);

@@ -74,13 +74,13 @@ namespace FlexUnitTool
 
             this.mOKButton.Location = new Point(54, 48);
             this.mOKButton.Size = new Size(75, 23);
-            this.mOKButton.Text = "OK";
+            this.mOKButton.Text = Properties.Resources.OK;
             this.mOKButton.Name = "mOKButton";
             this.mOKButton.Click += new EventHandler(this.mOKButton_Click);
 
             this.mCancelButton.Location = new Point(135, 48);
             this.mCancelButton.Size = new Size(75, 23);
-            this.mCancelButton.Text = "Cancel";
+            this.mCancelButton.Text = Properties.Resources.WatchRegistDlgCancel;
             this.mCancelButton.DialogResult = DialogResult.Cancel;
 
             this.ClientSize = new Size(224, 84);

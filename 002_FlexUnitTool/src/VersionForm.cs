@@ -33,12 +33,12 @@ namespace FlexUnitTool
             info.Location = new Point(12, 12);
             info.Size = new Size(336, 70);
             info.Text = ConstClass.APPLICATION_NAME + "\n"
-                      + "Version " + assembly.GetName().Version.ToString(3) + "\n"
+                      + string.Format(Properties.Resources.Version_Format, assembly.GetName().Version.ToString(3)) + "\n"
                       + copyright;
             this.Controls.Add(info);
 
             Button ok = new Button();
-            ok.Text = "OK";
+            ok.Text = Properties.Resources.OK;
             ok.DialogResult = DialogResult.OK;
             ok.Location = new Point(273, 95);
             this.Controls.Add(ok);

@@ -63,12 +63,12 @@ namespace FlexUnitTool
             this.Controls.Add(percent);
 
             Button ok = new Button();
-            ok.Text = "OK";
+            ok.Text = Properties.Resources.OK;
             ok.DialogResult = DialogResult.OK;
             ok.Location = new Point(40, 155);
             this.Controls.Add(ok);
             Button cancel = new Button();
-            cancel.Text = "Cancel";
+            cancel.Text = Properties.Resources.WatchRegistDlgCancel;
             cancel.DialogResult = DialogResult.Cancel;
             cancel.Location = new Point(125, 155);
             this.Controls.Add(cancel);

@@ -45,6 +45,24 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string AddMode {
+            get {
+                return ResourceManager.GetString("AddMode", resourceCulture);
+            }
+        }
+        
+        internal static string AddUp {
+            get {
+                return ResourceManager.GetString("AddUp", resourceCulture);
+            }
+        }
+        
+        internal static string AddValue {
+            get {
+                return ResourceManager.GetString("AddValue", resourceCulture);
+            }
+        }
+        
         internal static string AFall {
             get {
                 return ResourceManager.GetString("AFall", resourceCulture);
@@ -279,6 +297,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string CountEnable {
+            get {
+                return ResourceManager.GetString("CountEnable", resourceCulture);
+            }
+        }
+        
         internal static string Counter_16bitSigned {
             get {
                 return ResourceManager.GetString("Counter_16bitSigned", resourceCulture);
@@ -381,6 +405,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string CountMode {
+            get {
+                return ResourceManager.GetString("CountMode", resourceCulture);
+            }
+        }
+        
         internal static string CountValue {
             get {
                 return ResourceManager.GetString("CountValue", resourceCulture);
@@ -435,6 +465,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string DataLength {
+            get {
+                return ResourceManager.GetString("DataLength", resourceCulture);
+            }
+        }
+        
         internal static string DebugMenuLogicAnalyzer {
             get {
                 return ResourceManager.GetString("DebugMenuLogicAnalyzer", resourceCulture);
@@ -456,6 +492,18 @@ namespace FlexUnitTool.Properties {
         internal static string DefaultNumberExcess {
             get {
                 return ResourceManager.GetString("DefaultNumberExcess", resourceCulture);
+            }
+        }
+        
+        internal static string DelayTime {
+            get {
+                return ResourceManager.GetString("DelayTime", resourceCulture);
+            }
+        }
+        
+        internal static string DelayTimeUnit {
+            get {
+                return ResourceManager.GetString("DelayTimeUnit", resourceCulture);
             }
         }
         
@@ -648,6 +696,12 @@ namespace FlexUnitTool.Properties {
         internal static string ErrMsgOutOfLength {
             get {
                 return ResourceManager.GetString("ErrMsgOutOfLength", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorTimeOutputMode {
+            get {
+                return ResourceManager.GetString("ErrorTimeOutputMode", resourceCulture);
             }
         }
         
@@ -903,6 +957,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string Latch {
+            get {
+                return ResourceManager.GetString("Latch", resourceCulture);
+            }
+        }
+        
         internal static string Latch_Format {
             get {
                 return ResourceManager.GetString("Latch_Format", resourceCulture);
@@ -912,6 +972,12 @@ namespace FlexUnitTool.Properties {
         internal static string LatchEvent {
             get {
                 return ResourceManager.GetString("LatchEvent", resourceCulture);
+            }
+        }
+        
+        internal static string LatchValue {
+            get {
+                return ResourceManager.GetString("LatchValue", resourceCulture);
             }
         }
         
@@ -927,9 +993,39 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string LogicAnalyzer_Button_LoggingData {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Button_LoggingData", resourceCulture);
+            }
+        }
+        
         internal static string LogicAnalyzer_Button_No {
             get {
                 return ResourceManager.GetString("LogicAnalyzer_Button_No", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Button_Read {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Button_Read", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Button_Start {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Button_Start", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Button_Stop {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Button_Stop", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Button_Write {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Button_Write", resourceCulture);
             }
         }
         
@@ -948,6 +1044,72 @@ namespace FlexUnitTool.Properties {
         internal static string LogicAnalyzer_FormTitle {
             get {
                 return ResourceManager.GetString("LogicAnalyzer_FormTitle", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_AfterTrigaPoints {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_AfterTrigaPoints", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_AutoTriga {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_AutoTriga", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_BeforeTrigaPoints {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_BeforeTrigaPoints", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_BlockNo {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_BlockNo", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_EventSignalNo {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_EventSignalNo", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_SamplingInterval {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_SamplingInterval", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_SamplingPoints {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_SamplingPoints", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_TrigaKind {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_TrigaKind", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Label_TrigaOnOff {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Label_TrigaOnOff", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Status_Running {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Status_Running", resourceCulture);
+            }
+        }
+        
+        internal static string LogicAnalyzer_Status_Stopped {
+            get {
+                return ResourceManager.GetString("LogicAnalyzer_Status_Stopped", resourceCulture);
             }
         }
         
@@ -1593,6 +1755,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string OK {
+            get {
+                return ResourceManager.GetString("OK", resourceCulture);
+            }
+        }
+        
         internal static string OpenDlgTitle {
             get {
                 return ResourceManager.GetString("OpenDlgTitle", resourceCulture);
@@ -1659,6 +1827,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string Overflow {
+            get {
+                return ResourceManager.GetString("Overflow", resourceCulture);
+            }
+        }
+        
         internal static string ParallelEncoder {
             get {
                 return ResourceManager.GetString("ParallelEncoder", resourceCulture);
@@ -1683,6 +1857,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string PatternLength {
+            get {
+                return ResourceManager.GetString("PatternLength", resourceCulture);
+            }
+        }
+        
         internal static string PatternNo {
             get {
                 return ResourceManager.GetString("PatternNo", resourceCulture);
@@ -1704,6 +1884,36 @@ namespace FlexUnitTool.Properties {
         internal static string Preset {
             get {
                 return ResourceManager.GetString("Preset", resourceCulture);
+            }
+        }
+        
+        internal static string PresetStop {
+            get {
+                return ResourceManager.GetString("PresetStop", resourceCulture);
+            }
+        }
+        
+        internal static string PresetValue {
+            get {
+                return ResourceManager.GetString("PresetValue", resourceCulture);
+            }
+        }
+        
+        internal static string Print_Button_Preview {
+            get {
+                return ResourceManager.GetString("Print_Button_Preview", resourceCulture);
+            }
+        }
+        
+        internal static string Print_Label_Windows {
+            get {
+                return ResourceManager.GetString("Print_Label_Windows", resourceCulture);
+            }
+        }
+        
+        internal static string Print_NotSelected_Msg {
+            get {
+                return ResourceManager.GetString("Print_NotSelected_Msg", resourceCulture);
             }
         }
         
@@ -1857,6 +2067,36 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string SeqLogging_Button_Start {
+            get {
+                return ResourceManager.GetString("SeqLogging_Button_Start", resourceCulture);
+            }
+        }
+        
+        internal static string SeqLogging_Button_Stop {
+            get {
+                return ResourceManager.GetString("SeqLogging_Button_Stop", resourceCulture);
+            }
+        }
+        
+        internal static string SeqLogging_Label_Interval {
+            get {
+                return ResourceManager.GetString("SeqLogging_Label_Interval", resourceCulture);
+            }
+        }
+        
+        internal static string SeqLogging_Label_SetInterval {
+            get {
+                return ResourceManager.GetString("SeqLogging_Label_SetInterval", resourceCulture);
+            }
+        }
+        
+        internal static string SeqLogging_Label_Status {
+            get {
+                return ResourceManager.GetString("SeqLogging_Label_Status", resourceCulture);
+            }
+        }
+        
         internal static string SeqLogging_NotStartStop_ErrorMsg_TypeR {
             get {
                 return ResourceManager.GetString("SeqLogging_NotStartStop_ErrorMsg_TypeR", resourceCulture);
@@ -1872,6 +2112,24 @@ namespace FlexUnitTool.Properties {
         internal static string SeqLogging_StartMsg {
             get {
                 return ResourceManager.GetString("SeqLogging_StartMsg", resourceCulture);
+            }
+        }
+        
+        internal static string SeqLogging_Status_Paused {
+            get {
+                return ResourceManager.GetString("SeqLogging_Status_Paused", resourceCulture);
+            }
+        }
+        
+        internal static string SeqLogging_Status_Running {
+            get {
+                return ResourceManager.GetString("SeqLogging_Status_Running", resourceCulture);
+            }
+        }
+        
+        internal static string SeqLogging_Status_Stopped {
+            get {
+                return ResourceManager.GetString("SeqLogging_Status_Stopped", resourceCulture);
             }
         }
         
@@ -1920,6 +2178,42 @@ namespace FlexUnitTool.Properties {
         internal static string SignedWord {
             get {
                 return ResourceManager.GetString("SignedWord", resourceCulture);
+            }
+        }
+        
+        internal static string SimulationSetting_Button_LoggingData {
+            get {
+                return ResourceManager.GetString("SimulationSetting_Button_LoggingData", resourceCulture);
+            }
+        }
+        
+        internal static string SimulationSetting_Button_Run {
+            get {
+                return ResourceManager.GetString("SimulationSetting_Button_Run", resourceCulture);
+            }
+        }
+        
+        internal static string SimulationSetting_Button_Write {
+            get {
+                return ResourceManager.GetString("SimulationSetting_Button_Write", resourceCulture);
+            }
+        }
+        
+        internal static string SimulationSetting_Column_No {
+            get {
+                return ResourceManager.GetString("SimulationSetting_Column_No", resourceCulture);
+            }
+        }
+        
+        internal static string SimulationSetting_Label_Input {
+            get {
+                return ResourceManager.GetString("SimulationSetting_Label_Input", resourceCulture);
+            }
+        }
+        
+        internal static string SimulationSetting_Label_Logger {
+            get {
+                return ResourceManager.GetString("SimulationSetting_Label_Logger", resourceCulture);
             }
         }
         
@@ -2016,6 +2310,12 @@ namespace FlexUnitTool.Properties {
         internal static string Stop {
             get {
                 return ResourceManager.GetString("Stop", resourceCulture);
+            }
+        }
+        
+        internal static string StopPreset {
+            get {
+                return ResourceManager.GetString("StopPreset", resourceCulture);
             }
         }
         
@@ -2163,6 +2463,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string Underflow {
+            get {
+                return ResourceManager.GetString("Underflow", resourceCulture);
+            }
+        }
+        
         internal static string UnitMaxExcess {
             get {
                 return ResourceManager.GetString("UnitMaxExcess", resourceCulture);
@@ -2292,6 +2598,12 @@ namespace FlexUnitTool.Properties {
         internal static string UserSetting {
             get {
                 return ResourceManager.GetString("UserSetting", resourceCulture);
+            }
+        }
+        
+        internal static string Version_Format {
+            get {
+                return ResourceManager.GetString("Version_Format", resourceCulture);
             }
         }
         
