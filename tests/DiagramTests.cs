@@ -217,7 +217,25 @@ namespace FlexUnitTool.Tests
 
                 Assert.False(first.Cancel);
                 Assert.True(second.Cancel);
+                Assert.Equal(Properties.Resources.UserAddressDuplicateErr, MainFrame.mInputErrorMsg);
                 Assert.Equal(1, DataManage.GetInstance().UserAddressDuplicateDetection(100) ? 1 : 0);
+            });
+        }
+
+        [Fact]
+        public void EscInTheSelectBoxsPulseInputModeListClosesTheBox()
+        {
+            RunNewProject(frame =>
+            {
+                InputSignalEvent signalEvent = Detail<InputSignalEvent>(DropCounter(frame).DetailDiagram, 0);
+                Call(signalEvent, "DetectorSelectBtn_Click", Field<Button>(signalEvent, "mDetectorSelectBtn0"), EventArgs.Empty);
+                Checkbox box = signalEvent.SelectBox;
+                Assert.Same(box, box.PulseInputModeComboBox.Parent);
+
+                // Esc as the message loop hands it to the focused list
+                Message esc = Message.Create(box.PulseInputModeComboBox.Handle, 0x0100, (IntPtr)Keys.Escape, IntPtr.Zero);
+                box.PulseInputModeComboBox.PreProcessControlMessage(ref esc);
+                Assert.True(box.IsDisposed);
             });
         }
 

@@ -508,6 +508,7 @@ namespace FlexUnitTool
             {
                 this.mPulseInputModeComboBox.Size = new System.Drawing.Size(PULSE_INPUT_MODE_SIZE_X, 18);
                 this.mPulseInputModeComboBox.SelectedIndexChanged += new System.EventHandler(this.PulseInputModeComboBox_SelectedIndexChanged);
+                this.Controls.Add(this.mPulseInputModeComboBox);
             }
 
             this.mComboBox = new CustumComboBox[COMBO_BOX_NUM];

@@ -681,6 +681,7 @@ namespace FlexUnitTool
                 {
                     mUserAddressData[GetUserAddressArea(info)].Add(info);
                 }
+                MainFrame.mInputErrorMsg = Properties.Resources.UserAddressDuplicateErr;
                 return false;
             }
 
@@ -1087,6 +1088,19 @@ namespace FlexUnitTool
             {
                 UnitMouseDoubleClick(this, e);
             }
+        }
+
+        /// <summary>
+        /// 設定用の小窓では子コントロールで押されたEscも小窓のKeyDownに渡す
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (mIsSubWindow && keyData == Keys.Escape)
+            {
+                OnKeyDown(new KeyEventArgs(keyData));
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

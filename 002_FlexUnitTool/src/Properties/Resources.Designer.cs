@@ -2271,6 +2271,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string UserAddressDuplicateErr {
+            get {
+                return ResourceManager.GetString("UserAddressDuplicateErr", resourceCulture);
+            }
+        }
+        
         internal static string UserBlockFileExtention {
             get {
                 return ResourceManager.GetString("UserBlockFileExtention", resourceCulture);
