@@ -367,9 +367,7 @@ namespace FlexUnitTool
                 }
                 else
                 {
-                    Logger.Error("Invalid IO Number!");
-                    MessageBox.Show(Properties.Resources.AppStarupError, ConstClass.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    this.Close();
+                    throw new Exception(Properties.Resources.Invalid_IO_Number);
                 }
 
                 //メニュー・コマンドの文字列を取得&設定
