@@ -43,6 +43,33 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
+        public void ABadStartIONumberInTheRegistryEndsTheStartAtItsMessage()
+        {
+            Assert.True(new RegistryOperation().SetRegStartIoNum("0FF0"));
+            string message = null;
+            UiThread.Run(() =>
+            {
+                MainFrame frame = new MainFrame(UiThread.StartArguments());
+                try
+                {
+                    frame.Show();
+                }
+                catch (ObjectDisposedException)
+                {
+                    // Mono's Show goes on with the window that its Load closed (Application.Run does the same at the program's start)
+                }
+                Assert.True(frame.IsDisposed);
+                // nothing after the refusal ran: the side views were never laid out
+                Assert.Equal(WeifenLuo.WinFormsUI.Docking.DockState.Unknown, UiThread.Field<CustomDockContent>(frame, "navigationWinBase").DockState);
+            }, form =>
+            {
+                message = UiThread.MessageText(form);
+                UiThread.Press(form);
+            });
+            Assert.Equal(Properties.Resources.AppStarupError, message);
+        }
+
+        [Fact]
         public void RegistryOperation_StartIONumber_RoundTrip()
         {
             var registry = new RegistryOperation();
