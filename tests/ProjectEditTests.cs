@@ -315,6 +315,27 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
+        public void UndoOfDeleteAtHalfScaleBringsTheUnitBackInPlace()
+        {
+            RunFrame(frame =>
+            {
+                NewProject(frame);
+                UnitsBaseUC counter = Drop(frame, UnitsKind.Counter, ConstClass.CounterNodeName[0]);
+                System.Drawing.Point place = counter.InitLocation;
+                ComboBox combo = Field<ComboBox>(frame, "ComboBox_ScalingComboBox");
+                combo.Text = "50";
+                Call(frame, "ComboBoxScalingComboBox_KeyDown", combo, new KeyEventArgs(Keys.Return));
+                Select(frame, counter);
+                Click(frame, "editMenuItem_block_delete");
+                Click(frame, "editMenuItem_undo");
+
+                UnitsBaseUC back = Units(UnitsKind.Counter).Single();
+                Assert.Equal(place, back.InitLocation);
+                Assert.Equal(new System.Drawing.Point(place.X / 2, place.Y / 2), back.Location);
+            });
+        }
+
+        [Fact]
         public void CopyThenInsertPasteGivesASecondUnitWithTheSameSettings()
         {
             RunFrame(frame =>

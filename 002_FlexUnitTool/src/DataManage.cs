@@ -191,6 +191,8 @@ namespace FlexUnitTool
             for (int i = 0; i < mUndoRedoList.Count; i++)
             {
                 ScaleInfo scale = AllScaleInfo[Properties.Resources.AllCircuitTitleName];
+                // GetUndoRedoで倍率を掛けた位置に置かれているので、倍率100%の位置に戻してから記憶する
+                mUndoRedoList[i].Location = mUndoRedoList[i].InitLocation;
                 mUndoRedoList[i].SetInitLocation();
                 mUndoRedoList[i].ChangeScale(scale.nowScale);
                 this.mUnitsList.Add(mUndoRedoList[i].DefaultName, mUndoRedoList[i]);

@@ -1050,10 +1050,15 @@ namespace FlexUnitTool
         }
 
         /// <summary>
-        /// ドラッグによる移動を終える
+        /// ドラッグによる移動を取り消す(移動中のユニットを元の位置に戻す)
         /// </summary>
         protected void CancelDrag()
         {
+            if (mMoved)
+            {
+                float scale = mDataMng.NowDispScaleInfo(this).nowScale;
+                Location = new Point((int)(InitLocation.X * scale), (int)(InitLocation.Y * scale));
+            }
             mDragging = false;
             mMoved = false;
         }
