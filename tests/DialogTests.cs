@@ -105,6 +105,27 @@ public class DialogTests : UiTest
     }
 
     [Fact]
+    public void ControlCommandIsChosenFromItsList()
+    {
+        TempControlModule module = NewModule(UnitDB.CreateDB(UNIT_CODE)());
+        RunUi(() =>
+        {
+            using (TempTurningDlg dlg = OpenDialog())
+            {
+                C1FlexGrid grid = dlg.m_c1FlexGrid_ControlOrder;
+                grid.Select(2, 1);
+                Call(grid, "OnKeyDown", new KeyEventArgs(Keys.F2));
+                ComboBox list = Assert.IsType<ComboBox>(grid.Editor);
+                Assert.True(list.Width > grid.Cols[1].Width);
+                list.SelectedItem = "Operation mode";
+                grid.Select(3, 1);
+                dlg.Close();
+            }
+        });
+        Assert.True(module.GetY(0x1));
+    }
+
+    [Fact]
     public void ErrorClearRunsTheResetHandshake()
     {
         UnitDB db = UnitDB.CreateDB(UNIT_CODE)();

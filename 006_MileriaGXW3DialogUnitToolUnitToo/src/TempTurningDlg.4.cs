@@ -500,8 +500,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 //IOの場合はここで結合
                 if (c1FlexGrid == m_c1FlexGrid_ControlOrder)
                 {
-                    // Channel rows in the control-order grid are merged from column 1 to the last
-                    // column into one cell.
+                    // Rows that hold one value for all channels (common flag) are merged from column 1
+                    // to the last column into one cell.
                     if (GridDataList[i].ParamData.CHCommflg == DevCom.COMMON_FLAG.COMMFLG_COMMON)
                     {
                         CellRange ioOrder = c1FlexGrid.GetCellRange(GridDataList[i].ParamData.iRowIndex, 1, GridDataList[i].ParamData.iRowIndex, c1FlexGrid.Cols.Count - 1);

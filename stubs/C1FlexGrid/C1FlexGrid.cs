@@ -568,10 +568,12 @@ namespace C1.Win.C1FlexGrid
             }
         }
 
+        /// <summary>The cell's style as shown: what its own style leaves unset comes from its row's.</summary>
         private CellStyle StyleOf(int r, int c)
         {
-            CellStyle style;
-            return Rows[r].cellStyles.TryGetValue(c, out style) ? style : Rows[r].Style;
+            CellStyle style, rowStyle = Rows[r].Style;
+            if (!Rows[r].cellStyles.TryGetValue(c, out style)) return rowStyle;
+            return rowStyle == null ? style : new CellStyle(style, rowStyle);
         }
 
         private bool IsHighlighted(int r, int c)
@@ -903,6 +905,8 @@ namespace C1.Win.C1FlexGrid
             ShowCell(r, c);
             var bounds = CellBounds(r, c);
             if (bounds.IsEmpty) return;
+            var merged = MergedRanges.Find(r, c);
+            if (merged != null) bounds = Rectangle.Union(CellBounds(r, merged.LeftCol), CellBounds(r, merged.RightCol));
             var style = StyleOf(r, c);
             string text = this[r, c] == null ? string.Empty : this[r, c].ToString();
             if (style != null && !string.IsNullOrEmpty(style.ComboList))

@@ -17,6 +17,14 @@ namespace C1.Win.C1FlexGrid
             Name = name;
         }
 
+        /// <summary>A cell's style as shown: what own leaves unset comes from fallback (its row's style).</summary>
+        internal CellStyle(CellStyle own, CellStyle fallback) : this(own.grid, own.Name)
+        {
+            backColor = own.backColor.IsEmpty ? fallback.backColor : own.backColor;
+            foreColor = own.foreColor.IsEmpty ? fallback.foreColor : own.foreColor;
+            ComboList = own.ComboList ?? fallback.ComboList;
+        }
+
         public string Name { get; private set; }
 
         /// <summary>Cell background (Empty: the grid's).</summary>
