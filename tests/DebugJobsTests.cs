@@ -37,6 +37,9 @@ namespace FlexUnitTool.Tests
             base.Dispose();
         }
 
+        /// <summary>Text of the last message box answered.</summary>
+        private static string message;
+
         /// <summary>Runs body on the UI thread; message boxes it opens are answered with their first button (Yes/OK).</summary>
         private static void RunUi(Action body)
         {
@@ -44,6 +47,7 @@ namespace FlexUnitTool.Tests
             {
                 if (UiThread.IsMessageBox(form))
                 {
+                    message = UiThread.MessageText(form);
                     UiThread.Press(form);
                 }
             });
@@ -114,6 +118,11 @@ namespace FlexUnitTool.Tests
                     Assert.True(form.ReadLoggerData());
                     Assert.Equal("1234", grids[1][1, 0].Value);
                     Assert.Equal("ABCD", grids[1][1, 1].Value);
+
+                    // a second read in the same dialog (it took minutes under Mono: the grid's rows were removed one by one)
+                    grids[0].Rows[0].Cells[0].Value = "5678";
+                    Assert.True(form.WriteSetting() && form.RunSimulation() && form.ReadLoggerData());
+                    Assert.Equal("5678", grids[1][1, 0].Value);
                 }
             });
         }
@@ -133,6 +142,7 @@ namespace FlexUnitTool.Tests
 
                     Assert.False(form.WriteSetting());
                     Assert.Equal(0, module.SystemArea[0x1901]);
+                    Assert.Equal(string.Format(Properties.Resources.InputRangeErr, "0000", "FFFF"), message);
                 }
             });
         }

@@ -65,7 +65,7 @@ namespace FlexUnitTool
                 if (!string.IsNullOrWhiteSpace(text)
                     && !ushort.TryParse(text.Trim(), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value))
                 {
-                    MessageBox.Show(this, Properties.Resources.InputRangeErr, ConstClass.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(this, string.Format(Properties.Resources.InputRangeErr, ushort.MinValue.ToString("X4"), ushort.MaxValue.ToString("X4")), ConstClass.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     mInputGrid.CurrentCell = row.Cells[0];
                     return null;
                 }
@@ -106,7 +106,6 @@ namespace FlexUnitTool
                 return false;
             }
             mLoggerData = data;
-            mLoggerGrid.RowCount = 0;
             mLoggerGrid.RowCount = data.Length;
             mLoggerGrid.Invalidate();
             return true;
