@@ -153,6 +153,30 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
+        public void ProjectVerifyFindsTheCounterWiredOnlyInItsDetailDiagram()
+        {
+            fileAnswer = Path.Combine(Path.GetTempPath(), "OnlineTests-counter.fxu");
+            File.Delete(fileAnswer);
+            SimulatedModule.Mount(IO);
+            RunFrame(IO, frame =>
+            {
+                var data = new DragDropData(Properties.Resources.UnitsSelect_ParentNode_Counter, ConstClass.CounterNodeName[1], UnitsKind.Counter);
+                frame.AllCircuit.GetType().GetMethod("AddUnitByDataObject", Any).Invoke(frame.AllCircuit, new object[] { new DataObject(data) });
+                CounterDetailUC detail = DataManage.GetInstance().GetAllCounterUnit().Single().DetailDiagram;
+                List<UnitsBaseUC> units = detail.CounterDataMng.CounterDetailList.Values.ToList();
+                MethodInfo select = detail.GetType().GetMethods(Any).First(m => m.Name == "SelectConnector" && m.GetParameters().Length == 1);
+                select.Invoke(detail, new object[] { units.OfType<InputSignalEvent>().First().GetConnector(ConnectorUC.ConnectorType.Output, ConnectorLabel.Output0.ToString()) });
+                select.Invoke(detail, new object[] { units.OfType<CounterTimer>().First(u => u.MyAD == 0).GetConnector(ConnectorUC.ConnectorType.Run, "RUN") });
+                frame.GetType().GetMethod("WriteProjectFile", Any).Invoke(frame, new object[] { fileAnswer });
+                units.OfType<PatternGenerator>().Single().PatternNo = 2;
+
+                Click(frame, "projectMenuItem_Comparison");
+                ListView list = Field<ListView>(Field<VerifyListForm>(frame, "mVerifyListForm"), "mListView");
+                Assert.Equal(Properties.Resources.PatternNo, Assert.Single(list.Items.Cast<ListViewItem>()).SubItems[2].Text);
+            });
+        }
+
+        [Fact]
         public void FlashWriteKeepsTheComments()
         {
             SimulatedModule module = SimulatedModule.Mount(IO);

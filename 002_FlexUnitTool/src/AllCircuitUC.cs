@@ -2683,13 +2683,16 @@ namespace FlexUnitTool
                 if (!endDataCheckFlg)
                 { 
                     counterEnableDisableFlg[idx] = false;
-                    //初期値と異なるなら配置する
-                    UInt16 TmpAdrs = 0;
-                    UInt16 CounterRegValue = BitConverter.ToUInt16(regData, base_adrs[idx]);
-                    mDataMng.GetFPGAInitData(base_adrs[idx], ref TmpAdrs);
-                    if (CounterRegValue != TmpAdrs)
+                    //カウンタの領域(0x400バイト)のどこかが初期値と異なるなら配置する(詳細図の配線・設定)
+                    for (int adrs = base_adrs[idx]; adrs < base_adrs[idx] + 0x400; adrs += 2)
                     {
-                        ArrangeFlg4Detail[idx] = true;
+                        UInt16 TmpAdrs = 0;
+                        UInt16 CounterRegValue = BitConverter.ToUInt16(regData, adrs);
+                        mDataMng.GetFPGAInitData((ushort)adrs, ref TmpAdrs);
+                        if (CounterRegValue != TmpAdrs)
+                        {
+                            ArrangeFlg4Detail[idx] = true;
+                        }
                     }
                 }
             }
