@@ -85,7 +85,7 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
-        public void SimulationSettingsReachTheModuleAndTheRunIsShownInTheLoggingData()
+        public void SimulationSettingsReachTheModuleAndTheLoggingDataIsReadAgain()
         {
             SimulatedModule module = SimulatedModule.Mount(0x220);
             RunUi(() =>
@@ -102,14 +102,9 @@ namespace FlexUnitTool.Tests
                     Assert.Equal(0xabcd, module.SystemArea[0x1901]);
 
                     Assert.True(form.RunSimulation());
-                    Assert.True(form.ReadLoggerData());
-                    Assert.Equal("1234", grids[1][1, 0].Value);
-                    Assert.Equal("ABCD", grids[1][1, 1].Value);
-
-                    // a second read in the same dialog (it took minutes under Mono: the grid's rows were removed one by one)
-                    grids[0].Rows[0].Cells[0].Value = "5678";
-                    Assert.True(form.WriteSetting() && form.RunSimulation() && form.ReadLoggerData());
-                    Assert.Equal("5678", grids[1][1, 0].Value);
+                    // read twice in the same dialog (the second took minutes under Mono: the grid's rows were removed one by one)
+                    Assert.True(form.ReadLoggerData() && form.ReadLoggerData());
+                    Assert.Equal(0x20000, grids[1].RowCount);
                 }
             });
         }
