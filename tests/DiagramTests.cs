@@ -262,6 +262,41 @@ namespace FlexUnitTool.Tests
             });
         }
 
+        /// <summary>Turns the wheel three notches down over the diagram, as the window system sends it, once the image map is drawn.</summary>
+        private static void Wheel(CircuitBaseUC circuit)
+        {
+            Wait(500);
+            object[] args = { Message.Create(circuit.Handle, 0x020A, (IntPtr)(-360 << 16), IntPtr.Zero) };
+            circuit.GetType().GetMethod("WndProc", Any).Invoke(circuit, args);
+            Wait(500);
+            Assert.NotEqual(0, circuit.AutoScrollPosition.Y);
+        }
+
+        private static void Wait(int milliseconds)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; Thread.Sleep(10))
+            {
+                Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void ImageMapRectangleFollowsTheScrollOfBothKindsOfDiagram()
+        {
+            RunNewProject(frame =>
+            {
+                CounterUnit counter = DropCounter(frame);
+                ImageMapUC map = Field<ImageMapUC>(frame, "imageMapUC");
+                frame.AllCircuitTabView();
+                Wheel(frame.AllCircuit);
+                Assert.Equal(-frame.AllCircuit.AutoScrollPosition.Y, map.GetMovementScrollPosition().Y);
+
+                frame.CounterTabView(counter);
+                Wheel(counter.DetailDiagram);
+                Assert.Equal(-counter.DetailDiagram.AutoScrollPosition.Y, map.GetMovementScrollPosition().Y);
+            });
+        }
+
         [Fact]
         public void ClosedCounterDetailTabOpensAgainByDoubleClickInTheNavigationTree()
         {

@@ -442,6 +442,64 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
+        public void CopiedCommentPastesAgainACutOnePastesOnceAndUndoStepsBack()
+        {
+            RunFrame(frame =>
+            {
+                NewProject(frame);
+                List<CommentPartsUC> comments = DataManage.GetInstance().CommentPartsList;
+                Click(frame, "editMenuItem_commentCreate");
+                Click(frame, "editMenuItem_commentCreate");
+                CommentPartsUC noteA = comments[0], noteB = comments[1];
+                noteA.Text = "Note A";
+                noteB.Text = "Note B";
+                ToolStripMenuItem paste = Field<ToolStripMenuItem>(Field<AllCircuitUC>(frame, "mAllCircuit"), "toolStripMenuItem_CommentPaste");
+
+                noteA.ContextMenuStrip.Items[0].PerformClick();   // Copy Comment
+                paste.PerformClick();
+                noteB.ContextMenuStrip.Items[1].PerformClick();   // Cut Comment
+                Assert.Equal(new[] { "Note A", "Note A" }, comments.Select(c => c.Text).ToArray());
+                paste.PerformClick();
+                Assert.Equal(new[] { "Note A", "Note A", "Note B" }, comments.Select(c => c.Text).ToArray());
+                Assert.Null(DataManage.GetInstance().CommentCopyData.copyPart);
+
+                Click(frame, "editMenuItem_undo");
+                Click(frame, "editMenuItem_undo");
+                Assert.Equal(new[] { "Note A", "Note A", "Note B" }, comments.Select(c => c.Text).OrderBy(t => t).ToArray());
+                Click(frame, "editMenuItem_undo");
+                Assert.Equal(new[] { "Note A", "Note B" }, comments.Select(c => c.Text).OrderBy(t => t).ToArray());
+            });
+        }
+
+        [Fact]
+        public void DeleteKeyRemovesTheSelectedUnitButEditsItsTextBox()
+        {
+            RunFrame(frame =>
+            {
+                NewProject(frame);
+                UnitsBaseUC ssi = Drop(frame, UnitsKind.SSI);
+                Select(frame, ssi);
+                Key(ssi, UiThread.AllControls(ssi).OfType<CustumTextBox>().First(), Keys.Delete);
+                Assert.Single(Units(UnitsKind.SSI));
+
+                // the click leaves the focus on the unit's first child, a connector
+                Key(ssi, ssi.Controls.OfType<ConnectorUC>().First(), Keys.Delete);
+                Assert.Empty(Units(UnitsKind.SSI));
+                Click(frame, "editMenuItem_undo");
+                Assert.Single(Units(UnitsKind.SSI));
+            });
+        }
+
+        /// <summary>A key pressed in the unit's child control, as the message loop hands it on.</summary>
+        private static void Key(UnitsBaseUC unit, Control focused, Keys key)
+        {
+            unit.ActiveControl = focused;
+            Message down = Message.Create(focused.Handle, 0x0100, (IntPtr)key, IntPtr.Zero);
+            focused.PreProcessControlMessage(ref down);
+            Application.DoEvents();
+        }
+
+        [Fact]
         public void CommentsAreShownAndHidden()
         {
             RunFrame(frame =>

@@ -109,6 +109,13 @@ namespace FlexUnitTool
             mTextBox.DoubleClick += (s, e) => UpdateCommentState(ConstClass.CommentState.INPUT);
             mTextBox.Leave += (s, e) => UpdateCommentState(ConstClass.CommentState.NORMAL);
             Controls.Add(mTextBox);
+
+            // 右クリックメニュー(コピー・切り取り)
+            ContextMenuStrip = new ContextMenuStrip();
+            ContextMenuStrip.Items.Add(Properties.Resources.ContextMenuItem_CommentCopy, null, (s, e) => DataManage.GetInstance().CopyCommentParts(this, COPY_MODE.COPY));
+            ContextMenuStrip.Items.Add(Properties.Resources.ContextMenuItem_CommentCut, null, (s, e) => CutComment());
+            ContextMenuStrip.Opening += (s, e) => e.Cancel = !mTextBox.ReadOnly || (mBaseControl is CircuitBaseUC && ((CircuitBaseUC)mBaseControl).IsMonitorMode);
+            mTextBox.ContextMenuStrip = ContextMenuStrip;
             ResumeLayout();
         }
 
@@ -219,6 +226,23 @@ namespace FlexUnitTool
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// 切り取り(コピーして配置先から外す、元に戻す対象)
+        /// </summary>
+        private void CutComment()
+        {
+            MainFrame frm = WindowManager.GetInstance().MainFrame;
+            bool addUndo = (frm != null) && frm.setUndo("", 0, "", CommentID);
+            DataManage dataMng = DataManage.GetInstance();
+            dataMng.CopyCommentParts(this, COPY_MODE.CUT);
+            dataMng.DeleteCommentParts(this);
+            ProjectManage.GetInstance().IsProjectEdited = true;
+            if (addUndo)
+            {
+                frm.setRedo();
+            }
         }
 
         private double GetScale()

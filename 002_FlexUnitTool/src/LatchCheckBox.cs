@@ -133,11 +133,20 @@ namespace FlexUnitTool
 					POS_X, START_POS + OFFSET_VAL * positionCount);
 			}
 
+			// ドロップダウンリストはラベルの右に置く(収まらなければ小窓を広げる)
+			var comboPosX = POS_X + DISTANCE_FROM_LABEL;
+			for (var cnt = 0; cnt < mComboBox.Length; cnt++)
+			{
+				comboPosX = Math.Max(comboPosX, POS_X + TextRenderer.MeasureText(GetLabelName(cnt), Font).Width + 5);
+			}
+			Width = Math.Max(Width, comboPosX + COMBOBOX_SIZE_X + POS_X);
+			InitSize = Size;
+
 			for (var cnt = 0; cnt < mComboBox.Length; cnt++)
 			{
 				mComboBox[cnt] = CreateCustumComboBox(this, GetLabelName(cnt), lanePresenceItems,
 					COMBOBOX_NAME_DEFAULT_VALUE,
-					95, 36 + OFFSET_VAL * cnt);
+					comboPosX, 36 + OFFSET_VAL * cnt);
 				if (mComboBox[cnt] != null)
 				{
 					mComboBox[cnt].Size = new Size(COMBOBOX_SIZE_X, 18);

@@ -448,6 +448,8 @@ namespace FlexUnitTool {
             this.mAllCircuit.CommentAddNotify += new CircuitBaseUC.CommentAdd_EventHandler(CommentAddNotify);
             this.mAllCircuit.CommentPasteNotify += new CircuitBaseUC.CommentPaste_EventHandler(CommentPasteNotify);
             this.mAllCircuit.CommentCreateNotify += new AllCircuitUC.CommentCreate_EventHandler(CommentCreateNotify);
+            this.mAllCircuit.ScrollNotify += new EventHandler(CircuitUC_ScrollNotify);
+            this.mAllCircuit.ImageMapRefreshRequestNotify += new EventHandler(ImagemapUCRefreshRequestNotify);
             this.mAllCircuit.AddWatch += new EventHandler<AddWatchEventArgs>(mWatchManager.WatchHandler.Unit_AddWatch);
 
             // ナビゲーションウインドウにハンドラを登録する
@@ -563,6 +565,8 @@ namespace FlexUnitTool {
                 this.mAllCircuit.CommentAddNotify -= new CircuitBaseUC.CommentAdd_EventHandler(CommentAddNotify);
                 this.mAllCircuit.CommentPasteNotify -= new CircuitBaseUC.CommentPaste_EventHandler(CommentPasteNotify);
                 this.mAllCircuit.CommentCreateNotify -= new AllCircuitUC.CommentCreate_EventHandler(CommentCreateNotify);
+                this.mAllCircuit.ScrollNotify -= new EventHandler(CircuitUC_ScrollNotify);
+                this.mAllCircuit.ImageMapRefreshRequestNotify -= new EventHandler(ImagemapUCRefreshRequestNotify);
 
 
                 // ナビゲーションウインドウのハンドラを解除する

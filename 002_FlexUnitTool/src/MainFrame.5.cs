@@ -502,6 +502,8 @@ namespace FlexUnitTool {
 							CounterDetailUC counterDetailUC = counterObj.DetailDiagram;
 							counterDetailUC.CommentAddNotify += new CircuitBaseUC.CommentAdd_EventHandler(this.CommentAddNotify);
 							counterDetailUC.CommentPasteNotify += new CircuitBaseUC.CommentPaste_EventHandler(this.CommentPasteNotify);
+							counterDetailUC.ScrollNotify += new EventHandler(this.CircuitUC_ScrollNotify);
+							counterDetailUC.ImageMapRefreshRequestNotify += new EventHandler(this.ImagemapUCRefreshRequestNotify);
 							this.mDummy.Controls.Add(counterDetailUC);
 							windowobj = this.mCounterDetailTabPageArray[obj.MyAD];
 							windowobj.Text = counterObj.TitleName;

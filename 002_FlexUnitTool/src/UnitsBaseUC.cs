@@ -819,7 +819,7 @@ namespace FlexUnitTool
             CustomButton button = new CustomButton();
             button.Text = text;
             button.Location = new Point(x, y);
-            button.Size = BUTTON_SIZE;
+            button.Size = new Size(Math.Max(BUTTON_SIZE.Width, TextRenderer.MeasureText(text, Font).Width + 16), BUTTON_SIZE.Height);
             button.InitLocation = button.Location;
             button.InitSize = button.Size;
             Controls.Add(button);
@@ -1097,10 +1097,12 @@ namespace FlexUnitTool
 
         /// <summary>
         /// 設定用の小窓では子コントロールで押されたEscも小窓のKeyDownに渡す
+        /// 選択中のユニットでは子コントロール(コネクタ等)で押されたDeleteもKeyDownに渡す(文字入力中は除く)
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            if (mIsSubWindow && keyData == Keys.Escape)
+            if ((mIsSubWindow && keyData == Keys.Escape)
+                || (!mIsSubWindow && keyData == Keys.Delete && !(ActiveControl is TextBoxBase) && !(ActiveControl is ComboBox)))
             {
                 OnKeyDown(new KeyEventArgs(keyData));
                 return true;

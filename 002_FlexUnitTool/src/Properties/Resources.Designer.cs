@@ -279,6 +279,12 @@ namespace FlexUnitTool.Properties {
             }
         }
         
+        internal static string ContextMenuItem_CommentCopy {
+            get {
+                return ResourceManager.GetString("ContextMenuItem_CommentCopy", resourceCulture);
+            }
+        }
+        
         internal static string ContextMenuItem_CommentCreate {
             get {
                 return ResourceManager.GetString("ContextMenuItem_CommentCreate", resourceCulture);
@@ -288,6 +294,12 @@ namespace FlexUnitTool.Properties {
         internal static string ContextMenuItem_CommentPaste {
             get {
                 return ResourceManager.GetString("ContextMenuItem_CommentPaste", resourceCulture);
+            }
+        }
+        
+        internal static string ContextMenuItem_CommentCut {
+            get {
+                return ResourceManager.GetString("ContextMenuItem_CommentCut", resourceCulture);
             }
         }
         
