@@ -322,6 +322,7 @@ namespace FlexUnitTool.Tests
                 NewProject(frame);
                 UnitsBaseUC counter = Drop(frame, UnitsKind.Counter, ConstClass.CounterNodeName[0]);
                 System.Drawing.Point place = counter.InitLocation;
+                Dictionary<string, System.Drawing.Point> detail = Detail(counter);
                 ComboBox combo = Field<ComboBox>(frame, "ComboBox_ScalingComboBox");
                 combo.Text = "50";
                 Call(frame, "ComboBoxScalingComboBox_KeyDown", combo, new KeyEventArgs(Keys.Return));
@@ -332,7 +333,16 @@ namespace FlexUnitTool.Tests
                 UnitsBaseUC back = Units(UnitsKind.Counter).Single();
                 Assert.Equal(place, back.InitLocation);
                 Assert.Equal(new System.Drawing.Point(place.X / 2, place.Y / 2), back.Location);
+                // its detail diagram, shown at 100 %, is as it was, an unset user address reading as such
+                Assert.Equal(detail, Detail(back));
+                CounterTimer timer = ((CounterUnit)back).DetailDiagram.CounterDataMng.CounterDetailList.Values.OfType<CounterTimer>().First();
+                Assert.Equal(Properties.Resources.UserAddressDefaultText, Field<CustumTextBox>(timer, "mRunUnitAddress").Text);
             });
+        }
+
+        private static Dictionary<string, System.Drawing.Point> Detail(UnitsBaseUC counter)
+        {
+            return ((CounterUnit)counter).DetailDiagram.CounterDataMng.CounterDetailList.ToDictionary(p => p.Key, p => p.Value.Location);
         }
 
         [Fact]

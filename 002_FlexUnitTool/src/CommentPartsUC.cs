@@ -116,6 +116,7 @@ namespace FlexUnitTool
             ContextMenuStrip.Items.Add(Properties.Resources.ContextMenuItem_CommentCut, null, (s, e) => CutComment());
             ContextMenuStrip.Opening += (s, e) => e.Cancel = !mTextBox.ReadOnly || (mBaseControl is CircuitBaseUC && ((CircuitBaseUC)mBaseControl).IsMonitorMode);
             mTextBox.ContextMenuStrip = ContextMenuStrip;
+            mTextBox.ContextMenu = null;    // 文字の上でもこのメニューを出す(既定の編集メニューを持つ環境向け)
             ResumeLayout();
         }
 

@@ -655,9 +655,10 @@ namespace FlexUnitTool
             List<CustumTextBox> addressBoxes = new List<CustumTextBox>(mUserAddressTargets.Keys);
             for (int i = 0; i < addressBoxes.Count && i < undoRedo.mUserAddressTexts.Length; i++)
             {
-                addressBoxes[i].Text = undoRedo.mUserAddressTexts[i];
+                // 未設定(空)はデフォルト文字で表示する
+                addressBoxes[i].Text = string.IsNullOrEmpty(undoRedo.mUserAddressTexts[i]) ? Properties.Resources.UserAddressDefaultText : undoRedo.mUserAddressTexts[i];
                 addressBoxes[i].BackupVal = undoRedo.mUserAddressTexts[i];
-                addressBoxes[i].ForeColor = (undoRedo.mUserAddressTexts[i] == Properties.Resources.UserAddressDefaultText) ? Color.Gray : Color.Black;
+                addressBoxes[i].ForeColor = (addressBoxes[i].Text == Properties.Resources.UserAddressDefaultText) ? Color.Gray : Color.Black;
             }
         }
         #endregion

@@ -270,6 +270,8 @@ namespace FlexUnitTool
                     //Unitsリストにないユニットはユニットを生成する
                     if (baseUnit == null)
                     {
+                        // 詳細図は開いた時と同じ倍率100%で作り直す(全体図の倍率を使わない)
+                        dataManage.AddAllScaleInfo(mCounterList[i].baseUndoRedo.mTitleName);
                         cUnit = mCounterList[i].CreateUnit();
                         allCircuit.AddBlockEvent(cUnit);
                         allCircuit.mUnitPanel.Controls.Add(cUnit);

@@ -168,7 +168,7 @@ namespace FlexUnitTool
             this.Controls.Add(mErrorTimeOutputModeCmbBox);
 
             y += 30;
-            mUserAddressSettingBtn = CreateButton(Properties.Resources.OUT_UserAddressSetting, LABEL_POS_X, y);
+            mUserAddressSettingBtn = CreateButton(Properties.Resources.OUT_UserAddressSetting, COMBOBOX_POS_X, y);
             this.Controls.Add(mUserAddressSettingBtn);
 
             // アドレスエリア追加
