@@ -361,7 +361,7 @@ namespace GalleRex.Elvivia
                 result = this.SetSystemArea(lIONumber, writeAddress, chunk, buffer);
                 if (1 != result)
                 {
-                    return (uint) result;
+                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
                 }
                 if (0x3c0 > chunk)
                 {
@@ -1430,19 +1430,19 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x30);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             // Exactly 20 words are taken from wSetData, starting at its first element, and written
             // from 0x804 onward.
             result = this.SetSystemArea(lIONumber, 0x804, 20, wSetData);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             // One-second poll, up to 20 reads, since this command may take far longer than the
             // FPGA start and stop commands.
@@ -1462,12 +1462,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             if (0 != lComResult)
             {
@@ -1546,12 +1546,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x31);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1569,12 +1569,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             if (0 != lComResult)
             {
@@ -1665,12 +1665,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x33);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1688,12 +1688,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             if (0 != lComResult)
             {
@@ -1770,12 +1770,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x34);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1793,12 +1793,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             if (0 != lComResult)
             {
@@ -1876,18 +1876,18 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x32);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             // Only the first element of wFlashRomFlg is sent, to 0x804.
             result = this.SetSystemArea(lIONumber, 0x804, 1, wFlashRomFlg);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1905,12 +1905,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (uint) result;
+                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
             }
             if (0 != lComResult)
             {
