@@ -850,7 +850,7 @@ namespace FlexUnitTool
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
-                    int value = m.WParam.ToInt32() >> 16;
+                    int value = unchecked((int)m.WParam.ToInt64()) >> 16;
 
                     float step;
                     if (0 <= value)
@@ -1089,7 +1089,7 @@ namespace FlexUnitTool
         public void SSIUnit_DataFrameSetting_Close()
         { 
             // 配置数分ループ
-            for( int cnt = 0; cnt < mUnitSetCount[(int)UnitsKind.SSI]; cnt++)
+            for( int cnt = 0; cnt < mSSIUnitVisible.Length; cnt++)
             { 
                 string tempDefName = ConstClass.UnitsDefaultName[(int)UnitsKind.SSI] + Convert.ToString(cnt, 16).ToUpper();
                 UnitsBaseUC unit = mDataMng.GetUnitData(tempDefName, false);
@@ -3710,7 +3710,7 @@ namespace FlexUnitTool
                 for (int i = 0; i < 16; i++)
                 {
                     int iName = 1 << i;
-                    if ((yData.latchRegster0 & iName) == 0)
+                    if ((yData.latchRegster1 & iName) == 0)
                     {
                         continue;
                     }
