@@ -459,7 +459,6 @@ namespace FlexUnitTool
             e.Graphics.DrawLine(p, 10, this.mPulseInputModeComboBox.InitLocation.Y + this.mPulseInputModeComboBox.InitSize.Height + Checkbox.DUSHLINE_DISTANCE, this.mComboBox[0].InitLocation.X + this.mComboBox[0].InitSize.Width, this.mPulseInputModeComboBox.InitLocation.Y + this.mPulseInputModeComboBox.InitSize.Height + Checkbox.DUSHLINE_DISTANCE);
             e.Graphics.ResetTransform();
             p.Dispose();
-            e.Dispose();
         }
 
         /// <summary>
