@@ -69,6 +69,7 @@ namespace FlexUnitTool
         /// <param name="dlgKind">ダイアログの処理種別</param>
         public CmnDlg(int dlgKind)
         {
+            mDirectory = MyConfig.GetString(key_name);
             // ユーザーライブラリ系ダイアログの処理かどうか
             if (DIALOG_KIND_USERLIB == dlgKind) {
                 // ユーザーライブラリ保存先を取得
