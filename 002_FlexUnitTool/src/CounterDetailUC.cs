@@ -838,7 +838,7 @@ namespace FlexUnitTool
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
-                    int lowWord = m.WParam.ToInt32() >> 16;
+                    int lowWord = unchecked((int)m.WParam.ToInt64()) >> 16;
                     float updateValue = 0.0f;
                     if (0 <= lowWord)
                     {
