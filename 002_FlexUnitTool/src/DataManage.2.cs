@@ -145,13 +145,13 @@ namespace FlexUnitTool
                             }
                             break;
                         case UnitsKind.Logic_Operation:
-                            if (cnt < 4)
+                            if (positioning_cnt < 18)
                             {
                                 order = positioning_cnt;
                             }
                             break;
                         case UnitsKind.Parallel:
-                            if (cnt < 7)
+                            if (parallel_cnt < 25)
                             {
                                 order = parallel_cnt;
                             }
@@ -162,6 +162,7 @@ namespace FlexUnitTool
                         UnitsBaseUC unitstemp = valuePair.Value;
                         PrjExInfo exData = new PrjExInfo();
                         SetUnitExData(ref exData, unitstemp);
+                        exInfoData.Add(exData);
 
                         switch (valuePair.Value.MyKind)
                         {
