@@ -743,14 +743,31 @@ namespace FlexUnitTool
                         break;
                 }
 
-                ScaleInfo scale = NowDispScaleInfo(unit);
-                unit.SetInitLocation();
-                unit.ChangeScale(scale.nowScale);
+                if (unit != null)
+                {
+                    ScaleInfo scale = NowDispScaleInfo(unit);
+                    unit.SetInitLocation();
+                    unit.ChangeScale(scale.nowScale);
+                }
             }
             catch (Exception exp)
             {
                 Logger.Error(Properties.Resources.ExceptionMsg);
                 Logger.Error(exp.Message);
+                if (unit != null)
+                {
+                    UnitsBaseUC registered;
+                    if (mUnitsList.TryGetValue(unitName, out registered) && registered == unit)
+                    {
+                        mUnitsList.Remove(unitName);
+                    }
+                    if (mInvalidUnitsList.TryGetValue(unitName, out registered) && registered == unit)
+                    {
+                        mInvalidUnitsList.Remove(unitName);
+                    }
+                    unit.Dispose();
+                }
+                unit = null;
             }
 
             return unit;
