@@ -667,7 +667,7 @@ namespace FlexUnitTool
         {
             int offset = 4;
             bool getFlag = false;
-            int allsize = fpgaReadData[ALL_SIZE_OFFSET];
+            int allsize = new Bit32Bit16Union(fpgaReadData[ALL_SIZE_OFFSET], fpgaReadData[ALL_SIZE_OFFSET + 1]).si32;
 
             do
             {
