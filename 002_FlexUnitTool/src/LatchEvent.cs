@@ -446,7 +446,7 @@ namespace FlexUnitTool
             {
                 Riseflg = true;
             }
-            else if (Keys.Tab == e.KeyCode && sender == mLatchSelectBox.ComboBox[1])
+            else if (Keys.Tab == e.KeyCode && e.Shift == false && sender == mLatchSelectBox.ComboBox[1])
             {
                 Fallflg = true;
             }
