@@ -59,7 +59,7 @@ namespace FlexUnitTool {
             if (obj != null && obj.SelectedIndex != -1) {
                 // タブ切り替え時のスケール値を設定
                 InitScaleTimerParam();
-                this.mDataMng.ChangeActiveTabScale(obj.Text);
+                this.mDataMng.ChangeActiveTabScale(obj.TabPages[obj.SelectedIndex].Text);
                 this.SetScalingComboBoxValueFixed(this.mDataMng.NowDispScaleInfo(obj.TabPages[obj.SelectedIndex]).nowScale);
 
                 // アクティブとなったタブのピクチャボックスにフォーカスを移す
