@@ -326,7 +326,11 @@ namespace FlexUnitTool
             int idx = windowMenuItem.DropDownItems.IndexOf(windowMenuItem_Docking);
             for (int i = windowMenuItem.DropDownItems.Count - 1; i > idx; i--)
             {
+                ToolStripItem removedItem = windowMenuItem.DropDownItems[i];
+                Font removedFont = ReferenceEquals(removedItem.Font, windowMenuItem.DropDown.Font) ? null : removedItem.Font;
                 windowMenuItem.DropDownItems.RemoveAt(i);
+                removedItem.Dispose();
+                removedFont?.Dispose();
             }
 
             if (0 < workWindowList.Count)
@@ -657,8 +661,11 @@ namespace FlexUnitTool
             {
                 return;
             }
-            mDlg.ShowOpenDialog(
-                Properties.Resources.SelectDlgTitle, ConstClass.PROJECT_FILE_EXTENSION, ref path);
+            if (mDlg.ShowOpenDialog(
+                Properties.Resources.SelectDlgTitle, ConstClass.PROJECT_FILE_EXTENSION, ref path) != DialogResult.OK)
+            {
+                return;
+            }
 
             // モニタスレッドを一時停止します。
             mDataTrans.MonitorProcPause();
@@ -705,6 +712,8 @@ namespace FlexUnitTool
                     NowTransMode = TransMode.ModeNone;
                 }
             }
+            NowTransMode = TransMode.ModeNone;
+            Cursor.Current = Cursors.Default;
             if (WatchState.WatchStart == mWatchManager.CurrentWatchState)
             {
                 mDataTrans.MonitorProcStart(IONumber);
