@@ -293,6 +293,7 @@ namespace FlexUnitTool {
 
 			} catch (System.Exception e) {
 				Logger.Warn(e.Message);
+				throw;
 			} finally {
 				if (this.imageMapUC != null) {
 					this.imageMapUC.MapSupendFlg = false;
