@@ -1791,7 +1791,7 @@ namespace FlexUnitTool
             // 
             this.onlineMenuItem_Watch_Stop.Name = "onelineMenuItem_Watch_Stop";
             this.onlineMenuItem_Watch_Stop.Text = "ウォッチ停止(&P)";
-            this.onlineMenuItem_Watch_Stop.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F3 | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Alt)));
+            this.onlineMenuItem_Watch_Stop.ShortcutKeys = System.Windows.Forms.Keys.None;
             this.onlineMenuItem_Watch_Stop.ShowShortcutKeys = true;
             // 
             // onlineMenuItem_Watch_CoRgt
