@@ -151,7 +151,7 @@ namespace FlexUnitTool
 
             if (mPatternSetteingBtn != null)
             {
-                mPatternNoCmbBox.Size = new System.Drawing.Size(120, 24);
+                mPatternSetteingBtn.Size = new System.Drawing.Size(120, 24);
                 mPatternSetteingBtn.Name = Properties.Resources.PatternSetting;
                 mPatternSetteingBtn.Click += new System.EventHandler(this.PatternSetteingBtn_Click);
                 this.Controls.Add(mPatternSetteingBtn);
@@ -204,6 +204,7 @@ namespace FlexUnitTool
             // パターン設定前にメモリをチェックする
             if (!MemoryClass.ChkFreeMemory(MemoryClass.EVENT.UNIT_PATTERN_GEN_SETTEING_BTN, MemoryClass.MsgKind.NORMAL))
             {
+                mDispPatternSetting = false;
                 return;
             }
             // アンドゥ情報を登録する。
