@@ -121,7 +121,7 @@ namespace FlexUnitTool
 
                 if (1 <= mainFrame.Opacity)
                 {
-                    mainFrame.Opacity = 1;
+                    mainFrame.Invoke(new Action(() => mainFrame.Opacity = 1));
                     opacityChangeTimer.Stop();
                     opacityChangeTimer.Elapsed -= OpacityChangeTimer_Elapsed;
                     opacityChangeTimer.Dispose();
