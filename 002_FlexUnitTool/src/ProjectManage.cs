@@ -396,21 +396,21 @@ namespace FlexUnitTool
 
                         // Read the pattern setting.
                         int patternSize = Marshal.SizeOf(typeof(PatternDataInfo));
-                        if (info.Length >= prjFileStructSize + idInfoSize + ssiSize + patternSize)
+                        if (info.Length >= prjFileStructSize + idInfoSize + ssiSize + compareSize + patternSize)
                         {
                             patternData = ProjectFile.ReadFrom<PatternDataInfo>(reader);
                         }
 
                         // Read the start number setting.
                         int startIoSize = Marshal.SizeOf(typeof(StartIoDataInfo));
-                        if (info.Length >= prjFileStructSize + idInfoSize + ssiSize + patternSize + startIoSize)
+                        if (info.Length >= prjFileStructSize + idInfoSize + ssiSize + compareSize + patternSize + startIoSize)
                         {
                             startIoData = ProjectFile.ReadFrom<StartIoDataInfo>(reader);
                         }
 
                         // Read the Logic Analyzer setting.
                         int logiAnaSize = Marshal.SizeOf(typeof(LogicAnalyzerDataInfo));
-                        if (info.Length >= prjFileStructSize + idInfoSize + ssiSize + patternSize + startIoSize + logiAnaSize)
+                        if (info.Length >= prjFileStructSize + idInfoSize + ssiSize + compareSize + patternSize + startIoSize + logiAnaSize)
                         {
                             logiAnaData = ProjectFile.ReadFrom<LogicAnalyzerDataInfo>(reader);
                         }
@@ -626,6 +626,10 @@ namespace FlexUnitTool
 
                     // information of FunctionID.MaxValue
                     ProjectFile.WriteTo<ST_BlockInfo>(writer, new ST_BlockInfo(FunctionId.MaxValue, 0));
+                }
+                else
+                {
+                    throw new System.IO.IOException("Project data could not be obtained.");
                 }
             }
         }
