@@ -214,6 +214,24 @@ namespace FlexUnitTool.Tests
         }
 
         [Fact]
+        public void ClearedOutUserAddressIsTakenAgainWhenRetyped()
+        {
+            RunNewProject(frame =>
+            {
+                UserAddressSetting panel = UserAddressSetting.GetInstance;
+                CustumTextBox box = panel.ForcedOutputUnitAddress;
+                foreach (string text in new[] { "1010", "", "1010" })
+                {
+                    box.Text = text;
+                    Call(panel, "ForcedOutputUnitAddress_Validating", box, new CancelEventArgs());
+                    Call(panel, "ForcedOutputUnitAddress_Validated", box, EventArgs.Empty);
+                }
+
+                Assert.Contains(panel.UserAddressData[0], x => x.Value == 1010);
+            });
+        }
+
+        [Fact]
         public void EscInTheSelectBoxsPulseInputModeListClosesTheBox()
         {
             RunNewProject(frame =>

@@ -195,6 +195,7 @@ namespace FlexUnitTool
         {
             // Delete処理
             DeleteComponent();
+            base.OnHandleDestroyed(e);
         }
 
         /// <summary>
@@ -362,6 +363,7 @@ namespace FlexUnitTool
                 RemoveUserAddress(UserAddressSetKind.ReadState, UserAddressSettingfpgaAddress[0],
                     0, UserAddressItem.EnableForcedOutput);
                 mUserAddressSettingData[0] = FlexUnitTool.Properties.Resources.UserAddressDefaultText;
+                EnableForcedOutputUnitAddress.BackupVal = "";
                 //REDOの書き込み
                 if (stack)
                 {
@@ -470,6 +472,7 @@ namespace FlexUnitTool
                 RemoveUserAddress(UserAddressSetKind.ReadState, UserAddressSettingfpgaAddress[1],
                     0, UserAddressItem.ForcedOutput);
                 mUserAddressSettingData[1] = FlexUnitTool.Properties.Resources.UserAddressDefaultText;
+                ForcedOutputUnitAddress.BackupVal = "";
                 //REDOの書き込み
                 if (stack)
                 {
@@ -612,6 +615,7 @@ namespace FlexUnitTool
                 RemoveUserAddress(UserAddressSetKind.Setting, UserAddressSettingfpgaAddress[2],
                     0, UserAddressItem.ExternalTerminalMonitor);
                 mUserAddressSettingData[2] = FlexUnitTool.Properties.Resources.UserAddressDefaultText;
+                ExternalTerminalMonitorUnitAddress.BackupVal = "";
                 //REDOの書き込み
                 if (stack)
                 {
@@ -668,6 +672,7 @@ namespace FlexUnitTool
             //非表示の状態かをチェックしておく
             //表示している状態での取り消しの場合は、mDispOutUnitAD(現在表示中のOUT番地)を使用する
             //非表示の状態からの取り消しの場合は、mCloseOutUnitAD(クローズ時のOUT番地)を使用する
+            undoRedo.mDispOutUnitAD = DEFAULT_AD;
             if (mDispOutUnitAD == DEFAULT_AD && mCloseOutUnitAD != DEFAULT_AD && focusedName.Length > 0)
             {
                 //フォーカスの当たっている項目のものか
@@ -828,7 +833,7 @@ namespace FlexUnitTool
         {
             if (EnableForcedOutputUnitAddress.Name.Equals(name))
             {
-                if (EnableForcedOutputUnitAddress.Equals(FlexUnitTool.Properties.Resources.UserAddressDefaultText))
+                if (EnableForcedOutputUnitAddress.Text.Equals(FlexUnitTool.Properties.Resources.UserAddressDefaultText))
                 {
                     EnableForcedOutputUnitAddress.Text = "";
                 }
@@ -836,7 +841,7 @@ namespace FlexUnitTool
             }
             else if (ForcedOutputUnitAddress.Name.Equals(name))
             {
-                if (ForcedOutputUnitAddress.Equals(FlexUnitTool.Properties.Resources.UserAddressDefaultText))
+                if (ForcedOutputUnitAddress.Text.Equals(FlexUnitTool.Properties.Resources.UserAddressDefaultText))
                 {
                     ForcedOutputUnitAddress.Text = "";
                 }
@@ -844,7 +849,7 @@ namespace FlexUnitTool
             }
             else if (ExternalTerminalMonitorUnitAddress.Name.Equals(name))
             {
-                if (ExternalTerminalMonitorUnitAddress.Equals(FlexUnitTool.Properties.Resources.UserAddressDefaultText))
+                if (ExternalTerminalMonitorUnitAddress.Text.Equals(FlexUnitTool.Properties.Resources.UserAddressDefaultText))
                 {
                     ExternalTerminalMonitorUnitAddress.Text = "";
                 }
