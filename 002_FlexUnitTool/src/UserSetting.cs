@@ -100,7 +100,7 @@ namespace FlexUnitTool
             try
             {
                 // ユーザ設定XMLに書かれている言語リストを取得
-                LangArr = Instance.GetLang();
+                LangArr = Instance.GetLang() ?? new string[] { };
                 // 引数が指定された場合は、その値を優先する
                 if (!string.IsNullOrEmpty(CultureStr))
                 {
