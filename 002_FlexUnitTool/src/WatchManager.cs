@@ -565,7 +565,7 @@ namespace FlexUnitTool
 
                     if (!target.IsNode)
                     {
-                        return;
+                        continue;
                     }
 
                     if (UpdateRowErrorKind(target.Node, counterInfoDic))
