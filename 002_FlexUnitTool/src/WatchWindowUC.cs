@@ -957,6 +957,10 @@ namespace FlexUnitTool
             for (int row = this.c1FlexGrid1.Rows.Fixed; row < this.c1FlexGrid1.Rows.Count; row++)
             {
                 var rowData = this.c1FlexGrid1.Rows[row];
+                if (!rowData.Visible)
+                {
+                    continue;
+                }
                 var customUserData = rowData.UserData as CustomUserData;
                 if (customUserData == null)
                 {
