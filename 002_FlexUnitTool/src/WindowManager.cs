@@ -1255,7 +1255,7 @@ namespace FlexUnitTool
         {
             //処理を行う前に全てのスクリーンに収まっているかを判定
             Rectangle bounds = SystemInformation.VirtualScreen;
-            if (bounds.Location.X <= form.Location.X && bounds.Location.Y <= form.Location.Y && bounds.Size.Width >= form.Location.X && bounds.Size.Height >= form.Location.Y)
+            if (bounds.Location.X <= form.Location.X && bounds.Location.Y <= form.Location.Y && bounds.Right >= form.Location.X && bounds.Bottom >= form.Location.Y)
             {
                 return;
             }
