@@ -100,7 +100,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                                 }
 
                                 double dVal = 0;
-                                double.TryParse(szVal, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, NumberFormat.DefaultInfo, out dVal);
+                                if (!double.TryParse(szVal, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, NumberFormat.DefaultInfo, out dVal))
+                                {
+                                    break;
+                                }
                                 iVal = (int)Math.Round(dVal * Math.Pow(10, (int)stWookGridData.ParamData.Data_MinInc));
                                 bVal = (int)Math.Round(dVal * Math.Pow(10, (int)stWookGridData.ParamData.Data_MinInc));
                                 if (CheckLimitMaxMinForDataWriter(stWookGridData.ParamData.Data_Type, iVal))
