@@ -55,9 +55,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                     sw.Write("\r\n");
 
                     // "更新日時"
-                    msg = File.GetCreationTime(csvPath).ToString();
-                    // The StreamWriter above has already created the file, so GetCreationTime
-                    // reads an existing file. The date string is quoted only if it contains a
+                    msg = DateTime.Now.ToString();
+                    // The header records the time of this save. The date string is quoted only if it contains a
                     // comma or starts or ends with a space.
                     msg = EncloseDoubleQuotesIfNeed(msg);
                     sw.Write(msg);
