@@ -867,13 +867,12 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
 
                 tmpP3.SetValueXY(m_ProtStart_DateTime, 0);
                 tmpP3.IsEmpty = true;
-                // Like the first pair, these empty points are added to Series[0], not to the
-                // series created just above.
-                chart.Series[0].Points.Add(tmpP3);
+                // These empty points are added to the series created just above.
+                Dummy2.Points.Add(tmpP3);
 
                 tmpP4.SetValueXY(m_ProtStart_DateTime + TimeSpan_1, 1);
                 tmpP4.IsEmpty = true;
-                chart.Series[0].Points.Add(tmpP4);
+                Dummy2.Points.Add(tmpP4);
             }
 
             // The method also returns true for trace-clear calls and for the control-order chart,
