@@ -495,6 +495,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                     UInt32 uiBuf = 0;
                     blRet = this.Read(TEMPTURNING_DEVICE_RW_DATATYPE.TEMPTURNING_DEVICE_RW_WORD, szAddress, ref uiBuf);
                     sInputRange[i] = (short)uiBuf;
+                    if (!blRet)
+                    {
+                        this.Close(DEVICE_IO_TYPE.READ);
+                        return false;
+                    }
                 }                
 
                 blRet = this.Close(DEVICE_IO_TYPE.READ);
@@ -530,6 +535,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                     UInt32 uiBuf = 0;
                     blRet = this.Read(TEMPTURNING_DEVICE_RW_DATATYPE.TEMPTURNING_DEVICE_RW_WORD, szAddress, ref uiBuf);
                     sTargetVal[i] = (short)uiBuf;
+                    if (!blRet)
+                    {
+                        this.Close(DEVICE_IO_TYPE.READ);
+                        return false;
+                    }
                 }
 
                 blRet = this.Close(DEVICE_IO_TYPE.READ);
@@ -565,6 +575,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                     UInt32 uiBuf = 0;
                     blRet = this.Read(TEMPTURNING_DEVICE_RW_DATATYPE.TEMPTURNING_DEVICE_RW_WORD, szAddress, ref uiBuf);
                     sTargetVal[i] = (short)uiBuf;
+                    if (!blRet)
+                    {
+                        this.Close(DEVICE_IO_TYPE.READ);
+                        return false;
+                    }
                 }
                 blRet = this.Close(DEVICE_IO_TYPE.READ);
 
@@ -637,6 +652,11 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                     UInt32 uiBuf = 0;
                     blRet = this.Read(TEMPTURNING_DEVICE_RW_DATATYPE.TEMPTURNING_DEVICE_RW_WORD, szAddress, ref uiBuf);
                     sAlarmDeadZone[i] = (short)uiBuf;
+                    if (!blRet)
+                    {
+                        this.Close(DEVICE_IO_TYPE.READ);
+                        return false;
+                    }
                 }
 
                 blRet = this.Close(DEVICE_IO_TYPE.READ);
@@ -712,6 +732,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
 
                 if (!blRet)
                 {
+                    this.Close(DEVICE_IO_TYPE.READ);
                     return false;
                 }
                 sErrInfo = (short)uiBuf;
@@ -722,6 +743,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
 
                 if (!blRet)
                 {
+                    this.Close(DEVICE_IO_TYPE.READ);
                     return false;
                 }
                 sAlmInfo = (short)uiBufWord;
@@ -1511,7 +1533,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 this.Close(DEVICE_IO_TYPE.READ);
             }
             onOff = (ON_OFF)uiBuf;
-            return true;
+            return blRet;
         }
 
         /// <summary>
