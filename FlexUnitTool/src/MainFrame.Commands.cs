@@ -811,7 +811,6 @@ namespace FlexUnitTool
 
             if (true == bUpdateFlg)
             {
-                // doc/issues/#21909にコメントあり
                 UpdateAllMenuAndToolberEnabled(true);
             }
 
@@ -825,7 +824,6 @@ namespace FlexUnitTool
 
             if (true == bUpdateFlg)
             {
-                // doc/issues/#21909にコメントあり
                 UpdateAllMenuAndToolberEnabled(false);
             }
 
@@ -864,7 +862,6 @@ namespace FlexUnitTool
 
             if (true == bUpdateFlg)
             {
-                // doc/issues/#21909にコメントあり
                 UpdateAllMenuAndToolberEnabled(true);
             }
 
@@ -879,7 +876,6 @@ namespace FlexUnitTool
 
             if (true == bUpdateFlg)
             {
-                // doc/issues/#21909にコメントあり
                 UpdateAllMenuAndToolberEnabled(false);
             }
 
