@@ -344,8 +344,8 @@ namespace FlexUnitTool {
                 return;
 
             // 表示されているタブが全体図の場合のみアクティブにする
-            bool isIssueQuery = this.IsSelectedAllCircuitTab();
-            if (!isIssueQuery) {
+            bool isAllCircuitSelected = this.IsSelectedAllCircuitTab();
+            if (!isAllCircuitSelected) {
                 return;
             }
 
