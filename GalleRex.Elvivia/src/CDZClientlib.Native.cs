@@ -86,7 +86,7 @@ namespace GalleRex.Elvivia
         /// <summary>
         /// Last step of both Dispose paths: lets go of every native pointer.
         /// </summary>
-        private unsafe void asx()
+        private unsafe void ReleaseNativePointers()
         {
             this.m_lpstProjectID = null;
             this.m_lpdzClientManager = null;

@@ -55,13 +55,13 @@ namespace GalleRex.Elvivia
 
         /// <summary>
         /// Runs the same teardown order as Dispose(true): the project is closed before Detach
-        /// terminates the platform, and asx is called last.
+        /// terminates the platform, and ReleaseNativePointers is called last.
         /// </summary>
         private void CloseAndRelease()
         {
             this.CloseProject();
             this.Detach();
-            this.asx();
+            this.ReleaseNativePointers();
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace GalleRex.Elvivia
 
         /// <summary>
         /// With flag true, as Dispose() passes it, the project is closed and the platform detached
-        /// before asx. With flag false only asx runs.
+        /// before ReleaseNativePointers. With flag false only ReleaseNativePointers runs.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
@@ -226,11 +226,11 @@ namespace GalleRex.Elvivia
             {
                 this.CloseProject();
                 this.Detach();
-                this.asx();
+                this.ReleaseNativePointers();
             }
             else
             {
-                this.asx();
+                this.ReleaseNativePointers();
             }
         }
 
