@@ -100,7 +100,7 @@ namespace GalleRex.Elvivia
             {
                 // Helpers report success as 1, while callers see Success as 0; this expression
                 // turns a helper result of 0 into Error (1).
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // A leftover state 3 is cleared to 0 and read again, so a completed but unreset
             // command does not block this one.
@@ -109,12 +109,12 @@ namespace GalleRex.Elvivia
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             // Any state other than 0 here means a command is still pending. lComResult gets
@@ -123,14 +123,14 @@ namespace GalleRex.Elvivia
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // ConnectUnit supplies settingToolID, which IsUnitConnected and DisconnectUnit later
             // compare with the ID held in unit info words 14 and 15.
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // A nonzero connectResult is the unit's refusal. It is copied to lComResult, and the
             // method returns 0 rather than Error.
@@ -142,7 +142,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -152,12 +152,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x10);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // Short poll: a 10 ms sleep before each read, and at most three reads of the state
             // word. If the third read still is not 3, lComResult becomes 0xffff and the unit is
@@ -171,21 +171,21 @@ namespace GalleRex.Elvivia
                 {
                     lComResult = 0xffff;
                     this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 Thread.Sleep(10);
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // The unit's result word goes straight into lComResult. A nonzero value still
             // disconnects, but the method returns 0, so only lComResult shows the failure.
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -197,12 +197,12 @@ namespace GalleRex.Elvivia
             result = this.GetSystemArea(lIONumber, 0x804, 1, ref passwordData);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -212,7 +212,7 @@ namespace GalleRex.Elvivia
             // bPasswordFlg is 1 only when the word read from 0x804 equals exactly 1; any other
             // value gives 0.
             bPasswordFlg = (1 == passwordData[0]) ? 1 : 0;
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace GalleRex.Elvivia
                 return 1;
             }
             // The caller's array is filled by reference; a helper result of 0 becomes Error.
-            return ((this.GetSystemArea(lIONumber, 0x5a00, 0x10, ref wGetData) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.GetSystemArea(lIONumber, 0x5a00, 0x10, ref wGetData) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace GalleRex.Elvivia
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -274,7 +274,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -286,7 +286,7 @@ namespace GalleRex.Elvivia
             result = this.SetSettingData(lIONumber, 0x2a00, 0x3000, wSetData, 0x5a10, 0x2020, wSetData2, 0x20, lTarget, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // An error from the unit still disconnects, but the disconnect's own outcome is not
             // checked, so lComResult keeps the command's code.
@@ -298,7 +298,7 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -320,7 +320,7 @@ namespace GalleRex.Elvivia
             int result = this.SetSettingData(lIONumber, 0x2a00, 0x3000, wSetData, 0x20, lTarget, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             return 0;
         }
@@ -361,7 +361,7 @@ namespace GalleRex.Elvivia
                 result = this.SetSystemArea(lIONumber, writeAddress, chunk, buffer);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 if (0x3c0 > chunk)
                 {
@@ -402,7 +402,7 @@ namespace GalleRex.Elvivia
                 result = this.GetSystemArea(lIONumber, readAddress, chunk, ref buffer);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 for (int i = 0; i < chunk; i++)
                 {
@@ -433,7 +433,7 @@ namespace GalleRex.Elvivia
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -443,7 +443,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -456,7 +456,7 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommandOnly(lIONumber, 1, 0, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -466,7 +466,7 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -488,7 +488,7 @@ namespace GalleRex.Elvivia
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -498,7 +498,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -509,7 +509,7 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommandOnly(lIONumber, 2, 0, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -519,7 +519,7 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -544,17 +544,17 @@ namespace GalleRex.Elvivia
             result = this.GetSystemArea(lIONumber, 0x5a00, 0x10, ref unitInfo);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             unitVersion = unitInfo[1];
             switch (unitVersion)
             {
                 case 0:
                     // GetStateFPGAForCPU returns 0 on failure, and that becomes Error here.
-                    return ((this.GetStateFPGAForCPU(ref bOperatingState, lIONumber) == 0) ? ((uint) 1) : ((uint) 0));
+                    return (this.GetStateFPGAForCPU(ref bOperatingState, lIONumber) == 0) ? 1u : 0u;
 
                 case 1:
-                    return ((this.GetStateFPGAForCPU(ref bOperatingState, lIONumber) == 0) ? ((uint) 1) : ((uint) 0));
+                    return (this.GetStateFPGAForCPU(ref bOperatingState, lIONumber) == 0) ? 1u : 0u;
             }
             if (2 <= unitVersion)
             {
@@ -580,7 +580,7 @@ namespace GalleRex.Elvivia
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -590,7 +590,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -601,7 +601,7 @@ namespace GalleRex.Elvivia
             result = this.SetSettingData(lIONumber, 0x1900, 0x1100, wSetData, 0x21, 0, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -611,7 +611,7 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -633,7 +633,7 @@ namespace GalleRex.Elvivia
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -643,7 +643,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -655,7 +655,7 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommandOnly(lIONumber, 4, 1, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -665,7 +665,7 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -681,7 +681,7 @@ namespace GalleRex.Elvivia
         /// </summary>
         public virtual uint GetMonitorData(int lIONumber, ref ushort[] wMonitorData)
         {
-            return ((this.GetSystemArea(lIONumber, 0x880, 0x40, ref wMonitorData) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.GetSystemArea(lIONumber, 0x880, 0x40, ref wMonitorData) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -702,30 +702,30 @@ namespace GalleRex.Elvivia
             int commandState = stateData[0];
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -741,7 +741,7 @@ namespace GalleRex.Elvivia
                 result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 if (1 != connected)
                 {
@@ -754,25 +754,25 @@ namespace GalleRex.Elvivia
                 result = this.SetSystemArea(lIONumber, 0x804, 1, buffer);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 buffer[0] = 0x40;
                 result = this.SetSystemArea(lIONumber, 0x805, 1, buffer);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 // The state is not written to 0 between blocks. After the previous block's poll
                 // reached 3, writing 1 starts the next command.
                 result = this.SetSpecialCommand(lIONumber, 5);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.SetSpecialCommandState(lIONumber, 1);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 Thread.Sleep(10);
                 // retryCount is reset for each block, so every block gets its own three polls.
@@ -782,7 +782,7 @@ namespace GalleRex.Elvivia
                     result = this.GetSpecialCommandState(lIONumber, ref commandState);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     if (3 == commandState)
                     {
@@ -800,7 +800,7 @@ namespace GalleRex.Elvivia
                 result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 if (0 != lComResult)
                 {
@@ -825,7 +825,7 @@ namespace GalleRex.Elvivia
                     result = this.GetSystemArea(lIONumber, readAddress, chunk, ref buffer);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     for (int i = 0; i < chunk; i++)
                     {
@@ -850,14 +850,14 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
                 lComResult = connectResult;
                 return 0;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -880,30 +880,30 @@ namespace GalleRex.Elvivia
             int result = this.GetSpecialCommandState(lIONumber, ref commandState);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -913,7 +913,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -923,12 +923,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x40);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             Thread.Sleep(10);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -939,19 +939,19 @@ namespace GalleRex.Elvivia
                 {
                     lComResult = 0xffff;
                     this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 Thread.Sleep(10);
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -961,7 +961,7 @@ namespace GalleRex.Elvivia
             result = this.GetResponseData(lIONumber, 0x804, 1, ref responseData);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // responseData is reused for the count, for each block header and for the data reads,
             // so blockCount is copied out before the loop overwrites it.
@@ -975,7 +975,7 @@ namespace GalleRex.Elvivia
                     result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     if (1 != connected)
                     {
@@ -987,12 +987,12 @@ namespace GalleRex.Elvivia
                     result = this.SetSpecialCommand(lIONumber, 0x41);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     result = this.SetSpecialCommandState(lIONumber, 1);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     Thread.Sleep(10);
                     retryCount = 0;
@@ -1001,7 +1001,7 @@ namespace GalleRex.Elvivia
                         result = this.GetSpecialCommandState(lIONumber, ref commandState);
                         if (1 != result)
                         {
-                            return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                            return (result == 0) ? 1u : 0u;
                         }
                         if (3 == commandState)
                         {
@@ -1019,7 +1019,7 @@ namespace GalleRex.Elvivia
                     result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     if (0 != lComResult)
                     {
@@ -1029,7 +1029,7 @@ namespace GalleRex.Elvivia
                     result = this.GetResponseData(lIONumber, 0x804, 4, ref responseData);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     // Header layout at 0x804: word 0 is the block size in words, and words 2 and 3
                     // are the low and high halves of the CRC. Example: word 2 = 0x5678 and word 3
@@ -1060,7 +1060,7 @@ namespace GalleRex.Elvivia
                         result = this.GetSystemArea(lIONumber, addressOffset + 0x900, chunk, ref responseData);
                         if (1 != result)
                         {
-                            return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                            return (result == 0) ? 1u : 0u;
                         }
                         for (int i = 0; i < chunk; i++)
                         {
@@ -1099,7 +1099,7 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -1108,7 +1108,7 @@ namespace GalleRex.Elvivia
             }
             // Ends by writing state 0; that write's result, mapped to 0 or 1, is the method's
             // return value.
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -1129,30 +1129,30 @@ namespace GalleRex.Elvivia
             int result = this.GetSpecialCommandState(lIONumber, ref commandState);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -1162,7 +1162,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -1172,7 +1172,7 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 80);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // The block count rounds up. Example: 9000 words gives 9000 / 4096 = 2 with 808 words
             // left over, so there are 3 blocks and the last one holds 808 words.
@@ -1186,12 +1186,12 @@ namespace GalleRex.Elvivia
             result = this.SetSystemArea(lIONumber, 0x804, 1, buffer);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // Long poll: a 1000 ms sleep before each of up to 20 state reads, about 20 s before
             // lComResult becomes 0xffff.
@@ -1204,19 +1204,19 @@ namespace GalleRex.Elvivia
                 {
                     lComResult = 0xffff;
                     this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 Thread.Sleep(0x3e8);
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -1232,7 +1232,7 @@ namespace GalleRex.Elvivia
                     result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     if (1 != connected)
                     {
@@ -1275,7 +1275,7 @@ namespace GalleRex.Elvivia
                         result = this.SetSystemArea(lIONumber, writeAddress, chunk, buffer);
                         if (1 != result)
                         {
-                            return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                            return (result == 0) ? 1u : 0u;
                         }
                         writtenWords += chunk;
                         if (lastChunk)
@@ -1290,7 +1290,7 @@ namespace GalleRex.Elvivia
                     result = this.SetSpecialCommand(lIONumber, 0x51);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     buffer[0] = (ushort) writtenWords;
                     // Header written to 0x804: word count, block number counted from 1, then the
@@ -1309,12 +1309,12 @@ namespace GalleRex.Elvivia
                     result = this.SetSystemArea(lIONumber, 0x804, 4, buffer);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     result = this.SetSpecialCommandState(lIONumber, 1);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     // retryCount is reset for each block, so every 0x51 command gets its own 20
                     // polls.
@@ -1325,7 +1325,7 @@ namespace GalleRex.Elvivia
                         result = this.GetSpecialCommandState(lIONumber, ref commandState);
                         if (1 != result)
                         {
-                            return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                            return (result == 0) ? 1u : 0u;
                         }
                         if (3 == commandState)
                         {
@@ -1343,7 +1343,7 @@ namespace GalleRex.Elvivia
                     result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
                     if (1 != result)
                     {
-                        return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                        return (result == 0) ? 1u : 0u;
                     }
                     if (0 != lComResult)
                     {
@@ -1360,14 +1360,14 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
                 lComResult = connectResult;
                 return 0;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -1386,31 +1386,31 @@ namespace GalleRex.Elvivia
             int commandState = stateData[0];
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // Connection is made only after the mailbox is known to be at state 0.
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -1420,7 +1420,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -1430,19 +1430,19 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x30);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // Exactly 20 words are taken from wSetData, starting at its first element, and written
             // from 0x804 onward.
             result = this.SetSystemArea(lIONumber, 0x804, 20, wSetData);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // One-second poll, up to 20 reads, since this command may take far longer than the
             // FPGA start and stop commands.
@@ -1462,12 +1462,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -1477,14 +1477,14 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
                 lComResult = connectResult;
                 return 0;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -1503,30 +1503,30 @@ namespace GalleRex.Elvivia
             int commandState = stateData[0];
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -1536,7 +1536,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -1546,12 +1546,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x31);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1569,12 +1569,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -1585,7 +1585,7 @@ namespace GalleRex.Elvivia
             result = this.GetSystemArea(lIONumber, 0x806, 0x12, ref wGetData);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // A null wGetData after the read disconnects and returns 0, skipping the final state-0
             // write.
@@ -1597,14 +1597,14 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
                 lComResult = connectResult;
                 return 0;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -1622,30 +1622,30 @@ namespace GalleRex.Elvivia
             int commandState = stateData[0];
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -1655,7 +1655,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -1665,12 +1665,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x33);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1688,12 +1688,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -1703,14 +1703,14 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
                 lComResult = connectResult;
                 return 0;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -1727,30 +1727,30 @@ namespace GalleRex.Elvivia
             int commandState = stateData[0];
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -1760,7 +1760,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -1770,12 +1770,12 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x34);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1793,12 +1793,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -1808,14 +1808,14 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
                 lComResult = connectResult;
                 return 0;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -1833,30 +1833,30 @@ namespace GalleRex.Elvivia
             int commandState = stateData[0];
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.ConnectUnit(lIONumber, ref settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
@@ -1866,7 +1866,7 @@ namespace GalleRex.Elvivia
             result = this.IsUnitConnected(lIONumber, settingToolID, ref connected);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (1 != connected)
             {
@@ -1876,18 +1876,18 @@ namespace GalleRex.Elvivia
             result = this.SetSpecialCommand(lIONumber, 0x32);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // Only the first element of wFlashRomFlg is sent, to 0x804.
             result = this.SetSystemArea(lIONumber, 0x804, 1, wFlashRomFlg);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             Thread.Sleep(0x3e8);
             result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -1905,12 +1905,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -1920,14 +1920,14 @@ namespace GalleRex.Elvivia
             result = this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != connectResult)
             {
                 lComResult = connectResult;
                 return 0;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
@@ -1990,7 +1990,7 @@ namespace GalleRex.Elvivia
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return ((result == 0) ? ((uint) 1) : ((uint) 0));
+                return (result == 0) ? 1u : 0u;
             }
             // The cast to ushort keeps the low 16 bits: 70000 becomes 70000 − 65536 = 4464.
             loggingTimeData[0] = (ushort) lLoggingTime;
@@ -2015,7 +2015,7 @@ namespace GalleRex.Elvivia
                 {
                     lComResult = 0xffff;
                     this.DisconnectUnit(lIONumber, settingToolID, ref connectResult);
-                    return ((result == 0) ? ((uint) 1) : ((uint) 0));
+                    return (result == 0) ? 1u : 0u;
                 }
                 Thread.Sleep(0x3e8);
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
@@ -2152,37 +2152,37 @@ namespace GalleRex.Elvivia
             int commandState = stateData[0];
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (3 == commandState)
             {
                 result = this.SetSpecialCommandState(lIONumber, 0);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
                 result = this.GetSpecialCommandState(lIONumber, ref commandState);
                 if (1 != result)
                 {
-                    return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (result == 0) ? 1u : 0u;
                 }
             }
             if (0 != commandState)
             {
                 lComResult = 0xfffe;
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // The command ID and state 1 are written straight after the opening state check, with
             // no connection step.
             result = this.SetSpecialCommand(lIONumber, 0x70);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             result = this.SetSpecialCommandState(lIONumber, 1);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             Thread.Sleep(10);
             ushort[] pollData = new ushort[1];
@@ -2194,7 +2194,7 @@ namespace GalleRex.Elvivia
                 if (3 <= retryCount)
                 {
                     lComResult = 0xffff;
-                    return (((uint) pollResult) == 0) ? ((uint) 1) : ((uint) 0);
+                    return (pollResult == 0) ? 1u : 0u;
                 }
                 Thread.Sleep(10);
                 pollData = new ushort[1];
@@ -2203,12 +2203,12 @@ namespace GalleRex.Elvivia
             }
             if (1 != pollResult)
             {
-                return (((uint) pollResult) == 0) ? ((uint) 1) : ((uint) 0);
+                return (pollResult == 0) ? 1u : 0u;
             }
             result = this.GetSpecialCommandResult(lIONumber, ref lComResult);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             if (0 != lComResult)
             {
@@ -2218,14 +2218,14 @@ namespace GalleRex.Elvivia
             result = this.GetSystemArea(lIONumber, 0x804, 8, ref usCounterKindArray);
             if (1 != result)
             {
-                return (((uint) result) == 0) ? ((uint) 1) : ((uint) 0);
+                return (result == 0) ? 1u : 0u;
             }
             // A null array after the read returns Error without the final state-0 write.
             if (null == usCounterKindArray)
             {
                 return 1;
             }
-            return ((this.SetSpecialCommandState(lIONumber, 0) == 0) ? ((uint) 1) : ((uint) 0));
+            return (this.SetSpecialCommandState(lIONumber, 0) == 0) ? 1u : 0u;
         }
 
         /// <summary>
