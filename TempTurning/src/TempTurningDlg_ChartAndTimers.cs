@@ -725,7 +725,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
             {
                 // Because the timer is restarted only after all work is done, the actual period is
                 // 500 ms plus the time the round took.
-                StartTimer( ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, 500 );
+                StartTimer( ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, TEMPTURNING_MONITORTIMER_VAL );
             }
         }
 

@@ -52,7 +52,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 }
 
                 dlg.ShowDialog(this);
-                StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, 500);
+                StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, TEMPTURNING_MONITORTIMER_VAL);
             }
         }
         #endregion
@@ -80,7 +80,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 }
             }
 
-            StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, 500);
+            StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, TEMPTURNING_MONITORTIMER_VAL);
         }
         #endregion
 

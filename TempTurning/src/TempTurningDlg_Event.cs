@@ -388,7 +388,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
 			// restarted with 500 only while monitoring runs.
 			m_bMonChangeFlg = true;
 			//故障監視表示Timerを再開
-			if ( m_handller.GetMonitorStatus() == true ) StartTimer( ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR , 500 );
+			if ( m_handller.GetMonitorStatus() == true ) StartTimer( ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR , TEMPTURNING_MONITORTIMER_VAL );
 		}
 
 		//***************************************************

@@ -259,7 +259,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
 
                 // The monitor timer starts only after StartMonitor has succeeded, with 500 as its
                 // interval argument.
-                StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, 500);
+                StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, TEMPTURNING_MONITORTIMER_VAL);
             }
             else
             {

@@ -276,25 +276,25 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                                     continue;
                                 }
 
-                                // ProF decides whether a stripped trailing digit stays a
+                                // keepMeasurementIndex decides whether a stripped trailing digit stays a
                                 // measurement index. For alarm entries it stays only if the
                                 // stripped name matched. For adjust-sensitivity and
                                 // loop-disconnect dead-band entries it always stays. For all other
                                 // entries it is dropped.
-                                bool ProF = false;
+                                bool keepMeasurementIndex = false;
                                 if (ENUM_PROT_WAY.PROT_WAY_ALARM == data.protWay)
                                 {
                                     if(data.szParamName == tempParamName)
                                     {
-                                        ProF = true;
+                                        keepMeasurementIndex = true;
                                     }
                                 }
                                 else if( ENUM_PROT_WAY.PROT_WAY_ADJUST_SENSITIVITY == data.protWay
                                     || ENUM_PROT_WAY.PROT_WAY_ROOP_DISCONNECT_DEAD_BAND == data.protWay )
                                 {
-                                    ProF = true;
+                                    keepMeasurementIndex = true;
                                 }
-                                if(ProF == false)
+                                if(keepMeasurementIndex == false)
                                 {
                                     // When the digit is dropped, the column is treated as an
                                     // ordinary parameter with its full name. This changes both
@@ -461,7 +461,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                                 {
                                     m_stMonParamGridDataList.Add(rowData);
                                 }
-                                // The name stored here is tempParamName, after the ProF step, so
+                                // The name stored here is tempParamName, after the keepMeasurementIndex step, so
                                 // the colour pass below only links it to grid rows whose
                                 // szParamName is equal.
                                 ST_COLUMN_INFO columnInfo = new ST_COLUMN_INFO(ch, tempParamName, data.category, data.chart_Type, appendInfoFlg);
@@ -470,7 +470,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                                 // A non-default chart type produces a step-line series on the I/O
                                 // chart. Otherwise the column is drawn as a line with 3-pixel
                                 // square markers on the buffer-memory chart.
-                                if (default(ENUM_CHART_TYPE) != data.chart_Type)
+                                if (ENUM_CHART_TYPE.BUFFERMEMORY != data.chart_Type)
                                 {
                                     dataSeries.YAxisType = AxisType.Primary;
                                     dataSeries.ChartType = SeriesChartType.StepLine;
@@ -480,7 +480,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                                 {
                                     dataSeries.ChartType = SeriesChartType.Line;
                                     dataSeries.MarkerStyle = MarkerStyle.Square;
-                                    dataSeries.MarkerSize = 3;
+                                    dataSeries.MarkerSize = MARKER_SIZE;
                                     m_chart_BufferMemory.Series.Add(dataSeries);
                                 }
                                 // This break only leaves the current dictionary, so later areas in
@@ -581,7 +581,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                             int colorArgb = columnInfoList[dataIndex - 1].iColorArgb;
                             bool bVisible = columnInfoList[dataIndex - 1].bVisible;
 
-                            if (default(ENUM_CHART_TYPE) != chartType)
+                            if (ENUM_CHART_TYPE.BUFFERMEMORY != chartType)
                             {
                                 // The colour and enabled state are applied again on every sample,
                                 // always with the same values for a given series.

@@ -249,7 +249,6 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 // below.
                 string dataFormat = "F";
 
-                // #2191、#2192、#2900
                 if (m_stringTable.GetString((Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID)2002030) == gridData.ParamData.szParamName ||
                     m_stringTable.GetString((Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID)2002069) == gridData.ParamData.szParamName ||
                     m_stringTable.GetString((Mileria.GXW3.Resource.StringTable.Managed.GXW3StringID)2002070) == gridData.ParamData.szParamName)
@@ -468,7 +467,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
             CellStyleSetting(ENUM_TARGET_GRID_KIND.TARGET_GRID_KIND_MONITOR, ref m_stMonParamGridDataList);
             CellStyleSetting(ENUM_TARGET_GRID_KIND.TARGET_GRID_KIND_CONTROL_ORDER, ref m_stCtrlOrderGridDataList);
             //モニタタイマー開始
-            StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, 500);
+            StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, TEMPTURNING_MONITORTIMER_VAL);
         }
 
         /// <summary>

@@ -114,8 +114,8 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                             else
                             {
                                 string szSerch = (string)TargetGrid[iSelectRowIndex, iSelectColIndex];
-                                iVal = (int)(stWookGridData.ParamData.Dictionary_ComboVal.FirstOrDefault(x => x.Value == szSerch).Key);
-                                bVal = (int)(stWookGridData.ParamData.Dictionary_ComboVal.FirstOrDefault(x => x.Value == szSerch).Key);
+                                iVal = stWookGridData.ParamData.Dictionary_ComboVal.FirstOrDefault(x => x.Value == szSerch).Key;
+                                bVal = stWookGridData.ParamData.Dictionary_ComboVal.FirstOrDefault(x => x.Value == szSerch).Key;
                             }
 
                             if (ENUM_PARAM_DATATYPE.DATATYPE_WORD_SEPALATE_BIT == stWookGridData.ParamData.Data_Type)
@@ -423,7 +423,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                         seDate.ChartType = SeriesChartType.Line;
                         seDate.MarkerStyle = MarkerStyle.Square;
                         seDate.MarkerColor = stParamGridData.ParamData.monitorColor;
-                        seDate.MarkerSize = 3;
+                        seDate.MarkerSize = MARKER_SIZE;
                         m_chart_BufferMemory.Series.Add(seDate);
                     }
                 }
@@ -559,7 +559,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
             }
             if (m_handller.GetMonitorStatus())
             {
-                StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, 500);
+                StartTimer(ENUM_ID_TIMER_KIND.ID_TIMER_MONITOR, TEMPTURNING_MONITORTIMER_VAL);
             }
             else
             {
