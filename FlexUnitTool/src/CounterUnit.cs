@@ -97,11 +97,11 @@ namespace FlexUnitTool {
                                 if (this.mMyConnectorAddressList.Count <= 1) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[0];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__0];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = (ushort)(data | this.Y_CONNECTED_BIT);
                                 pair.Value.Changed[0] = true;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[1];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__2];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
                                 break;
@@ -110,11 +110,11 @@ namespace FlexUnitTool {
                                 if (this.mMyConnectorAddressList.Count <= 3) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[2];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__4];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = (ushort)(data | this.Y_CONNECTED_BIT);
                                 pair.Value.Changed[0] = true;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[3];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__6];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
                                 break;
@@ -123,19 +123,19 @@ namespace FlexUnitTool {
                                 if (this.mMyConnectorAddressList.Count <= 5) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[4];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__8];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = (ushort)(data | this.Y_CONNECTED_BIT);
                                 pair.Value.Changed[0] = true;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[5];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__A];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
                                 if ((this.mMyCounterKind == CounterKind.CounterTimer32bit_signed) || (this.mMyCounterKind == CounterKind.CounterTimer32bit_unsigned)) {
-                                    pair.Value.RegAddr[2] = this.mMyConnectorAddressList[6];
+                                    pair.Value.RegAddr[2] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__C];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[2], ref data);
                                     pair.Value.RegData[2] = (ushort)(data | this.Y_CONNECTED_BIT);
                                     pair.Value.Changed[2] = true;
-                                    pair.Value.RegAddr[3] = this.mMyConnectorAddressList[7];
+                                    pair.Value.RegAddr[3] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__E];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[3], ref data);
                                     pair.Value.RegData[3] = data;
                                 }
@@ -145,11 +145,11 @@ namespace FlexUnitTool {
                                 if (this.mMyConnectorAddressList.Count <= 7) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[6];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__C];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = (ushort)(data | this.Y_CONNECTED_BIT);
                                 pair.Value.Changed[0] = true;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[7];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add1__E];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
                                 break;
@@ -159,16 +159,16 @@ namespace FlexUnitTool {
                                     if (this.MyConnectorAddressList.Count <= 11) {
                                         break;
                                     }
-                                    pair.Value.RegAddr[0] = this.mMyConnectorAddressList[8];
+                                    pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__68];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                     pair.Value.RegData[0] = data;
-                                    pair.Value.RegAddr[1] = this.mMyConnectorAddressList[9];
+                                    pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__6A];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                     pair.Value.RegData[1] = data;
-                                    pair.Value.RegAddr[2] = this.mMyConnectorAddressList[10];
+                                    pair.Value.RegAddr[2] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__6C];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[2], ref data);
                                     pair.Value.RegData[2] = data;
-                                    pair.Value.RegAddr[3] = this.mMyConnectorAddressList[11];
+                                    pair.Value.RegAddr[3] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__6E];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[3], ref data);
                                     pair.Value.RegData[3] = data;
                                     break;
@@ -176,16 +176,16 @@ namespace FlexUnitTool {
                                 if (this.mMyConnectorAddressList.Count <= 0x13) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[0x10];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__E8];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = data;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[0x11];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__EA];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
-                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[0x12];
+                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__EC];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[2], ref data);
                                 pair.Value.RegData[2] = data;
-                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[0x13];
+                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__EE];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[3], ref data);
                                 pair.Value.RegData[3] = data;
                                 break;
@@ -195,16 +195,16 @@ namespace FlexUnitTool {
                                     if (this.MyConnectorAddressList.Count <= 15) {
                                         break;
                                     }
-                                    pair.Value.RegAddr[0] = this.mMyConnectorAddressList[12];
+                                    pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__70];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                     pair.Value.RegData[0] = data;
-                                    pair.Value.RegAddr[1] = this.mMyConnectorAddressList[13];
+                                    pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__72];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                     pair.Value.RegData[1] = data;
-                                    pair.Value.RegAddr[2] = this.mMyConnectorAddressList[14];
+                                    pair.Value.RegAddr[2] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__74];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[2], ref data);
                                     pair.Value.RegData[2] = data;
-                                    pair.Value.RegAddr[3] = this.mMyConnectorAddressList[15];
+                                    pair.Value.RegAddr[3] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__76];
                                     this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[3], ref data);
                                     pair.Value.RegData[3] = data;
                                     break;
@@ -212,16 +212,16 @@ namespace FlexUnitTool {
                                 if (this.MyConnectorAddressList.Count <= 0x17) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[20];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F0];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = data;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[0x15];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F2];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
-                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[0x16];
+                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F4];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[2], ref data);
                                 pair.Value.RegData[2] = data;
-                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[0x17];
+                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F6];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[3], ref data);
                                 pair.Value.RegData[3] = data;
                                 break;
@@ -230,16 +230,16 @@ namespace FlexUnitTool {
                                 if (this.MyConnectorAddressList.Count <= 0x13) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[0x10];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__E8];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = data;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[0x11];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__EA];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
-                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[0x12];
+                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__EC];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[2], ref data);
                                 pair.Value.RegData[2] = data;
-                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[0x13];
+                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__EE];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[3], ref data);
                                 pair.Value.RegData[3] = data;
                                 break;
@@ -248,16 +248,16 @@ namespace FlexUnitTool {
                                 if (this.MyConnectorAddressList.Count <= 0x17) {
                                     break;
                                 }
-                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[20];
+                                pair.Value.RegAddr[0] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F0];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[0], ref data);
                                 pair.Value.RegData[0] = data;
-                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[0x15];
+                                pair.Value.RegAddr[1] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F2];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[1], ref data);
                                 pair.Value.RegData[1] = data;
-                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[0x16];
+                                pair.Value.RegAddr[2] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F4];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[2], ref data);
                                 pair.Value.RegData[2] = data;
-                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[0x17];
+                                pair.Value.RegAddr[3] = this.mMyConnectorAddressList[(int)MyConnectorAddressListIndex.add__F6];
                                 this.mDataMng.GetFPGAInitData(pair.Value.RegAddr[3], ref data);
                                 pair.Value.RegData[3] = data;
                                 break;
