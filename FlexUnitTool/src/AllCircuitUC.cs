@@ -846,7 +846,7 @@ namespace FlexUnitTool
         protected override void WndProc(ref Message m)
         {
             // WM_MOUSEWHEEL
-            if (this.Handle == m.HWnd && m.Msg == 0x020A)
+            if (this.Handle == m.HWnd && m.Msg == WM_MOUSEWHEEL)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
@@ -875,7 +875,7 @@ namespace FlexUnitTool
                 }
             }
             // WM_MOUSEHWHEEL
-            else if (this.Handle == m.HWnd && 0x020E == m.Msg)
+            else if (this.Handle == m.HWnd && WM_MOUSEHWHEEL == m.Msg)
             {
                 if (this.ProcessMouseWheel(ref m))
                 {
@@ -996,7 +996,7 @@ namespace FlexUnitTool
             // 詳細配線図内の配線から、カウンタを一覧から捜して、そのユニットの配線情報を取得する
             foreach (KeyValuePair<string, UnitsBaseUC> unit in mDataMng.UnitsList)
             {
-                if (UnitsKind.Counter == (UnitsKind)unit.Value.MyKind)
+                if (UnitsKind.Counter == unit.Value.MyKind)
                 {
                     CounterUnit counter = unit.Value as CounterUnit;
                     if (counter != null && counter.DetailDiagram != null)
@@ -1437,27 +1437,27 @@ namespace FlexUnitTool
 
 
                         // 既に接続されていないか。
-                        bool flg3 = mConnectLine.IsConnectedPair(mFirstConnectObj, tempConnector);
-                        if (flg3)
+                        bool alreadyConnected = mConnectLine.IsConnectedPair(mFirstConnectObj, tempConnector);
+                        if (alreadyConnected)
                         {
                             throw new Exception(Properties.Resources.WiringIsNotPossibleMsg);
                         }
                         // 2つの入力コネクターに接続できる手繰り元の制限
-                        bool flg4 = mFirstConnectObj.PluralConnectCheck(DiagramType.ALL, tempConnector);
-                        if (!flg4)
+                        bool startCanConnect = mFirstConnectObj.PluralConnectCheck(DiagramType.ALL, tempConnector);
+                        if (!startCanConnect)
                         {
                             throw new Exception(Properties.Resources.WiringIsNotPossibleMsg);
                         }
                         // 2つの入力コネクターに接続できる手繰り先の制限
-                        bool flg5 = tempConnector.PluralConnectCheck(DiagramType.ALL, mFirstConnectObj);
-                        if (!flg5)
+                        bool endCanConnect = tempConnector.PluralConnectCheck(DiagramType.ALL, mFirstConnectObj);
+                        if (!endCanConnect)
                         {
                             throw new Exception(Properties.Resources.WiringIsNotPossibleMsg);
                         }
 
                         // ユニットごとのチェック
-                        bool flg8 = mFirstConnectObj.IsCanBeConnected(tempConnector, DiagramType.ALL);
-                        if (!flg8)
+                        bool canBeConnected = mFirstConnectObj.IsCanBeConnected(tempConnector, DiagramType.ALL);
+                        if (!canBeConnected)
                         {
                             throw new Exception(Properties.Resources.WiringIsNotPossibleMsg);
                         }
@@ -3625,8 +3625,8 @@ namespace FlexUnitTool
                 //入力0と接続しているユニット取得
                 for (int i = 0; i < 16; i++)
                 {
-                    int iName = 1 << i;
-                    if ((yData.inputRegster0 & iName) == 0)
+                    int bitMask = 1 << i;
+                    if ((yData.inputRegster0 & bitMask) == 0)
                     {
                         continue;
                     }
@@ -3653,8 +3653,8 @@ namespace FlexUnitTool
                 //入力1と接続しているユニット取得
                 for (int i = 0; i < 16; i++)
                 {
-                    int iName = 1 << i;
-                    if ((yData.inputRegster1 & iName) == 0)
+                    int bitMask = 1 << i;
+                    if ((yData.inputRegster1 & bitMask) == 0)
                     {
                         continue;
                     }
@@ -3681,8 +3681,8 @@ namespace FlexUnitTool
                 //latch0と接続しているユニット取得
                 for (int i = 0; i < 16; i++)
                 {
-                    int iName = 1 << i;
-                    if ((yData.latchRegster0 & iName) == 0)
+                    int bitMask = 1 << i;
+                    if ((yData.latchRegster0 & bitMask) == 0)
                     {
                         continue;
                     }
@@ -3709,8 +3709,8 @@ namespace FlexUnitTool
                 //latch1と接続しているユニット取得
                 for (int i = 0; i < 16; i++)
                 {
-                    int iName = 1 << i;
-                    if ((yData.latchRegster1 & iName) == 0)
+                    int bitMask = 1 << i;
+                    if ((yData.latchRegster1 & bitMask) == 0)
                     {
                         continue;
                     }
@@ -3737,8 +3737,8 @@ namespace FlexUnitTool
                 //論理演算と接続しているユニット取得
                 for (int i = 0; i < mDataMng.UnitSetMax((int)UnitsKind.Logic_Operation); i++)
                 {
-                    int iName = 1 << i;
-                    if ((yData.logicRegster & iName) == 0)
+                    int bitMask = 1 << i;
+                    if ((yData.logicRegster & bitMask) == 0)
                     {
                         continue;
                     }

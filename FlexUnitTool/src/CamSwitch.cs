@@ -244,11 +244,11 @@ namespace FlexUnitTool
 			string[] LowHight = { Properties.Resources.Low, Properties.Resources.High };
 
 			// Create And Set Connector
-			AddConnector(ConnectorUC.ConnectorKind.INPUT, ConnectorUC.ConnectorType.Input, ((ConnectorLabel)ConnectorLabel.Input).ToString(),
+			AddConnector(ConnectorUC.ConnectorKind.INPUT, ConnectorUC.ConnectorType.Input, ConnectorLabel.Input.ToString(),
 					Properties.Resources.Input, new Point(0, 30 + 35 * cnt),
 					 new Color[] { ConnectorUC.ColorNo006, ConnectorUC.ColorNo006 });
 
-			AddConnector(ConnectorUC.ConnectorKind.OUTPUT, ConnectorUC.ConnectorType.Output, ((ConnectorLabel)ConnectorLabel.Output).ToString(),
+			AddConnector(ConnectorUC.ConnectorKind.OUTPUT, ConnectorUC.ConnectorType.Output, ConnectorLabel.Output.ToString(),
 					Properties.Resources.Output, new Point(this.Width - LINES_WIDTH, 30),
 					 new Color[] { ConnectorUC.ColorNo008, ConnectorUC.ColorNo008 });
 

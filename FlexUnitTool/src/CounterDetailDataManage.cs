@@ -154,7 +154,7 @@ namespace FlexUnitTool
             //---------------------------------------------------
 
             bool is32bit = (ckind == CounterKind.CounterTimer32bit_signed) || (ckind == CounterKind.CounterTimer32bit_unsigned);
-            ushort baseAddress = (ushort)ConstClass.CounterBaseAddress[mCounterAD];
+            ushort baseAddress = ConstClass.CounterBaseAddress[mCounterAD];
             Dictionary<string, UnitsBaseUC> list = (kind == CounterUnitsKind.Counter_OtherCounterEvent) ? mInvalidUnitsList : mCounterDetailList;
             // 同じ種類の何番目か
             int index = list.Values.Count(u => u.MyCounterDetailKind == kind);

@@ -834,13 +834,13 @@ namespace FlexUnitTool
         protected override void WndProc(ref Message m)
         {
             // 垂直スクロール
-            if (m.HWnd == this.Handle && WM_MOUSEWHEEL == (int)m.Msg)
+            if (m.HWnd == this.Handle && WM_MOUSEWHEEL == m.Msg)
             {
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
-                    int lowWord = unchecked((int)m.WParam.ToInt64()) >> 16;
+                    int wheelDelta = unchecked((int)m.WParam.ToInt64()) >> 16;
                     float updateValue = 0.0f;
-                    if (0 <= lowWord)
+                    if (0 <= wheelDelta)
                     {
                         updateValue = 0.1f;
                     }
@@ -859,7 +859,7 @@ namespace FlexUnitTool
                     return;
                 }
             }
-            else if (m.HWnd == this.Handle && WM_MOUSEHWHEEL == (int)m.Msg)
+            else if (m.HWnd == this.Handle && WM_MOUSEHWHEEL == m.Msg)
             {
                 if (this.ProcessMouseWheel(ref m))
                 {
@@ -1093,11 +1093,11 @@ namespace FlexUnitTool
         private void contextMenuStrip1_PreviewKeyDown(Object sender, PreviewKeyDownEventArgs e)
         {
             int direction = 0;
-            if (e.KeyValue == 40)
+            if (e.KeyValue == (int)Keys.Down)
             {
                 direction = 1;
             }
-            else if (e.KeyValue == 38)
+            else if (e.KeyValue == (int)Keys.Up)
             {
                 direction = -1;
             }

@@ -14,17 +14,13 @@ namespace FlexUnitTool
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			var num = msg.Msg;
-
-			if (num != 256 && num != 260)
+			if (msg.Msg != 256 && msg.Msg != 260)
 			{
 				return base.ProcessCmdKey(ref msg, keyData);
 			}
 
-			var kk = keyData;
-
-			if (kk == (Keys.LButton | Keys.Back | Keys.Control)
-				|| kk == (Keys.LButton | Keys.Back | Keys.Shift | Keys.Control))
+			if (keyData == (Keys.Tab | Keys.Control)
+				|| keyData == (Keys.Tab | Keys.Shift | Keys.Control))
 			{
 				return true;
 			}
