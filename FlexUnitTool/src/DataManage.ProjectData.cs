@@ -22,7 +22,7 @@ namespace FlexUnitTool
         {
             bool targetFlg = false;
             int cnt = 0;
-            int positioning_cnt = 14;
+            int logicOperation_cnt = 14;
             int parallel_cnt = 18;
 
             // FPGA情報スタートアドレスにInit_RegisterDataを設定する
@@ -145,9 +145,9 @@ namespace FlexUnitTool
                             }
                             break;
                         case UnitsKind.Logic_Operation:
-                            if (positioning_cnt < 18)
+                            if (logicOperation_cnt < 18)
                             {
-                                order = positioning_cnt;
+                                order = logicOperation_cnt;
                             }
                             break;
                         case UnitsKind.Parallel:
@@ -170,7 +170,7 @@ namespace FlexUnitTool
                                 cnt++;
                                 break;
                             case UnitsKind.Logic_Operation:
-                                positioning_cnt++;
+                                logicOperation_cnt++;
                                 break;
                             case UnitsKind.Parallel:
                                 parallel_cnt++;
@@ -366,8 +366,6 @@ namespace FlexUnitTool
                                     Compare2 comp = valuePair.Value as Compare2;
                                     if ((comp != null) && (comp.CompareInfo.enabled == 1))
                                     {
-                                        int win = cntunit.MyAD;
-                                        int cmp = comp.MyAD;
                                         compare_data.Add(comp.CompareInfo);
                                         cnt++;
                                     }
@@ -1049,7 +1047,7 @@ namespace FlexUnitTool
                         }
                         break;
                     case Y_DeviceCheckDataKind.OutDif_Input:
-                        if ((yinfo.Value.outRegster & (0x0001 << (UnitSetMax(10) + ad))) == (0x0001 << (UnitSetMax(10) + ad)))
+                        if ((yinfo.Value.outRegster & (0x0001 << (UnitSetMax((int)UnitsKind.OUT) + ad))) == (0x0001 << (UnitSetMax((int)UnitsKind.OUT) + ad)))
                         {
                             retCnt++;
                         }

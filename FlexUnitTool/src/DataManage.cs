@@ -14,9 +14,7 @@ namespace FlexUnitTool
     public partial class DataManage : IDisposable
     {
         private Dictionary<String, List<UnitTreeKindData>> mTreeNodeName;  //パーツリストツリー
-//FLEX60-SOL-017 Start 2016/7/8
         private Dictionary<String, List<UnitTreeKindData>> mTreeNodeUserLib;//パーツリストツリー
-//FLEX60-SOL-017 End  2016/7/8
         private UnitListDictionary<string, UnitsBaseUC> mUnitsList;             //パーツリスト
         private Dictionary<ushort, PrjYInfo> mYInfoList;                   //Yオペ用_リストツリー
         private Dictionary<string, UnitsBaseUC> mInvalidUnitsList;       //無効パーツリスト
@@ -31,9 +29,7 @@ namespace FlexUnitTool
         private string[] mStartupArgs;
         private bool _disposed = false;                         //解放済みかどうか
 
-        // FLEX62-SOL-LOGIANA-MOD Start
         public ST_LOGIANA_DATA_VIEW m_stLogiAnaDataView;
-        // FLEX62-SOL-LOGIANA-MOD End
 
         /// <summary>現在の接続対象</summary>
         private UInt16 m_iCurrentCpuType;
@@ -54,26 +50,26 @@ namespace FlexUnitTool
         public FormKind GetFormKind(UserControl control)
         {
             FormKind ret = FormKind.None;
-            Control control_2 = control as Control;
+            Control detailControl = control as Control;
 
             if (control == null)
             {
                 ret = FormKind.None;
             }
-            else if (control as AllCircuitUC is AllCircuitUC)
+            else if (control is AllCircuitUC)
             {
                 ret = FormKind.AllCircuit;
             }
             else
             {
-                if (control as CounterUnit is CounterUnit)
+                if (control is CounterUnit)
                 {
-                    control_2 = (control as CounterUnit).DetailDiagram;
+                    detailControl = (control as CounterUnit).DetailDiagram;
                 }
 
-                if (control_2 as CounterDetailUC is CounterDetailUC)
+                if (detailControl is CounterDetailUC)
                 {
-                    CounterDetailUC counterDetailUC = (control_2 as CounterDetailUC);
+                    CounterDetailUC counterDetailUC = (detailControl as CounterDetailUC);
 
                     switch (counterDetailUC.ParentCounterAD)    // 親カウンタブロックアドレスで判定
                     {
@@ -126,11 +122,11 @@ namespace FlexUnitTool
         {
             if (baseControl != null)
             {
-                if(baseControl as AllCircuitUC is AllCircuitUC)
+                if(baseControl is AllCircuitUC)
                 {
                     return ((AllCircuitUC)baseControl).mUnitPanel;
                 }
-                else if (baseControl as CounterDetailUC is CounterDetailUC)
+                else if (baseControl is CounterDetailUC)
                 {
                     return (( CounterDetailUC )baseControl).mUnitPanel;
                 }
@@ -147,11 +143,11 @@ namespace FlexUnitTool
         {
             if (baseControl != null)
             {
-                if (baseControl as AllCircuitUC is AllCircuitUC)
+                if (baseControl is AllCircuitUC)
                 {
                     return ((AllCircuitUC)baseControl).GetPictBox;
                 }
-                else if (baseControl as CounterDetailUC is CounterDetailUC)
+                else if (baseControl is CounterDetailUC)
                 {
                     return ((CounterDetailUC)baseControl).GetPictBox;
                 }
@@ -175,7 +171,7 @@ namespace FlexUnitTool
                     DelUnit(item.Value.DefaultName);
 
                     // カウンターの場合はタブを削除
-                    if (item.Value as CounterUnit is CounterUnit)
+                    if (item.Value is CounterUnit)
                     {
                         CounterUnit counter = item.Value as CounterUnit;
                         mainFrame.NaviTVRemoveCounterNode(counter.TitleName);
@@ -301,12 +297,12 @@ namespace FlexUnitTool
         {
             double scale = 1;
 
-            if(parentControl as AllCircuitUC is AllCircuitUC)
+            if(parentControl is AllCircuitUC)
             {
                 ScaleInfo nowAllScale = AllScaleInfo[Properties.Resources.AllCircuitTitleName];
                 scale = nowAllScale.RoundNowScale;
             }
-            else if (parentControl as CounterDetailUC is CounterDetailUC)
+            else if (parentControl is CounterDetailUC)
             {
                 // 初回読み込み時にこの処理を実施するとNGのため
                 if (!AllScaleInfo.ContainsKey(((CounterDetailUC)parentControl).ParentCounterUnit.TitleName ))
@@ -550,9 +546,9 @@ namespace FlexUnitTool
                 if ((typeof(CustomButton) != unit.Controls[i].GetType()) && (typeof(Button) != unit.Controls[i].GetType()))
                 {
                     Control control = unit.Controls[i];
-                    if ((control as ConnectorUC is ConnectorUC ) != true && (control as Label is Label) != true)
+                    if ((control is ConnectorUC ) != true && (control is Label) != true)
                     {
-                        if (control as CustumTextBox is CustumTextBox)
+                        if (control is CustumTextBox)
                         {//テキストボックスの場合
                             CustumTextBox textBox = (CustumTextBox)control;
                             switch (textBox.TBType)
@@ -567,10 +563,10 @@ namespace FlexUnitTool
                             }
                         }
 
-                        if (control as CustumComboBox is CustumComboBox)
+                        if (control is CustumComboBox)
                         {//コンボボックスの場合
                             CustumComboBox comboBox = (CustumComboBox)control;
-                            if ((unit as ParallelUnit is ParallelUnit) || (unit as SSIUnit is SSIUnit))
+                            if ((unit is ParallelUnit) || (unit is SSIUnit))
                             {
                                 String txt = UserLibTextConverter.ConvertComboBoxToText(comboBox, unitValues.valueList[i]);
                                 comboBox.Text = txt;
@@ -703,7 +699,7 @@ namespace FlexUnitTool
 
                     case UnitsKind.OUT_DIF:
                         //0x1C00(Unitの先頭になるAdress) + OUT Uの最大数 * 16 + Index * 16
-                        MyFirstAddress = (ushort)( 7168 + ( 16 * UnitSetMax(10)) + ( count * 16) );
+                        MyFirstAddress = (ushort)( 7168 + ( 16 * UnitSetMax((int)UnitsKind.OUT)) + ( count * 16) );
                         unit = new OutUnit(kind, MyFirstAddress, fpgaAddress, unitName, pictName, location, size);
                         mUnitsList.Add(unitName, unit);
                         break;
@@ -832,7 +828,6 @@ namespace FlexUnitTool
         {
             UnitsKind ret = UnitsKind.None;
             bool isFind = false;
-//FLEX60-SOL-017 Start 2016/7/8
             Dictionary<String, List<UnitTreeKindData>> argDictionary;
             if (treeKind == (int)TreeKind.UsrLib)
             {
@@ -842,7 +837,6 @@ namespace FlexUnitTool
             {
                 argDictionary = this.mTreeNodeName;
             }
-//FLEX60-SOL-017 End  2016/7/8
             foreach (KeyValuePair<string, List<UnitTreeKindData>> item in argDictionary)
             {
                 //パーツ名を含むキーを見つける
@@ -1012,7 +1006,7 @@ namespace FlexUnitTool
                                         counter.LatchCounterEventSelect[1].changed = counter.LatchCounterEventSelect[0].changed;
                                     }
                                 }
-                                if (counter.MyCounterKind == 0 || counter.MyCounterKind == CounterKind.CounterTimer16bit_unsigned)
+                                if (counter.MyCounterKind == CounterKind.CounterTimer16bit_signed || counter.MyCounterKind == CounterKind.CounterTimer16bit_unsigned)
                                 {
                                     if ((connectMask[1] & maskData[evntIdx]) == maskData[evntIdx])
                                     {
