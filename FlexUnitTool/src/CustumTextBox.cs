@@ -179,7 +179,7 @@ namespace FlexUnitTool
             if (WM_HSCROLL == m.Msg)
             {
                 //水平スクロールの場合は親に通知
-                CommonClass.SendMessage(this.Parent.Handle, (int)m.Msg, (int)m.WParam, 0);
+                CommonClass.SendMessage(this.Parent.Handle, m.Msg, (int)m.WParam, 0);
             }
             else
             {

@@ -618,7 +618,7 @@ namespace FlexUnitTool
             bool checkResult = true;
 
             // Setting dataの先頭位置にポイント
-            int adr_DataTop = 4;
+            int adr_DataTop = DATA_OFFSET;
             // ParameterIDの定義を取得
             Array idArray = Enum.GetValues(typeof(DataTransClass.ParameterBlockId));
 
@@ -665,7 +665,7 @@ namespace FlexUnitTool
         /// <returns></returns>
         private static int GetOffset(UInt16[] fpgaReadData, DataTransClass.ParameterBlockId blockId)
         {
-            int offset = 4;
+            int offset = DATA_OFFSET;
             bool getFlag = false;
             int allsize = new Bit32Bit16Union(fpgaReadData[ALL_SIZE_OFFSET], fpgaReadData[ALL_SIZE_OFFSET + 1]).si32;
 
@@ -767,35 +767,35 @@ namespace FlexUnitTool
             {
                 if ((maskVal == (0x0001)) && (bitShift == 0))
                 {
-                    counterNo = (short)0;
+                    counterNo = 0;
                 }
                 else if ((maskVal == (0x0002)) && (bitShift == 1))
                 {
-                    counterNo = (short)1;
+                    counterNo = 1;
                 }
                 else if ((maskVal == (0x0004)) && (bitShift == 2))
                 {
-                    counterNo = (short)2;
+                    counterNo = 2;
                 }
                 else if ((maskVal == (0x0008)) && (bitShift == 3))
                 {
-                    counterNo = (short)3;
+                    counterNo = 3;
                 }
                 else if ((maskVal == (0x0010)) && (bitShift == 4))
                 {
-                    counterNo = (short)4;
+                    counterNo = 4;
                 }
                 else if ((maskVal == (0x0020)) && (bitShift == 5))
                 {
-                    counterNo = (short)5;
+                    counterNo = 5;
                 }
                 else if ((maskVal == (0x0040)) && (bitShift == 6))
                 {
-                    counterNo = (short)6;
+                    counterNo = 6;
                 }
                 else if ((maskVal == (0x0080)) && (bitShift == 7))
                 {
-                    counterNo = (short)7;
+                    counterNo = 7;
                 }
                 else
                 {
@@ -806,35 +806,35 @@ namespace FlexUnitTool
             {
                 if ((maskVal == (0x0001 + 0x0002)) && (bitShift == 0))
                 {
-                    counterNo = (short)0;
+                    counterNo = 0;
                 }
                 else if ((maskVal == (0x0004 + 0x0008)) && (bitShift == 2))
                 {
-                    counterNo = (short)1;
+                    counterNo = 1;
                 }
                 else if ((maskVal == (0x0010 + 0x0020)) && (bitShift == 4))
                 {
-                    counterNo = (short)2;
+                    counterNo = 2;
                 }
                 else if ((maskVal == (0x0040 + 0x0080)) && (bitShift == 6))
                 {
-                    counterNo = (short)3;
+                    counterNo = 3;
                 }
                 else if ((maskVal == (0x0100 + 0x0200)) && (bitShift == 8))
                 {
-                    counterNo = (short)4;
+                    counterNo = 4;
                 }
                 else if ((maskVal == (0x0400 + 0x0800)) && (bitShift == 10))
                 {
-                    counterNo = (short)5;
+                    counterNo = 5;
                 }
                 else if ((maskVal == (0x1000 + 0x2000)) && (bitShift == 12))
                 {
-                    counterNo = (short)6;
+                    counterNo = 6;
                 }
                 else if ((maskVal == (0x4000 + 0x8000)) && (bitShift == 14))
                 {
-                    counterNo = (short)7;
+                    counterNo = 7;
                 }
                 else
                 {
@@ -860,11 +860,11 @@ namespace FlexUnitTool
         private static UserAddressItem CheckGetUserAddresItem(int adVal, UInt16 adrs, UInt16 maskVal, UInt16 bitShiftVal)
         {
             UserAddressItem item = UserAddressItem.NoneItem;
-            UInt16[] ctrAdrsList = { (UInt16)0x2400, (UInt16)0x2800, (UInt16)0x2c00, (UInt16)0x3000, (UInt16)0x3400, (UInt16)0x3800, (UInt16)0x3c00, (UInt16)0x4000 };
+            UInt16[] ctrAdrsList = { 0x2400, 0x2800, 0x2c00, 0x3000, 0x3400, 0x3800, 0x3c00, 0x4000 };
 
             UInt16[] comparisonCtrList = 
             {   // BUSY運用３
-                (UInt16)(0x2600), (UInt16)(0x2a00), (UInt16)(0x2e00), (UInt16)(0x3200), (UInt16)(0x3600), (UInt16)(0x3a00), (UInt16)(0x3e00), (UInt16)(0x4200)
+                0x2600, 0x2a00, 0x2e00, 0x3200, 0x3600, 0x3a00, 0x3e00, 0x4200
             };
 
             bool isTargetAdrs = false;
@@ -935,7 +935,7 @@ namespace FlexUnitTool
                                 UserAddressItem.CS_Step_No12,UserAddressItem.CS_Step_No13,UserAddressItem.CS_Step_No14,UserAddressItem.CS_Step_No15,
                             };
 
-                            int csAddrIndex = (adrs & 0x00ff) / (int)0x0004;
+                            int csAddrIndex = (adrs & 0x00ff) / 0x0004;
 
                             if (csAddrIndex >= 0 && csAddrIndex <= 15)
                             {

@@ -729,12 +729,12 @@ namespace FlexUnitTool
                     {
                         FilterTimePulseModeCmbBoxListAddSSI();
                         mFilterTimePulseModeCmbBox.SelectedIndex = (int)FilterTimePulseMode._SSI;
-                        string fname = ConstClass.UnitsDefaultName[6]
+                        string fname = ConstClass.UnitsDefaultName[(int)ConstClass.UnitsType.SSI]
                                      + Convert.ToString(ssiAD - 1, 16).ToUpper();
-                        SSIUnit sSIUnit = mDataMng.GetUnitData(fname, false) as SSIUnit;
-                        if (sSIUnit != null)
+                        SSIUnit ssiUnit = mDataMng.GetUnitData(fname, false) as SSIUnit;
+                        if (ssiUnit != null)
                         {
-                            mFilterTimeCmbBox.SelectedIndex = sSIUnit.TransmissionSpeedCmbBox;
+                            mFilterTimeCmbBox.SelectedIndex = ssiUnit.TransmissionSpeedCmbBox;
                         }
                         ret = true;
                     }
@@ -743,12 +743,12 @@ namespace FlexUnitTool
                 {
                     FilterTimePulseModeCmbBoxListAddSSI();
                     mFilterTimePulseModeCmbBox.SelectedIndex = (int)FilterTimePulseMode._SSI;
-                    string fname = ConstClass.UnitsDefaultName[6]
+                    string fname = ConstClass.UnitsDefaultName[(int)ConstClass.UnitsType.SSI]
                                  + Convert.ToString(ssiAD - 1, 16).ToUpper();
-                    SSIUnit sSIUnit = mDataMng.GetUnitData(fname, false) as SSIUnit;
-                    if (sSIUnit != null)
+                    SSIUnit ssiUnit = mDataMng.GetUnitData(fname, false) as SSIUnit;
+                    if (ssiUnit != null)
                     {
-                        mFilterTimeCmbBox.SelectedIndex = sSIUnit.TransmissionSpeedCmbBox;
+                        mFilterTimeCmbBox.SelectedIndex = ssiUnit.TransmissionSpeedCmbBox;
                     }
                     ret = true;
                 }
@@ -824,7 +824,7 @@ namespace FlexUnitTool
                     {
                         if (time != 0)
                         {
-                            ret[0] = (ushort)1;
+                            ret[0] = 1;
                         }
                         else
                         {
@@ -844,7 +844,7 @@ namespace FlexUnitTool
                     {
                         if (time != 0)
                         {
-                            ret[0] = (ushort)1;
+                            ret[0] = 1;
                         }
                         else
                         {
@@ -865,7 +865,7 @@ namespace FlexUnitTool
                     {
                         if (time != 0)
                         {
-                            ret[0] = (ushort)1;
+                            ret[0] = 1;
                         }
                         else
                         {
@@ -885,7 +885,7 @@ namespace FlexUnitTool
                     {
                         if (time != 0)
                         {
-                            ret[0] = (ushort)1;
+                            ret[0] = 1;
                         }
                         else
                         {
@@ -905,7 +905,7 @@ namespace FlexUnitTool
                     {
                         if (time != 0)
                         {
-                            ret[0] = (ushort)1;
+                            ret[0] = 1;
                         }
                         else
                         {
@@ -923,7 +923,7 @@ namespace FlexUnitTool
 
                     if (data0_6Down.Length > time && data0_6Up.Length > time)
                     {
-                        ret[0] = (ushort)1;
+                        ret[0] = 1;
                         ret[1] = data0_6Down[time];
                         ret[2] = data0_6Up[time];
                     }

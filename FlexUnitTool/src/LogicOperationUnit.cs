@@ -275,7 +275,7 @@ namespace FlexUnitTool
                         {
                             if (resetFlg == true)
                             {
-                                ushort mask = (ushort)~((int)ydata[(int)MyAddressListIndex.add90_0]);
+                                ushort mask = (ushort)~ydata[(int)MyAddressListIndex.add90_0];
                                 c.Value.RegData[(int)MyAddressListIndex.add90_0] = (ushort)(c.Value.RegData[(int)MyAddressListIndex.add90_0] & mask);
                               
                                 ushort buf = 0x0000 ;
@@ -302,7 +302,7 @@ namespace FlexUnitTool
                         {
                             if (resetFlg == true)
                             {
-                                ushort mask = (ushort)~((int)ydata[(int)MyConnectorAddressListIndex.add1__0]);                                
+                                ushort mask = (ushort)~ydata[(int)MyConnectorAddressListIndex.add1__0];                                
                                 c.Value.RegData[(int)MyConnectorAddressListIndex.add1__0] = (ushort)(c.Value.RegData[(int)MyConnectorAddressListIndex.add1__0] & mask);
                            
                                 ushort buf = 0x0000 ;
