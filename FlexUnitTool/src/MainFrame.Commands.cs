@@ -164,16 +164,16 @@ namespace FlexUnitTool
         /// </summary>
         private void UpdateEditMenuMode()
         {
-            bool foucus;
+            bool isAllCircuitSelected;
             // 回路図タブ選択
-            foucus = IsSelectedAllCircuitTab();
+            isAllCircuitSelected = IsSelectedAllCircuitTab();
 
             if (ApplicationState.STATE_EDIT_PROJECT == AppState)
             {
                 bool unitSelected;
                 unitSelected = mDataMng.IsUnitSelected();
 
-                if (!foucus)
+                if (!isAllCircuitSelected)
                 {
                     // メニューを操作不可能にする
                     editMenuItem_copy.Enabled = false;

@@ -44,8 +44,8 @@ namespace FlexUnitTool {
 		//---------------------------------------------------------------------
 		public MainFrame(string[] args) {
 			if (args != null) {
-				for (int num = 0; num < args.Length; num++) {
-					Logger.Info("  Args[" + num + "] : " + "(" + args[num] + ")");
+				for (int i = 0; i < args.Length; i++) {
+					Logger.Info("  Args[" + i + "] : " + "(" + args[i] + ")");
 				}
 			}
 
@@ -519,14 +519,14 @@ namespace FlexUnitTool {
 						this.c1DockingTab3.SelectedIndexChanged -= new EventHandler(this.c1DockingTab3_SelectedIndexChanged);
 						this.c1DockingTab3.SelectedTabChanged -= new EventHandler(this.c1DockingTab3_SelectedTabChanged);
 
-						this.mWindowManager.RestoreWorkWindow((CustomDockingTabPage)windowobj);
+						this.mWindowManager.RestoreWorkWindow(windowobj);
 
 						// CommandDockのイベントを再設定する
 						this.c1DockingTab3.SelectedIndexChanged += new EventHandler(this.c1DockingTab3_SelectedIndexChanged);
 						this.c1DockingTab3.SelectedTabChanged += new EventHandler(this.c1DockingTab3_SelectedTabChanged);
 					}
 					if (tabChangeFlg) {
-						this.mWindowManager.Activate((CustomDockingTabPage)windowobj);
+						this.mWindowManager.Activate(windowobj);
 					}
 				}
 			}

@@ -541,10 +541,7 @@ namespace FlexUnitTool
             // editMenuItem_paste_add
             // 
             this.editMenuItem_paste_add.Name = "editMenuItem_paste_add";
-            this.editMenuItem_paste_add.ShortcutKeys = ((System.Windows.Forms.Keys)((((((System.Windows.Forms.Keys.LButton | System.Windows.Forms.Keys.MButton)
-                        | System.Windows.Forms.Keys.Back)
-                        | System.Windows.Forms.Keys.Space)
-                        | System.Windows.Forms.Keys.Alt))));
+            this.editMenuItem_paste_add.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.Insert)));
             this.editMenuItem_paste_add.Size = new System.Drawing.Size(241, 22);
             this.editMenuItem_paste_add.Text = "挿入して貼り付け(&L)";
             this.editMenuItem_paste_add.Click += new System.EventHandler(this.editMenuItem_paste_add_Click);
