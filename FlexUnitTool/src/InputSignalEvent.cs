@@ -288,25 +288,25 @@ namespace FlexUnitTool
 
         public override void CreateSelectBox(object sender, EventArgs e=null)
         {
-            var btn0 = sender as Button;
-            if (btn0 != null)
+            var button = sender as Button;
+            if (button != null)
             {
-                var btnLen = btn0.Name.Length;
-                var btn = Convert.ToInt16(btn0.Name.Substring(btnLen - 1, 1));
+                var btnLen = button.Name.Length;
+                var btnIndex = Convert.ToInt16(button.Name.Substring(btnLen - 1, 1));
 
-                if (0 <= btn && 1 >= btn && mSelectBoxDispFlg.Length > btn)
+                if (0 <= btnIndex && 1 >= btnIndex && mSelectBoxDispFlg.Length > btnIndex)
                 {
-                    if (!mSelectBoxDispFlg[btn])
+                    if (!mSelectBoxDispFlg[btnIndex])
                     {
-                        var checkKind = Math.Abs(btn - 1);
+                        var checkKind = Math.Abs(btnIndex - 1);
                         if (!mSelectBoxDispFlg[checkKind])
                         {
-                            Point pp = this.PointToScreen(btn0.Location);
+                            Point pp = this.PointToScreen(button.Location);
                             Point pp2 = this.Parent.PointToClient(pp);
 
                             mSelectBox = new Checkbox(CounterUnitsKind.Counter_InputSignalEvent, MyFirstAddress, MyAD,
                                                                                          SELECT_BOX_NAME, FlexUnitTool.Properties.Resources.SelectBox,
-                                                                                         new Point(pp2.X, pp2.Y + btn0.Height), new Size(SELECT_BOX_SIZE_X, SELECT_BOX_SIZE_Y), btn);
+                                                                                         new Point(pp2.X, pp2.Y + button.Height), new Size(SELECT_BOX_SIZE_X, SELECT_BOX_SIZE_Y), btnIndex);
 
                             mSelectBox.ComboBoxChanged += new Checkbox.Checkbox_ComboBox_Changed_EventHandler(CheckBox_ComboBoxChanged);
 
@@ -314,9 +314,9 @@ namespace FlexUnitTool
                             mSelectBox.ComboBox[15].PreviewKeyDown += new PreviewKeyDownEventHandler(InputSignalEvent_PreviewKeyDown);
                             mSelectBox.KeyDown += new KeyEventHandler(mSelectBox_KeyDown);
                             mSelectBox.Leave += new EventHandler(mSelectBox_Leave);
-                            if (MyAddressList.Count > btn)
+                            if (MyAddressList.Count > btnIndex)
                             {
-                                var unitData = GetData(MyAddressList[btn]);
+                                var unitData = GetData(MyAddressList[btnIndex]);
                                 if (unitData != null)
                                 {
                                     UnitsDataInfo info = (UnitsDataInfo)unitData;
@@ -339,7 +339,7 @@ namespace FlexUnitTool
                                 }
                                 this.Parent.Controls.Add(mSelectBox);
                                 mSelectBox.BringToFront();
-                                mSelectBoxDispFlg[btn] = true;
+                                mSelectBoxDispFlg[btnIndex] = true;
                                 if (null != e)
                                 {
                                     mSelectBox.Focus();
@@ -353,7 +353,7 @@ namespace FlexUnitTool
                         mSelectBox.KeyDown -= new System.Windows.Forms.KeyEventHandler(mSelectBox_KeyDown);
                         mSelectBox.ComboBoxChanged -= new FlexUnitTool.Checkbox.Checkbox_ComboBox_Changed_EventHandler(CheckBox_ComboBoxChanged);
                         mSelectBox.Dispose();
-                        mSelectBoxDispFlg[btn] = false;
+                        mSelectBoxDispFlg[btnIndex] = false;
                     }
                 }
             }

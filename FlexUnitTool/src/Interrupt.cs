@@ -37,11 +37,11 @@ namespace FlexUnitTool
                 conn.LabelVisible = false;
             }
             
-            ushort d = 0;
+            ushort initValue = 0;
             mMyConnectorAddressList.Add(this.MyFirstAddress);
-            d = 0;
-            mDataMng.GetFPGAInitData(mMyConnectorAddressList[0], ref d);
-            UnitsDataInfo dataInfo = new UnitsDataInfo(UnitsDataKind.FPGA, mMyConnectorAddressList[0], d, false);
+            initValue = 0;
+            mDataMng.GetFPGAInitData(mMyConnectorAddressList[0], ref initValue);
+            UnitsDataInfo dataInfo = new UnitsDataInfo(UnitsDataKind.FPGA, mMyConnectorAddressList[0], initValue, false);
             base.UnitData.Add(dataInfo);
 
             //ロジアナから接続可のコネクタの場合、強制的に接続する
@@ -58,9 +58,9 @@ namespace FlexUnitTool
                             if (mMyConnectorAddressList.Count > 0)
                             {
                                 kvPair.Value.RegAddr[0] = mMyConnectorAddressList[0];
-                                d = 0;
-                                mDataMng.GetFPGAInitData(kvPair.Value.RegAddr[0], ref d);
-                                kvPair.Value.RegData[0] = d;
+                                initValue = 0;
+                                mDataMng.GetFPGAInitData(kvPair.Value.RegAddr[0], ref initValue);
+                                kvPair.Value.RegData[0] = initValue;
                             }
                         }
                         else

@@ -537,9 +537,9 @@ namespace FlexUnitTool
             {
                 UnitsDataInfo curData = (UnitsDataInfo)data;
                 curData.value = val;
-                ushort opItmVal = 0;
-                this.mDataMng.GetFPGAInitData(curData.address, ref opItmVal);
-                if (val == opItmVal)
+                ushort initValue = 0;
+                this.mDataMng.GetFPGAInitData(curData.address, ref initValue);
+                if (val == initValue)
                 {
                     curData.changed = false;
                 }
