@@ -9,7 +9,7 @@ namespace FlexUnitTool
     {
         protected override void UpdateLocal(List<ushort> monitorData)
         {
-            currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, 1);
+            currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, AnalyzeMonitorData.StatusDown);
             currentValueStr = ConvertBoolToOnOff();
         }
 

@@ -7,7 +7,7 @@ namespace FlexUnitTool
         protected override void UpdateLocal(List<ushort> monitorData)
         {
             // カウンタ＆タイマプリセットステータス
-            this.currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, 2);
+            this.currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, AnalyzeMonitorData.StatusPreset);
             this.currentValueStr = ConvertBoolToOnOff();
         }
 

@@ -8,7 +8,7 @@ namespace FlexUnitTool
         protected override void UpdateLocal(List<ushort> monitorData)
         {
             // カウンタ＆タイマ実行ステータス
-            this.currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, 3);
+            this.currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, AnalyzeMonitorData.StatusRun);
             this.currentValueStr = this.ConvertBoolToOnOff();
         }
 

@@ -10,7 +10,7 @@ namespace FlexUnitTool
         protected override void UpdateLocal(List<ushort> monitorData)
         {
             // カウンタ＆タイマ停止ステータス
-            this.currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, 4);
+            this.currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, AnalyzeMonitorData.StatusStop);
             this.currentValueStr = ConvertBoolToOnOff();
         }
 

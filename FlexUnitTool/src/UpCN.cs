@@ -14,7 +14,7 @@ namespace FlexUnitTool
         /// <param name="monitorData">モニタ取得データ</param>
         protected override void UpdateLocal(List<UInt16> monitorData)
         {
-            currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, 0);
+            currentValue = AnalyzeMonitorData.GetDispDataCounter(this.CounterIndex, this.CounterTimerIndex, monitorData, AnalyzeMonitorData.StatusUp);
             currentValueStr = ConvertBoolToOnOff();
         }
 
