@@ -127,7 +127,7 @@ namespace FlexUnitTool
 
             using (mDataTransFm = new DataTransForm(this, NowTransMode))
             {
-                var resultStatus_ = Task.Factory.StartNew(() => mDataTransFm.ShowDialog());
+                var dialogTask = Task.Factory.StartNew(() => mDataTransFm.ShowDialog());
                 mDataTransFm.GetManualResetEvent.WaitOne();
                 try
                 {
@@ -139,8 +139,8 @@ namespace FlexUnitTool
                     DataTransForm.DataTransFinal_Delegate transFinalDg = mDataTransFm.FinalProc;
                     object[] args = { res };
                     mDataTransFm.BeginInvoke(transFinalDg, args);
-                    resultStatus_.Wait();
-                    resultStatus_.Dispose();
+                    dialogTask.Wait();
+                    dialogTask.Dispose();
                 }
             }
             mDataTransFm = null;

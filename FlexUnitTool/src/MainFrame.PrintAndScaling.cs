@@ -109,9 +109,8 @@ namespace FlexUnitTool
 							  where un.Key.Contains(ConstClass.UnitsDefaultName[6])
 							  select un.Value;
 			int ssiIndex = 0;
-			foreach (SSIUnit un in ssiUnitList)
+			foreach (SSIUnit unit in ssiUnitList)
 			{
-				SSIUnit unit = un;
 				Button targetBtn = unit.DataFrameSettingBtn;
 				unit.CreateSelectBox(targetBtn);
 				prtImg = null;
@@ -520,10 +519,10 @@ namespace FlexUnitTool
 			int half_Y = ownerUC.Size.Height / 2;
 
 			// 中心座標から150,80の半分を引く
-			double mScale = mDataMng.NowDispScaleInfo(
+			double nowScale = mDataMng.NowDispScaleInfo(
 											mWindowManager.ActiveWorkWindow).RoundNowScale;
-			int moveRect_X = (int)(150 * mScale / 2);
-			int moveRect_Y = (int)(80 * mScale / 2);
+			int moveRect_X = (int)(150 * nowScale / 2);
+			int moveRect_Y = (int)(80 * nowScale / 2);
 
 			int left_X = ownerUC.DisplayRectangle.X * (-1) + half_X - moveRect_X;
 			int top_Y = ownerUC.DisplayRectangle.Y * (-1) + half_Y - moveRect_Y;
@@ -884,8 +883,8 @@ namespace FlexUnitTool
 						// Each nested pane is docked after its stored previous pane. An index of
 						// -1 means the window's default previous pane.
 						DockWindow dockWin = this.dockingArea.DockWindows[(DockState)dockWinInfo[i].DockState];
-						int prevPaneId = dockWinInfo[i].NestedPanes[j].IndexPane;
-						DockPane pane = this.dockingArea.Panes[prevPaneId];
+						int paneId = dockWinInfo[i].NestedPanes[j].IndexPane;
+						DockPane pane = this.dockingArea.Panes[paneId];
 						int beforePaneId = dockWinInfo[i].NestedPanes[j].IndexPrevPane;
 						DockPane prevPane = (beforePaneId == -1)
 												? dockWin.NestedPanes.GetDefaultPreviousPane(pane) : this.dockingArea.Panes[beforePaneId];
@@ -894,9 +893,9 @@ namespace FlexUnitTool
 						pane.DockTo(dockWin, prevPane, alignment, proportion);
 
 						// 下で行っているZオーダー変更処理で使うためにZOrderIndexを設定する
-						if (paneInfo[prevPaneId].DockState == (int)dockWin.DockState)
+						if (paneInfo[paneId].DockState == (int)dockWin.DockState)
 						{
-							paneInfo[prevPaneId].ZOrderIndex = dockWinInfo[i].ZOrderIndex;
+							paneInfo[paneId].ZOrderIndex = dockWinInfo[i].ZOrderIndex;
 						}
 					}
 				}
@@ -908,8 +907,8 @@ namespace FlexUnitTool
 					FloatWindow floatWin = null;
 					for (int j = 0; j < floatWinInfo[i].NestedPanes.Length; j++)
 					{
-						int prevPaneId = floatWinInfo[i].NestedPanes[j].IndexPane;
-						DockPane pane = this.dockingArea.Panes[prevPaneId];
+						int paneId = floatWinInfo[i].NestedPanes[j].IndexPane;
+						DockPane pane = this.dockingArea.Panes[paneId];
 						if (j == 0)
 						{
 							// The first pane of each float window creates the window at its
@@ -929,9 +928,9 @@ namespace FlexUnitTool
 						}
 
 						// 下で行っているZオーダー変更処理で使うためにZOrderIndexを設定する
-						if (paneInfo[prevPaneId].DockState == (int)floatWin.DockState)
+						if (paneInfo[paneId].DockState == (int)floatWin.DockState)
 						{
-							paneInfo[prevPaneId].ZOrderIndex = floatWinInfo[i].ZOrderIndex;
+							paneInfo[paneId].ZOrderIndex = floatWinInfo[i].ZOrderIndex;
 						}
 					}
 				}

@@ -602,7 +602,7 @@ namespace FlexUnitTool {
 
                     if (ProjectManage.GetInstance().IsProjectSaved) {
                         // 読取専用でファイル保存の場合は別名で保存かを確認
-                        result = MessageBox.Show((IWin32Window)this, FlexUnitTool.Properties.Resources.ProjectSaveReadOnly, ConstClass.APPLICATION_NAME, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                        result = MessageBox.Show(this, FlexUnitTool.Properties.Resources.ProjectSaveReadOnly, ConstClass.APPLICATION_NAME, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                         if (DialogResult.Yes == result) {
                             // 別名をつけて保存する
                             string outPath = string.Empty;
@@ -682,7 +682,7 @@ namespace FlexUnitTool {
             bool bRet = false;
             if (File.Exists(fileName)) {
                 // カーソルを休止状態とする
-                Cursor befServationBuf = this.Cursor;
+                Cursor savedCursor = this.Cursor;
                 this.Cursor = Cursors.WaitCursor;
                 try {
                     PrjFileStruct_OverAll prjFileData;
@@ -734,7 +734,7 @@ namespace FlexUnitTool {
                         this.CreateImageMap(false);
                     }
                     else {
-                        this.Cursor = befServationBuf;
+                        this.Cursor = savedCursor;
                         bRet = false;
                     }
                 }
@@ -744,7 +744,7 @@ namespace FlexUnitTool {
                     Logger.Warn(ex.Message);
                 }
                 finally {
-                    this.Cursor = befServationBuf;
+                    this.Cursor = savedCursor;
                     //アンドゥリドゥをクリアする
                     this.mUndoRedoManager.Clear();
                     editMenuItem_undo.Enabled = false;
@@ -774,7 +774,7 @@ namespace FlexUnitTool {
                 return false;
             }
 
-            Cursor befServationBuf = this.Cursor;
+            Cursor savedCursor = this.Cursor;
             this.Cursor = Cursors.WaitCursor;
 
 
@@ -785,13 +785,13 @@ namespace FlexUnitTool {
 
                 bRet = prjMng.WriteProjectFile(fileName, serializeData);
                 if (!bRet) {
-                    this.Cursor = befServationBuf;
+                    this.Cursor = savedCursor;
                     MessageBox.Show(FlexUnitTool.Properties.Resources.InputFileSaveErr, ConstClass.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
             }
 
-            this.Cursor = befServationBuf;
+            this.Cursor = savedCursor;
 
             return true;
         }

@@ -53,7 +53,7 @@ namespace FlexUnitTool
         private const string SETTING_SELECT_LABEL = "Pattern No.";
         private const string SETTING_BUTTON_LABEL = "Pattern Setting";
         private const string SETTING_BUTTON_NAME = "Detail";
-        private const Int32 PATTERN_NO_COMBBOX_CREATE_DEFAULT = (Int32)0;
+        private const Int32 PATTERN_NO_COMBBOX_CREATE_DEFAULT = 0;
         public const String SELECT_BOX_NAME = "Select Box";
 
         #region ユニットコントロール定義
@@ -212,7 +212,7 @@ namespace FlexUnitTool
             bool SetUndoFlag = false;
             if (mainFrame != null)
             {
-                SetUndoFlag = mainFrame.setUndo("", (ushort)0, "", 0);
+                SetUndoFlag = mainFrame.setUndo("", 0, "", 0);
             }
 
             // パターン設定の画面を立ち上げる
@@ -240,7 +240,7 @@ namespace FlexUnitTool
                         this.UpdatePtgenCtrl();
                     }
                     // アンドゥ・リドゥに登録する
-                    mainFrame.setRedo(UndoFlag, "", (ushort)0, "", 0);
+                    mainFrame.setRedo(UndoFlag, "", 0, "", 0);
                 }
             }
             // パターン設定画面が閉じている
@@ -257,7 +257,7 @@ namespace FlexUnitTool
             if (isValueChanged)
             {
                 // アンドゥリドゥ用に変更前の情報を保存
-                SetUndoFlag = mainFrame != null ? mainFrame.setUndo("", (ushort)0, "", 0) : false;
+                SetUndoFlag = mainFrame != null ? mainFrame.setUndo("", 0, "", 0) : false;
             }
 
             UInt16[] bit_No = new UInt16[] { 1, 2, 4, 8, 16, 32, 64, 128 };
@@ -290,7 +290,7 @@ namespace FlexUnitTool
                 this.mPatternNoCmbBox.UpdateLastVal();
                 if (SetUndoFlag)
                 {
-                    mainFrame.setRedo("", (ushort)0, "", 0);
+                    mainFrame.setRedo("", 0, "", 0);
                 }
             }
 
@@ -350,7 +350,7 @@ namespace FlexUnitTool
                 foreach (KeyValuePair<string, UnitsBaseUC> pair in unit_list)
                 {
                     // ユニット名：CounterTimer
-                    if (pair.Key.Length > ConstClass.UnitsDefaultName[8].Length
+                    if (pair.Key.Length > ConstClass.UnitsDefaultName[(int)(DEFAULT_UNIT_NAME.COUNTER_TIMER)].Length
                             && pair.Key.StartsWith(ConstClass.UnitsDefaultName[(int)(DEFAULT_UNIT_NAME.COUNTER_TIMER)]))
                     {
                         CounterUnit counter = pair.Value as CounterUnit;
@@ -590,13 +590,13 @@ namespace FlexUnitTool
             UInt16 patternNo = 0;
 
             // パターンナンバー
-            for ( ushort num = 0; num < 10; num++ )
+            for ( ushort patternIndex = 0; patternIndex < 10; patternIndex++ )
             {
                 // ビット情報があるか。
-                if ((patternInfo.info[num] & counterBit ) > 0 )
+                if ((patternInfo.info[patternIndex] & counterBit ) > 0 )
                 {
                     // パターンナンバー取得
-                    patternNo = (ushort)(num+1);
+                    patternNo = (ushort)(patternIndex+1);
 
                     break;
                 }
@@ -618,9 +618,9 @@ namespace FlexUnitTool
 
             for ( int datCnt = 0; datCnt < upperVal; datCnt++ )
             {
-                int num = ((patternInfo.data[datCnt] & bit_No[patternNo - 1]) > 0) ?
+                int bit = ((patternInfo.data[datCnt] & bit_No[patternNo - 1]) > 0) ?
                                 1 : 0;
-                ret += num;
+                ret += bit;
             }
 
             return ret;

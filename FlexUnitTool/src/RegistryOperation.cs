@@ -1103,7 +1103,7 @@ namespace FlexUnitTool
             {
                 try
                 {
-                    mWindowSizeRegKey.SetValue(szRegKeyName, (object)iVal, RegistryValueKind.DWord);
+                    mWindowSizeRegKey.SetValue(szRegKeyName, iVal, RegistryValueKind.DWord);
                 }
                 catch (Exception e)
                 {
@@ -1151,7 +1151,7 @@ namespace FlexUnitTool
             {
                 try
                 {
-                    mWindowSizeRegKey.SetValue(szRegKeyName, (object)val, RegistryValueKind.String);
+                    mWindowSizeRegKey.SetValue(szRegKeyName, val, RegistryValueKind.String);
                 }
                 catch (Exception e)
                 {

@@ -1232,7 +1232,7 @@ namespace FlexUnitTool
 					if (removeFlg)
 					{
 						//クリアの場合
-						UInt16 mask = (UInt16)(1 << (int)ad);
+						UInt16 mask = (UInt16)(1 << ad);
 						mSSIData.connectedCounter ^= mask;
 						retVal = true;
 					}
@@ -1270,7 +1270,7 @@ namespace FlexUnitTool
 
 									counter.DetailDiagram.RemoveConnectedData(connector);
 
-									UInt16 mask = (UInt16)(1 << (int)ad);
+									UInt16 mask = (UInt16)(1 << ad);
 									mSSIData.connectedCounter |= mask;
 									retVal = true;
 								}
@@ -1278,7 +1278,7 @@ namespace FlexUnitTool
 							else
 							{
 								//状態が同じ
-								UInt16 mask = (UInt16)(1 << (int)ad);
+								UInt16 mask = (UInt16)(1 << ad);
 								mSSIData.connectedCounter |= mask;
 								retVal = true;
 							}
