@@ -294,7 +294,7 @@ namespace FlexUnitTool
                 // Read common information such as Registry and UserAddress
                 ReadCommonProjectData(filename, reader, ref prjData);
 
-                bool isFlg = false;
+                bool endBlockFound = false;
 
                 var verCurrent = VersionManage.ProjectFileVersion();
                 while (reader.BaseStream.Length > reader.BaseStream.Position)
@@ -302,7 +302,7 @@ namespace FlexUnitTool
                     ST_BlockInfo blockInfo = ProjectFile.ReadFrom<ST_BlockInfo>(reader);
                     if ((uint)FunctionId.MaxValue == blockInfo.blockInfoId)
                     {
-                        isFlg = true;
+                        endBlockFound = true;
                         reader.BaseStream.Seek(blockInfo.blockSize, SeekOrigin.End);
                         break;
                     }
@@ -356,7 +356,7 @@ namespace FlexUnitTool
                     }
                 }
 
-                if (false == isFlg)
+                if (false == endBlockFound)
                 {
                     throw new System.IO.IOException(Properties.Resources.InptFileOpenErr);
                 }

@@ -207,21 +207,21 @@ namespace FlexUnitTool
             if (Keys.Escape == e.KeyCode)
             {
                 Close();
-                UnitsBaseUC hitchListUnit = mDataMng.GetSelectedUnit();
+                UnitsBaseUC selectedUnit = mDataMng.GetSelectedUnit();
                 // フォーカス位置を元に戻しておく
-                if (hitchListUnit != null)
+                if (selectedUnit != null)
                 {
-                    hitchListUnit.UnitFocus();
+                    selectedUnit.UnitFocus();
                 }
                 else
                 {
                     // AtomicFlie作成⇒編集を開始したらクリック判定が出来ないため
                     // フォーカスを戻せない事への対応
-                    AllCircuitUC oneTform = ParentUC as AllCircuitUC;
-                    if (oneTform != null)
+                    AllCircuitUC allCircuit = ParentUC as AllCircuitUC;
+                    if (allCircuit != null)
                     {
                         //開いてたタブのピクチャーボックスにフォーカスを当てる
-                        System.Windows.Forms.PictureBox pictBox = oneTform.GetPictBox;
+                        System.Windows.Forms.PictureBox pictBox = allCircuit.GetPictBox;
                         if (pictBox != null)
                         {
                             pictBox.Focus();

@@ -333,15 +333,15 @@ namespace FlexUnitTool
         {
             VersionCheckResult retVal = VersionCheckResult.FAILED;
 
-            FPGAVersionInfo    id = FindFPGAVersionInfo(version);
-            if (null != id)
+            FPGAVersionInfo    fpgaInfo = FindFPGAVersionInfo(version);
+            if (null != fpgaInfo)
             {
-                if (id.compatible)
+                if (fpgaInfo.compatible)
                 {
                     bool checkRetVal = true;
-                    if (null != id.readCheckHandler)
+                    if (null != fpgaInfo.readCheckHandler)
                     {
-                        checkRetVal = id.readCheckHandler(checkArg);
+                        checkRetVal = fpgaInfo.readCheckHandler(checkArg);
                     }
 
                     if (checkRetVal)
@@ -349,7 +349,7 @@ namespace FlexUnitTool
                         foreach (UnitFunctionInfo info in UnitFunctionInfoList)
                         {
                             long    check = 1L << (int)info.id;
-                            if (0 == ((long)id.supportFuncBit & check))
+                            if (0 == ((long)fpgaInfo.supportFuncBit & check))
                             {
                                 if (null != info.compatibleReadCheckHandler)
                                 {

@@ -189,22 +189,22 @@ namespace FlexUnitTool
             CoRgt(watchWindowName);
             //OnChangeWatchItemが発行するイベントのためのDictionaryを作成する
             //様はTrueの時は、プロジェクト保存しておいて。Falseの時は保存しなくてもいいよって通知するDictionary
-            var d = new Dictionary<string, bool>();
+            var isEditedFlagDic = new Dictionary<string, bool>();
             foreach (var watchControl in ConstClass.WatchWindowNames)
             {
                 if (watchControl == watchWindowName)
                 {
-                    d.Add(watchControl, true);
+                    isEditedFlagDic.Add(watchControl, true);
                 }
                 else
                 {
-                    d.Add(watchControl, false);
+                    isEditedFlagDic.Add(watchControl, false);
                 }
             }
 
             if (OnRegistered != null)
             {
-                OnRegistered(d, watchWindowName);
+                OnRegistered(isEditedFlagDic, watchWindowName);
             }
 
         }
@@ -570,9 +570,9 @@ namespace FlexUnitTool
 
                     if (UpdateRowErrorKind(target.Node, counterInfoDic))
                     {
-                        RecursiveProcWithChildren(target.Node, (Node target1) =>
+                        RecursiveProcWithChildren(target.Node, (Node node) =>
                         {
-                            target1.Collapsed = true;
+                            node.Collapsed = true;
                         });
                         errorTargetWindow[item.Key] = true;
                     }
@@ -903,15 +903,15 @@ namespace FlexUnitTool
 
         private void UpdateContextMenuWatchExceptStateInit(ContextMenuStrip contextMenuStrip)
         {
-            var uc = contextMenuStrip.SourceControl as C1FlexGrid;
-            if (uc == null)
+            var grid = contextMenuStrip.SourceControl as C1FlexGrid;
+            if (grid == null)
             {
                 return;
             }
 
             contextMenuStrip.Items[0].Enabled = true;
 
-            if (uc.MouseRow == -1 || uc.MouseCol == -1 || uc.MouseRow == 0)
+            if (grid.MouseRow == -1 || grid.MouseCol == -1 || grid.MouseRow == 0)
             {
                 contextMenuStrip.Items[1].Enabled = false;
             }
