@@ -277,7 +277,7 @@ namespace FlexUnitTool
         {
             set
             {
-                // 終了操作がIsDocking = ture中に発生(8/29にMiniDumpで報告されていたバグ）
+                // 終了操作がIsDocking = ture中に発生
                 if (true == value)
                 {
                     this.mMain.Activate();
@@ -386,7 +386,7 @@ namespace FlexUnitTool
             // 別のCustomDockingTabPageをアクティブにする
             if (null != work)
             {
-                //Bug#19712対応 work→明示的にアクティベートしないと、ToolStripの中に存在するToolStripが同時に復元してしまう。
+                //work→明示的にアクティベートしないと、ToolStripの中に存在するToolStripが同時に復元してしまう。
                 (work as CustomDockingTabPage).Activate();
             }
         }
@@ -719,7 +719,6 @@ namespace FlexUnitTool
                     {
                         // 再表示が行われない場合
 
-                        //NOTE  Top.Bug#20662対応
                         int pos = this.mWorkWinInfoList.IndexOf(info);
                         info.initialVisibility = true;
                         this.mWorkWinInfoList[pos] = info;
