@@ -708,8 +708,6 @@ namespace FlexUnitTool
                         mVerifyListForm.TopMost = true;
                         mVerifyListForm.TopMost = false;
                     }
-
-                    NowTransMode = TransMode.ModeNone;
                 }
             }
             NowTransMode = TransMode.ModeNone;
