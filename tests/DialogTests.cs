@@ -72,16 +72,21 @@ public class DialogTests : UiTest
     public void MonitorGridShowsTheModuleValues()
     {
         UnitDB db = UnitDB.CreateDB(UNIT_CODE)();
-        NewModule(db)[(int)db.GetAddress("PV", 0)] = 1234;
+        TempControlModule module = NewModule(db);
+        module[(int)db.GetAddress("PV", 0)] = 1234;
+        module[(int)db.AlarmVal1[0]] = 3000;
+        short alarmVal = 0;
         RunUi(() =>
         {
             using (TempTurningDlg dlg = OpenDialog())
             {
                 Assert.Equal("123.4℃", dlg.m_c1FlexGrid_MonStatus[MON_ROW_CH1_PV, 2]);
                 Assert.Equal("250.0℃", dlg.m_c1FlexGrid_MonStatus[MON_ROW_CH1_SV, 2]);
+                Assert.True(Field<TempTurningHandller>(dlg, "m_handller").GetAlarmVal(1, 1, ref alarmVal));
                 dlg.Close();
             }
         });
+        Assert.Equal(3000, alarmVal);
     }
 
     [Fact]

@@ -672,7 +672,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
         /// <summary>
         /// ×10℃
         /// </summary>
-        public bool GetAlarmVal(int iCH, short AlarmNo, ref short sAlarmMode)
+        public bool GetAlarmVal(int iCH, short AlarmNo, ref short sAlarmVal)
         {
             bool blRet = false;
             string szAddress = "";
@@ -684,16 +684,16 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 switch (AlarmNo)
                 {
                     case 1:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmMode1[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal1[iCH - 1]);
                         break;
                     case 2:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmMode2[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal2[iCH - 1]);
                         break;
                     case 3:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmMode3[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal3[iCH - 1]);
                         break;
                     case 4:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmMode4[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal4[iCH - 1]);
                         break;
                 }
                 blRet = this.Open(DEVICE_IO_TYPE.READ);
@@ -701,7 +701,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 {
                     UInt32 uiBuf = 0;
                     blRet = this.Read(TEMPTURNING_DEVICE_RW_DATATYPE.TEMPTURNING_DEVICE_RW_WORD, szAddress, ref uiBuf);
-                    sAlarmMode = (short)uiBuf;
+                    sAlarmVal = (short)uiBuf;
                     this.Close(DEVICE_IO_TYPE.READ);
                 }
             }
@@ -1443,6 +1443,7 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
             UInt64[] readBufQword = new UInt64[ulQwordLen];
             int readCnt = 0;
             int readErrCnt = 0;
+            int noCurValueCnt = 0;
             uint uiNaviMonErr = 0;
             do
             {
@@ -1456,9 +1457,10 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                     uiNaviMonErr = 0;
                     m_dzClient.GetLastError(ref uiNaviMonErr);
 
-                    if (ESMON_NO_GET_CURVALUE == uiNaviMonErr)   //データ更新が遅い場合
+                    if (ESMON_NO_GET_CURVALUE == uiNaviMonErr && SLEEP_LOOP_NUM > noCurValueCnt)   //データ更新が遅い場合（0.1sで50回待つ）
                     {
                         System.Threading.Thread.Sleep(SLEEP_ESMON_NO_GET_CURVALUE);      //100ms待ち
+                        noCurValueCnt++;
                     }
                     else if (ESCOMM_NOOPEN_ERR == uiNaviMonErr && 10 > readErrCnt)
                     {
