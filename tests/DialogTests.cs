@@ -74,7 +74,7 @@ public class DialogTests : UiTest
         UnitDB db = UnitDB.CreateDB(UNIT_CODE)();
         TempControlModule module = NewModule(db);
         module[(int)db.GetAddress("PV", 0)] = 1234;
-        module[(int)db.AlarmVal1[0]] = 3000;
+        module[(int)db.GetAddress("Alarm1", 0)] = 3000;
         short alarmVal = 0;
         RunUi(() =>
         {

@@ -684,16 +684,16 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
                 switch (AlarmNo)
                 {
                     case 1:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal1[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), (uint)m_unitDB.GetAddress("Alarm1", iCH - 1));
                         break;
                     case 2:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal2[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), (uint)m_unitDB.GetAddress("Alarm2", iCH - 1));
                         break;
                     case 3:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal3[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), (uint)m_unitDB.GetAddress("Alarm3", iCH - 1));
                         break;
                     case 4:
-                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), m_unitDB.AlarmVal4[iCH - 1]);
+                        szAddress = m_unitDB.GetDeviceAddr(this.GetStartIO(), (uint)m_unitDB.GetAddress("Alarm4", iCH - 1));
                         break;
                 }
                 blRet = this.Open(DEVICE_IO_TYPE.READ);

@@ -42,7 +42,6 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
         public uint IntervalMode = 3;
         public uint[] InputRange, TargetValSet, TargetValMonitor, ControlCycle, AlarmDeadZone;
         public uint[] AlarmMode1, AlarmMode2, AlarmMode3, AlarmMode4;
-        public uint[] AlarmVal1, AlarmVal2, AlarmVal3, AlarmVal4;
 
         private UnitDB(bool isQUnit)
         {
@@ -108,10 +107,6 @@ namespace Mileria.GXW3.Dialog.UnitTool.UnitToolOperation.Managed.UnitToolGroup.T
             AlarmMode2 = perCh("AlarmMode2");
             AlarmMode3 = perCh("AlarmMode3");
             AlarmMode4 = perCh("AlarmMode4");
-            AlarmVal1 = perCh("Alarm1");
-            AlarmVal2 = perCh("Alarm2");
-            AlarmVal3 = perCh("Alarm3");
-            AlarmVal4 = perCh("Alarm4");
         }
     }
 }
